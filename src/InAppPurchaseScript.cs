@@ -8,7 +8,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
 using KSA;
 using DoOnce;
-using Tapjoy;
 using com.adjust.sdk.purchase;
 using Facebook.Unity;
 using GameAnalyticsSDK;

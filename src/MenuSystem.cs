@@ -743,7 +743,7 @@ public class MenuSystem : MonoBehaviour
         }
     }
 
-    public void changeState(StateID id, bool fromback)
+    public void changeState(StateID id, bool fromback = false)
     {
         switch (id)
         {

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using SimpleJSON;
 using UnityEngine.Purchasing;
-using Swrve.Achievements;
 using com.adjust.sdk.purchase;
 
 public class MiniStoreScript : MonoBehaviour

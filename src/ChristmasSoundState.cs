@@ -1,0 +1,5 @@
+public enum ChristmasSoundState
+{
+	bgChristmasLoop,
+	bgChristmasInGameLoop
+}

@@ -1,0 +1,6 @@
+public enum CustomAchievementsIDs
+{
+	reachExperienceLevel10,
+	reachExperienceLevel20,
+	reachExperienceLevel30
+}

@@ -1,0 +1,7 @@
+public partial class DailyQuestUIHandler
+{
+	public enum e_CurrentPage
+	{
+		QuestDetailsPopUOt
+	}
+}

@@ -1,0 +1,6 @@
+public enum GPAchievementID
+{
+	reachExperienceLevel10,
+	reachExperienceLevel20,
+	reachExperienceLevel30
+}

@@ -1,0 +1,12 @@
+public enum HigherData
+{
+	noHigherData,
+	localHigher,
+	cloudHigher,
+	localCurrencyHigher,
+	cloudCurrencyHigher,
+	deviceXP,
+	cloudXP,
+	deviceGC,
+	cloudGC
+}

@@ -1,0 +1,5 @@
+public enum IAP_type
+{
+	case_none,
+	case_10_20_30_40_50_60
+}

@@ -1,0 +1,26 @@
+public enum InGameBoardingIDs
+{
+	defaultID,
+	welcomeToFoodTruckStory,
+	cityMapScreenMovement,
+	LevelResultHandOnBoarding,
+	youCanServeWhiteSaucePasta,
+	basilIntro,
+	canAddCheese,
+	canAddOlives,
+	onceCheeseCakeMsg,
+	youCanServeCheeseCake,
+	peachTeaUnlocked,
+	onceBruschettaMsg,
+	youCanServeBruschetta,
+	WeCanAddMeringue,
+	grilledCornIntro,
+	DomePlate,
+	ShowFridgeOnboarding,
+	TapOnPretzelOven,
+	boildEggIntro,
+	takeATripOnCruiseRoyaleMsg,
+	takeATripOnCruiseRoyaleMsg2,
+	tapOnInfoButtonPartyBus,
+	tapOnSpaceStreetUnlockBtn
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class OfferCount
+{
+	public string uniqueId;
+	public int count;
+}

@@ -1,0 +1,8 @@
+public enum PlayerMonetizationState
+{
+	Minnow,
+	Dolphin,
+	Whale,
+	SuperWhale,
+	SuperEpicWhale
+}

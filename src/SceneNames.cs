@@ -1,0 +1,7 @@
+public enum SceneNames
+{
+	AgreementScene,
+	Splash,
+	MainMenu,
+	City1
+}

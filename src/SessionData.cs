@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class SessionData
+{
+	public string sessionStartTime;
+	public string sessionLength;
+}

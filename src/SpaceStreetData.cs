@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class SpaceStreetData
+{
+	public bool is30GemRewardRecieved;
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SpriteDetails
+{
+	public string spriteName;
+	public Sprite sprite;
+}

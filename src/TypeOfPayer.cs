@@ -1,0 +1,6 @@
+public enum TypeOfPayer
+{
+	NonPayer,
+	Payer,
+	OfferConvertedPayer
+}

@@ -1,0 +1,7 @@
+public enum e_DailyQuest_PlayerPrefType
+{
+	intVal,
+	StringVal,
+	BoolVal,
+	floatVal
+}

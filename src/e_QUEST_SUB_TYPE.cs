@@ -1,0 +1,19 @@
+public enum e_QUEST_SUB_TYPE
+{
+	None,
+	Levels,
+	Unique_Levels,
+	Levels_Without_Losing_Customers,
+	Customers,
+	Customer_1,
+	Customer_2,
+	Customer_3,
+	Customer_4,
+	Customer_5,
+	Customer_6,
+	Stars,
+	Kitchen_Items,
+	Kitchen_Appliances,
+	Kitchen_Ingredents,
+	Exterior_Items
+}

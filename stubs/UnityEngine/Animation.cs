@@ -1,0 +1,42 @@
+// Stand-in for the Unity engine (UnityEngine.Animator, RuntimeAnimatorController): nothing moves; the controller and the parameters set are kept.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class RuntimeAnimatorController : Object
+	{
+	}
+
+	public class Animator : Behaviour
+	{
+		private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+		public void SetBool(string name, bool value)
+		{
+			parameters[name] = value;
+		}
+
+		public void SetFloat(string name, float value)
+		{
+			parameters[name] = value;
+		}
+
+		// A trigger stays set until a state consumes it; with no states here it stays set until Rebind.
+		public void SetTrigger(string name)
+		{
+			parameters[name] = true;
+		}
+
+		public bool GetBool(string name)
+		{
+			return parameters.TryGetValue(name, out object v) && v is bool b && b;
+		}
+
+		public void Rebind()
+		{
+			parameters.Clear();
+		}
+	}
+}

@@ -1,0 +1,99 @@
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): scenes are built by builders that the host registers.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.SceneManagement
+{
+	public enum LoadSceneMode
+	{
+		Single,
+		Additive
+	}
+
+	public struct Scene
+	{
+		public string name { get; internal set; }
+
+		public int buildIndex { get; internal set; }
+
+		public bool isLoaded
+		{
+			get { return name != null; }
+		}
+
+		public bool IsValid()
+		{
+			return name != null;
+		}
+	}
+
+	public static class SceneManager
+	{
+		private static readonly List<string> names = new List<string>();
+		private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+		private static Scene active = new Scene { buildIndex = -1 };
+		private static string pending;
+
+		// Stand-in only: the builder creates the scene's objects; the order of registration gives the build index.
+		public static void Register(string name, Action build)
+		{
+			if (!builders.ContainsKey(name))
+			{
+				names.Add(name);
+			}
+			builders[name] = build;
+		}
+
+		public static Scene GetActiveScene()
+		{
+			return active;
+		}
+
+		public static void LoadScene(string sceneName)
+		{
+			if (!builders.ContainsKey(sceneName))
+			{
+				Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
+				return;
+			}
+			pending = sceneName;
+		}
+
+		public static void LoadScene(int sceneBuildIndex)
+		{
+			if (sceneBuildIndex < 0 || sceneBuildIndex >= names.Count)
+			{
+				Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded");
+				return;
+			}
+			pending = names[sceneBuildIndex];
+		}
+
+		// Runs at the end of the frame in which LoadScene was called.
+		internal static void LoadPending()
+		{
+			if (pending == null)
+			{
+				return;
+			}
+			string name = pending;
+			pending = null;
+			foreach (GameObject go in PlayerLoop.Objects())
+			{
+				if (!go.destroyed && !go.persistent && go.transform.parent == null)
+				{
+					PlayerLoop.DestroyNow(go);
+				}
+			}
+			active = new Scene { name = name, buildIndex = names.IndexOf(name) };
+			Console.WriteLine("Scene: " + name);
+			PlayerLoop.Build(builders[name]);
+		}
+
+		internal static void Reset()
+		{
+			active = new Scene { buildIndex = -1 };
+			pending = null;
+		}
+	}
+}
