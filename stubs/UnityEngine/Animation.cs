@@ -29,11 +29,6 @@ namespace UnityEngine
 			parameters[name] = true;
 		}
 
-		public bool GetBool(string name)
-		{
-			return parameters.TryGetValue(name, out object v) && v is bool b && b;
-		}
-
 		public void Rebind()
 		{
 			parameters.Clear();

@@ -37,11 +37,6 @@ namespace UnityEngine
 			playing = false;
 		}
 
-		public void Pause()
-		{
-			playing = false;
-		}
-
 		public void PlayOneShot(AudioClip clip)
 		{
 		}

@@ -23,10 +23,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -92,31 +88,9 @@ namespace UnityEngine
 	}
 
 	// An operation that finishes later (scene load, web request); a coroutine that yields it waits until isDone.
-	public class AsyncOperation : YieldInstruction
+	public abstract class AsyncOperation : YieldInstruction
 	{
-		private bool finished;
-
-		public event Action<AsyncOperation> completed;
-
-		public virtual bool isDone
-		{
-			get { return finished; }
-		}
-
-		public virtual float progress
-		{
-			get { return finished ? 1f : 0f; }
-		}
-
-		public bool allowSceneActivation { get; set; } = true;
-
-		public int priority { get; set; }
-
-		protected internal void Finish()
-		{
-			finished = true;
-			completed?.Invoke(this);
-		}
+		public abstract bool isDone { get; }
 	}
 
 	public sealed class Coroutine : YieldInstruction

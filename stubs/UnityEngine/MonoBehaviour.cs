@@ -31,12 +31,12 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			object result = PlayerLoop.Send(this, methodName, value == null ? new object[0] : new[] { value });
-			if (!(result is IEnumerator routine) || owner == null || !owner.activeInHierarchy)
+			if (owner == null || !owner.activeInHierarchy)
 			{
-				return null;
+				return StartCoroutine((IEnumerator)null);
 			}
-			return Coroutine.Start(this, routine, methodName);
+			object routine = PlayerLoop.Send(this, methodName, value == null ? new object[0] : new[] { value });
+			return routine is IEnumerator ? Coroutine.Start(this, (IEnumerator)routine, methodName) : null;
 		}
 
 		public void StopCoroutine(IEnumerator routine)

@@ -81,11 +81,6 @@ namespace UnityEngine
 		{
 			playing = true;
 		}
-
-		public void Stop()
-		{
-			playing = false;
-		}
 	}
 
 	public class Collider : Component
@@ -99,6 +94,5 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Collider collider { get; set; }
 	}
 }

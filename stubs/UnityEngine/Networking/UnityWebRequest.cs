@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Networking.UnityWebRequest, DownloadHandler): real HTTP through System.Net.Http on a background task; the game's server hosts go to StandIn.GameServer when it is set.
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -36,11 +35,6 @@ namespace UnityEngine.Networking
 			this.request = request;
 		}
 
-		public UnityWebRequest webRequest
-		{
-			get { return request; }
-		}
-
 		public override bool isDone
 		{
 			get { return request.isDone; }
@@ -50,7 +44,6 @@ namespace UnityEngine.Networking
 	public class UnityWebRequest : IDisposable
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
-		private readonly Dictionary<string, string> headers = new Dictionary<string, string>();
 		private volatile bool done;
 		private volatile bool networkError;
 		private long code;
@@ -69,8 +62,6 @@ namespace UnityEngine.Networking
 		}
 
 		public string url { get; set; }
-
-		public string method { get; set; } = "GET";
 
 		// Seconds; 0 waits as long as it takes.
 		public int timeout { get; set; }
@@ -92,19 +83,9 @@ namespace UnityEngine.Networking
 			get { return done && !networkError && code >= 400; }
 		}
 
-		public long responseCode
-		{
-			get { return done ? code : 0; }
-		}
-
 		public string error
 		{
 			get { return done ? errorText : null; }
-		}
-
-		public void SetRequestHeader(string name, string value)
-		{
-			headers[name] = value;
 		}
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
@@ -133,12 +114,7 @@ namespace UnityEngine.Networking
 				}
 				try
 				{
-					HttpRequestMessage message = new HttpRequestMessage(new HttpMethod(method), Route(url));
-					foreach (KeyValuePair<string, string> h in headers)
-					{
-						message.Headers.TryAddWithoutValidation(h.Key, h.Value);
-					}
-					using (HttpResponseMessage response = await client.SendAsync(message, cancel.Token))
+					using (HttpResponseMessage response = await client.GetAsync(Route(url), cancel.Token))
 					{
 						byte[] body = await response.Content.ReadAsByteArrayAsync(cancel.Token);
 						code = (long)response.StatusCode;

@@ -23,21 +23,6 @@ namespace UnityEngine
 		{
 			Active.ReportProgress(achievementID, progress, callback);
 		}
-
-		public static void ReportScore(long score, string board, Action<bool> callback)
-		{
-			Active.ReportScore(score, board, callback);
-		}
-
-		public static void ShowAchievementsUI()
-		{
-			Active.ShowAchievementsUI();
-		}
-
-		public static void ShowLeaderboardUI()
-		{
-			Active.ShowLeaderboardUI();
-		}
 	}
 }
 
