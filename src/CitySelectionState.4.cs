@@ -4,7 +4,6 @@ using Facebook.Unity;
 using System;
 using System.Linq;
 using UnityEngine.UI;
-using DG.Tweening;
 using UnityEngine.Purchasing;
 using UnityEngine;
 using Playblazer;

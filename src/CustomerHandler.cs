@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Random = UnityEngine.Random;
 using UnityEngine;
-using DG.Tweening;
 using UnityEngine.UI;
 
 

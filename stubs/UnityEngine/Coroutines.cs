@@ -87,7 +87,7 @@ namespace UnityEngine
 		}
 	}
 
-	// An operation that finishes later (scene load, web request); a coroutine that yields it waits until isDone.
+	// An operation that finishes later (a web request); a coroutine that yields it waits until isDone.
 	public abstract class AsyncOperation : YieldInstruction
 	{
 		public abstract bool isDone { get; }

@@ -3,9 +3,9 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
+		public int width { get; protected set; }
 
-		public virtual int height { get; set; }
+		public int height { get; protected set; }
 	}
 
 	public class Texture2D : Texture
