@@ -94,7 +94,7 @@ public static class Commands
 	// The active scene, the menu state (when a MenuSystem is there) and the text of every active Text.
 	private static string Screen()
 	{
-		StringBuilder screen = new StringBuilder("scene: " + SceneManager.GetActiveScene().name);
+		StringBuilder screen = new StringBuilder("scene: " + SceneManager.GetActiveScene().name + " (" + Time.time.ToString("0.0") + " s)");
 		Type menuType = game.GetType("MenuSystem");
 		UnityEngine.Object menu = menuType == null ? null : UnityEngine.Object.FindObjectOfType(menuType);
 		if (menu != null)
