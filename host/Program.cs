@@ -7,6 +7,11 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		GameServerStandIn.GameServer gameServer = null;
+		if (StandIn.GameServer != null && new Uri(StandIn.GameServer).IsLoopback)
+		{
+			gameServer = GameServerStandIn.GameServer.Start(StandIn.GameServer);
+		}
 		Scenes.RegisterAll();
 		SceneManager.LoadScene(args.Length > 0 ? args[0] : Scenes.First);
 		PlayerLoop.Frame();
@@ -21,6 +26,10 @@ public static class Program
 		if (!Application.hasQuit)
 		{
 			Console.WriteLine(Commands.Run("quit"));
+		}
+		if (gameServer != null)
+		{
+			gameServer.Stop();
 		}
 		return 0;
 	}

@@ -53,7 +53,7 @@ public partial class AnalyticsManager : MonoBehaviour
 		}
 		else if (_instance != this)
 		{
-			Destroy(gameObject);
+			Destroy(this);
 		}
 	}
 

@@ -968,4 +968,283 @@ public partial class CitySelectionState : MenuState
 		{
 		}
 	}
+
+	public static bool IsChallengeForCurrentWeekCompleted
+	{
+		get { return PlayerPrefsX.GetBool("IsChallengeForCurrentWeekCompleted", false); }
+		set { PlayerPrefsX.SetBool("IsChallengeForCurrentWeekCompleted", value); }
+	}
+
+	private static string LastCityMapVisitTime
+	{
+		get { return PlayerPrefs.GetString("LastCityMapVisitTime", string.Empty); }
+		set { PlayerPrefs.SetString("LastCityMapVisitTime", value); }
+	}
+
+	private void ChangeCity(CityStateID id)
+	{
+		if (id == CityStateID.NOWHERE)
+		{
+			return;
+		}
+		SetStatScreen((int)id);
+	}
+
+	private void SetStatScreen(int cityID)
+	{
+		Global.cityID = cityID;
+		Global.TempCityID = cityID;
+		CalculateStarsAchieved(cityID);
+		stats.statScreen.transform.parent.gameObject.SetActive(true);
+		stats.statScreen.SetActive(true);
+	}
+
+	public void OnClickStatPlayButton()
+	{
+		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
+		if (!Global.citiesUnlocked[Global.cityID])
+		{
+			cityNotImplementedName.text = Localization.Get(cityNames[Global.cityID]);
+			cityNotImplementedDesc.text = Localization.Get(unlockPopUpText[Global.cityID]);
+			cityNotUnlockedPopUp.SetActive(true);
+			return;
+		}
+		stats.statScreen.SetActive(false);
+		MenuSystem.instance.changeState(StateID.LevelSelectionState, true);
+	}
+
+	public void OnClickHideStatButton()
+	{
+		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
+		stats.statScreen.SetActive(false);
+	}
+
+	public void OnClickCloseHelpPopUp()
+	{
+		stats.levelRewardPopUp.SetActive(false);
+	}
+
+	public void OnClickCloseCityNotUnlockedPopUp()
+	{
+		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
+		cityNotUnlockedPopUp.SetActive(false);
+		cityUnlockInfoObjects.cityLockedPopUp.SetActive(false);
+	}
+
+	public void LoadNextScene(int cityID)
+	{
+		Global.cityID = cityID;
+		Global.loadLevelSelectionScreen = true;
+		Global.previousSceneName = string.Empty;
+		UnityEngine.SceneManagement.SceneManager.LoadScene(SceneNames.MainMenu.ToString());
+	}
+
+	public void EnableOfferButton()
+	{
+		offerButton.SetActive(PitchSystem.IsOfferAvailable);
+	}
+
+	public void EnableCustomerSupportPopup()
+	{
+		customerSupportPopup.SetActive(true);
+	}
+
+	public void DisableCustomerSupportPopup()
+	{
+		customerSupportPopup.SetActive(false);
+	}
+
+	public void ReLocalizeCityNames()
+	{
+		for (int i = 0; i < cities.Length; i++)
+		{
+			cities[i].nameText.text = Localization.Get(cityNames[i]);
+			cities[i].lockedNameText.text = Localization.Get(cityNames[i]);
+		}
+	}
+
+	// -1 stands for the city that has the challenge enabled.
+	public void LocalizeChallangeText(int cityID)
+	{
+		if (cityID == -1)
+		{
+			cityID = Global.cityIDForEnableChallenge;
+		}
+		if (cityID < 0)
+		{
+			return;
+		}
+		challengeCoinRewardText.text = Global.challengeCoinRewarded[cityID].ToString();
+		challengeGemRewardText.text = Global.challengeGemRewarded[cityID].ToString();
+		txt_ChallengeParticipatePercentageValue.text = Global.carnivalChallengeRewardMultipierInPercent + "%";
+	}
+
+	private void GetCityIDForEnableChallenge()
+	{
+		Global.cityIDForEnableChallenge = -1;
+		for (int i = 0; i < Global.isChallengeEnabled.Length; i++)
+		{
+			if (Global.isChallengeEnabled[i] && Global.isChallangeUnlocked[i])
+			{
+				Global.cityIDForEnableChallenge = i;
+				return;
+			}
+		}
+	}
+
+	public void settingChallengeUI()
+	{
+		for (int i = 0; i < cities.Length; i++)
+		{
+			cities[i].challangeImage.SetActive(Global.isChallengeEnabled[i] && Global.isChallangeUnlocked[i]);
+		}
+	}
+
+	private void ChallengeTimerEnd()
+	{
+		SessionHandler.isChallengeExpired = false;
+		isChallengeTimerEnd = true;
+		if (Global.cityIDForEnableChallenge != -1)
+		{
+			Global.isChallengeEnabled[Global.cityIDForEnableChallenge] = false;
+			Global.isChallangeUnlocked[Global.cityIDForEnableChallenge] = false;
+			Global.cityIDForEnableChallenge = -1;
+			Global.SaveChallengeCityDetails();
+		}
+		settingChallengeUI();
+		if (!isChallengeOverPopUpShown)
+		{
+			isChallengeOverPopUpShown = true;
+			ChallangeModeFineshPopup.SetActive(true);
+		}
+	}
+
+	private void closeChallengeOverPopUp()
+	{
+		ChallangeModeFineshPopup.SetActive(false);
+	}
+
+	private System.Collections.IEnumerator SurfacingCarnivalParticipationPopup()
+	{
+		yield return new WaitUntil(() => IsAnyPopUpActive() && !OnBoarding.instance.onBoardingPlaying);
+		int cityID = Global.cityIDForEnableChallenge;
+		if (cityID != -1 && !IscarnivalParticipationPopupSurfaced && !isPlayButtonClicked)
+		{
+			IscarnivalParticipationPopupSurfaced = true;
+			cities[cityID].challangeModepopup.transform.parent.gameObject.SetActive(true);
+			cities[cityID].challangeModepopup.SetActive(true);
+			cities[cityID].challangeModepopupProducts.SetActive(true);
+		}
+	}
+
+	// The challenge runs four days from its trigger time; the announcement counts down to its end.
+	private void LoadAnnouncementStartTime()
+	{
+		if (string.IsNullOrEmpty(Global.ChallengeTriggerTime) || Global.cityIDForEnableChallenge == -1)
+		{
+			canShowAnnouncementTimer = false;
+		}
+		else
+		{
+			startDateCarnivalAnnouncement = Convert.ToDateTime(Global.ChallengeTriggerTime);
+			endDateCarnivalAnnouncement = startDateCarnivalAnnouncement.AddDays(4);
+			canShowAnnouncementTimer = SessionHandler.instance.CurrentTimeFromServer < endDateCarnivalAnnouncement;
+		}
+		carnivalAnouncementTimerButton.SetActive(canShowAnnouncementTimer);
+		if (canShowAnnouncementTimer)
+		{
+			StartCoroutine(CarnivalAnnouncementTimer());
+		}
+	}
+
+	private System.Collections.IEnumerator CarnivalAnnouncementTimer()
+	{
+		while (canShowAnnouncementTimer)
+		{
+			TimeSpan left = endDateCarnivalAnnouncement - SessionHandler.instance.CurrentTimeFromServer;
+			if (left <= TimeSpan.Zero)
+			{
+				canShowAnnouncementTimer = false;
+				carnivalAnouncementTimerButton.SetActive(false);
+				carnivalAnouncementTimerPopup.SetActive(false);
+				yield break;
+			}
+			string text = left.Days + "d:" + left.Hours + "h:" + left.Minutes + "m";
+			carnivalAnouncementTimerText.text = text;
+			carnivalAnouncementTimerTextForPopup.text = text;
+			yield return new WaitForSecondsRealtime(1f);
+		}
+	}
+
+	private void CloseCarnivalAnnouncementPopup()
+	{
+		carnivalAnouncementTimerPopup.SetActive(false);
+	}
+
+	// The discount lasts two days from when it was first shown.
+	private System.Collections.IEnumerator LocationDiscountTimer()
+	{
+		DateTime end = Convert.ToDateTime(Global.LocationDiscountStartTimeNew).AddDays(2);
+		while (true)
+		{
+			TimeSpan left = end - DateTime.Now;
+			if (left <= TimeSpan.Zero)
+			{
+				Global.IsLocationDiscountTimerExpiredNew = true;
+				isLocationDiscountUI = false;
+				forSaleDiscountTag.SetActive(false);
+				cityUnlockPopUpDiscountTimerObject.SetActive(false);
+				yield break;
+			}
+			cityUnlockPopUpDiscountTimer.text = ((int)left.TotalHours) + "h:" + left.Minutes + "m:" + left.Seconds + "s";
+			yield return new WaitForSecondsRealtime(1f);
+		}
+	}
+
+	// Returning to the map after a week away earns the city's daily bonus once.
+	private void CheckWelcomeBackReward()
+	{
+		DateTime now = SessionHandler.instance.CurrentTimeFromServer;
+		if (!string.IsNullOrEmpty(LastCityMapVisitTime) && (now - Convert.ToDateTime(LastCityMapVisitTime)).TotalDays >= 7)
+		{
+			welcomeBackRewardPopUp.SetActive(true);
+		}
+		LastCityMapVisitTime = now.ToString();
+	}
+
+	public void OnClickClaimWelcomeBackReward()
+	{
+		int reward = defaultDailyBonusAmount[Global.cityID];
+		GameManager.TC += reward;
+		Global.totalCoinsEarnedThroughoutTheGame += reward;
+		Global.sourceType = "Welcome Back Reward";
+		Global.gcSourced = reward.ToString();
+		Global.pcSourced = "0";
+		Global.gcSourcedDouble = reward;
+		Global.pcSourcedDouble = 0;
+		AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.currency_sourced);
+		welcomeBackRewardPopUp.SetActive(false);
+		MainMenuState.instance.UpdateTreasury();
+	}
+
+	private void ShowAllLevelsCompletePopUp()
+	{
+		allLevelsCompletedPopUp.SetActive(true);
+	}
+
+	private void DisableAllLevelComplete()
+	{
+		allLevelsCompletedPopUp.SetActive(false);
+	}
+
+	private void SetFortuneWheel(bool isEnabled)
+	{
+		fortuneWheel.SetActive(isEnabled);
+		fortuneWheelGameObject.SetActive(isEnabled);
+	}
+
+	private void SetFriendsUI()
+	{
+		fbFriendUI.picParent.SetActive(Facebook.Unity.FB.IsLoggedIn);
+	}
 }

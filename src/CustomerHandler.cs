@@ -1429,4 +1429,6 @@ public partial class CustomerHandler : MonoBehaviour
         
 
     }
+
+    public int customerDefaultChildCount;
 }

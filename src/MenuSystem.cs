@@ -1617,13 +1617,13 @@ public class MenuSystem : MonoBehaviour
         // level 50 and level 60 both use target[49].
         if (PlayerExperience.PL >= nTarget)
         {
-            PlayerExperience.Target = (long)UpgradeManager.playerXP.target[nTarget - 1];
+            PlayerExperience.Target = (int)UpgradeManager.playerXP.target[nTarget - 1];
 
             mobileData.xp.text = PlayerExperience.PL + " " + "(" + PlayerExperience.PX + "/" + UpgradeManager.playerXP.target[nTarget - 1] + ")";
         }
         else
         {
-            PlayerExperience.Target = (long)UpgradeManager.playerXP.target[PlayerExperience.PL - 1];
+            PlayerExperience.Target = (int)UpgradeManager.playerXP.target[PlayerExperience.PL - 1];
             mobileData.xp.text = PlayerExperience.PL + " " + "(" + PlayerExperience.PX + "/" + UpgradeManager.playerXP.target[PlayerExperience.PL - 1] + ")";
         }
 

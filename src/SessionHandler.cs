@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using ConfigCSharp;
 using MiniJSON;
 using Playblazer;
 using TopicsAndProperties;

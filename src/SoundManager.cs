@@ -34,7 +34,7 @@ public class SoundManager : MonoBehaviour
 		}
 		else if (_instance != this)
 		{
-			Destroy(gameObject);
+			Destroy(this);
 			return;
 		}
 		if (bgMusicSource == null)

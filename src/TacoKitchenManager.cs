@@ -566,4 +566,42 @@ public partial class TacoKitchenManager : MonoBehaviour
 			float num4 = 2.5f;
 		}
 	}
+
+	// Unlocks every appliance and ingredient whose unlock level the given level has reached.
+	public void CheckForItemUnlocking(int level)
+	{
+		ApplianceUpgrade[] appliances = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade;
+		IngredientUpgrade[] ingredients = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade;
+		if (appliances[0].unlockLevel <= level) Global.TacoHardShellTacoMakerUnlocked = 1;
+		if (appliances[1].unlockLevel <= level) Global.TacoChipsMakerUnlocked = 1;
+		if (appliances[4].unlockLevel <= level) Global.TacoTableTopPlatesUnlocked = 1;
+		if (appliances[5].unlockLevel <= level) Global.TacoBowlMakerUnlocked = 1;
+		if (appliances[6].unlockLevel <= level)
+		{
+			Global.TacoMexicanaRiceMakerUnlocked = 1;
+			Global.TacoMexicanRiceUnlocked = 1;
+		}
+		if (appliances[7].unlockLevel <= level) Global.TacoEmpanadaOvenUnlocked = 1;
+		if (ingredients[0].unlockLevel <= level) Global.TacoPlainTortillaUnlocked = 1;
+		if (ingredients[1].unlockLevel <= level) Global.TacoGuacamoleUnlocked = 1;
+		if (ingredients[2].unlockLevel <= level) Global.TacoCheeseUnlocked = 1;
+		if (ingredients[3].unlockLevel <= level) Global.TacoSalsaUnlocked = 1;
+		if (ingredients[6].unlockLevel <= level) Global.TacoRefriedBeansUnlocked = 1;
+	}
+
+	public void ChangeItemSpriteAccordingToUpgradeLevel()
+	{
+		int plateLevel = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[4].upgradeLevel;
+		ingredient_Plate_Chunk.GetComponent<SpriteRenderer>().sprite = tabletop_PlateChunk_SpriteDetails[plateLevel].sprite;
+		int chipsLevel = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[1].upgradeLevel;
+		for (int i = 0; i < chips_Appatizer_Plates.Length; i++)
+		{
+			chips_Appatizer_Plates[i].GetComponent<SpriteRenderer>().sprite = chips_Plate_SpriteDetails[chipsLevel].sprite;
+		}
+	}
+
+	public void EnableDustBinCollider()
+	{
+		dustbin.GetComponent<BoxCollider>().enabled = true;
+	}
 }

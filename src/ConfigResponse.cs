@@ -1,0 +1,7 @@
+public static class ConfigResponse
+{
+	public static string JsonEncryptionKey
+	{
+		get { return AESEncryption.Key; }
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class PurchasedProduct
+{
+	public string skuName;
+	public int index;
+}
