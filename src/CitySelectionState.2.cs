@@ -99,7 +99,7 @@ public partial class CitySelectionState : MenuState
         MenuSystem.isBackDisabled = true;
         yield return new WaitForSeconds(tourTime2 * 0.75f);
         MenuSystem.isBackDisabled = false;
-        Global.BubbleteaunlockonboardingDone = true;
+        Global.IsSpaceStreetTripOnBoardingDone = true;
         isSpaceStreetOnBoardingEnabled = false;
         // Only the disable path turns scrolling back on, and it does so only while the movement
         // step is still the active one.

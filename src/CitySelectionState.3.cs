@@ -140,11 +140,10 @@ public partial class CitySelectionState : MenuState
 				if (i == 14)
 				{
 					// The string is built left to right, so CalculateStarsAchieved runs and
-					// refreshes levelUnlockCount before the next line reads it. City 14 shows a
-					// fixed 90 as both the star and level denominators instead of the per-city
-					// totals.
+					// refreshes levelUnlockCount before the next line reads it. City 14 has 30
+					// levels (90 stars) instead of the per-city totals.
 					this.cities[i].allStarsAchievedText.text = this.CalculateStarsAchieved(i) + "/" + 90;
-					this.cities[i].totalLevelsText.text = this.levelUnlockCount[i] + "/" + 90;
+					this.cities[i].totalLevelsText.text = this.levelUnlockCount[i] + "/" + 30;
 				}
 				else
 				{

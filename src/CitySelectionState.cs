@@ -589,12 +589,9 @@ public partial class CitySelectionState : MenuState
 			CityMapScreenCanvas.SetActive(false);
 			// This sorting order places the reward popup above the other canvases on this screen.
 			challengeRewardPopup.GetComponent<Canvas>().sortingOrder = 53;
-			// The popup text is indexed by Global.cityID, while the credited reward is indexed by
-			// cityIDForEnableChallenge. The shown value matches the credit only when both IDs are
-			// equal.
-			challengeRewardCoinText.text = ((float)Global.challengeCoinRewarded[Global.cityID] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
-			challengeRewardGemText.text = ((float)Global.challengeGemRewarded[Global.cityID] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
-			Global.isChallangeCompleted[Global.cityID] = true;
+			challengeRewardCoinText.text = ((float)Global.challengeCoinRewarded[Global.cityIDForEnableChallenge] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
+			challengeRewardGemText.text = ((float)Global.challengeGemRewarded[Global.cityIDForEnableChallenge] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
+			Global.isChallangeCompleted[Global.cityIDForEnableChallenge] = true;
 			Global.IsChallengeTimerStarted = false;
 			Global.levelGamedata = null;
 			IscarnivalParticipationPopupSurfaced = false;
@@ -697,6 +694,7 @@ public partial class CitySelectionState : MenuState
 			{
 				ServerIAPHandler.Instance.StartCustom();
 			}
+			DailyQuestServerHandler.Instance.DownloadDataFromServer();
 		}
 		EnableOfferButton();
 		Global.skipSaveWhenReset = false;
@@ -987,7 +985,8 @@ public partial class CitySelectionState : MenuState
 		{
 			return;
 		}
-		SetStatScreen((int)id);
+		Global.cityID = (int)id;
+		MenuSystem.instance.changeState(StateID.LevelSelectionState, true);
 	}
 
 	private void SetStatScreen(int cityID)
@@ -1079,16 +1078,16 @@ public partial class CitySelectionState : MenuState
 		txt_ChallengeParticipatePercentageValue.text = Global.carnivalChallengeRewardMultipierInPercent + "%";
 	}
 
+	// The server's challenge city is taken, as a cloud restore takes it, while the player has the
+	// city and has not completed its challenge; CheckChallengeOver then opens it within its days.
 	private void GetCityIDForEnableChallenge()
 	{
-		Global.cityIDForEnableChallenge = -1;
-		for (int i = 0; i < Global.isChallengeEnabled.Length; i++)
+		int cityID = Global.cityIDForEnableChallengeOnServer;
+		if (cityID != -1 && Global.citiesUnlocked[cityID] && !Global.isChallangeCompleted[cityID])
 		{
-			if (Global.isChallengeEnabled[i] && Global.isChallangeUnlocked[i])
-			{
-				Global.cityIDForEnableChallenge = i;
-				return;
-			}
+			Global.cityIDForEnableChallenge = cityID;
+			Global.isChallengeEnabled[cityID] = true;
+			SessionHandler.instance.CheckChallengeOver();
 		}
 	}
 

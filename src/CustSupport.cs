@@ -306,21 +306,20 @@ public class CustSupport : MonoBehaviour
 						    Global.isAutoCookerPurchasedForBubbleTea = true;
 						    Global.isAutoCookerUnlockedForBubbleTea = true;
 						    break;
-					    // 12 and 13 set the same Alpine flags.
 					    case 12:
 						    Global.isAutoCookerEnabledForAlpine = true;
 						    Global.isAutoCookerPurchasedForAlpine = true;
 						    Global.isAutoCookerUnlockedForAlpine = true;
 						    break;
 					    case 13:
-						    Global.isAutoCookerEnabledForAlpine = true;
-						    Global.isAutoCookerPurchasedForAlpine = true;
-						    Global.isAutoCookerUnlockedForAlpine = true;
-						    break;
-					    case 14:
 						    Global.isAutoCookerEnabledForTapas = true;
 						    Global.isAutoCookerPurchasedForTapas = true;
 						    Global.isAutoCookerUnlockedForTapas = true;
+						    break;
+					    case 14:
+						    Global.isAutoCookerEnabledForSpaceStreet = true;
+						    Global.isAutoCookerPurchasedForSpaceStreet = true;
+						    Global.isAutoCookerUnlockedForSpaceStreet = true;
 						    break;
 					    case 15:
 						    Global.isAutoOvenEnabledForRamen = true;

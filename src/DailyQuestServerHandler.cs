@@ -734,16 +734,17 @@ public class DailyQuestServerHandler : MonoBehaviour
             }
             if (_quest[i].m_iDailyQuestSubArrayID != -1)
             {
-                if (_quest[i].m_bIsCoinReward && lis_dailyQuestSubDatas[_quest[i].m_iDailyQuestArrayID - 1].arr_iCoinReward.Count > _quest[i].m_iRepeatCount)
+                DailyQuestDataFromServer subData = lis_dailyQuestSubDatas.Where(questData => questData.mDailyQuestType == _quest[i].mDailyQuestType).ToList()[_quest[i].m_iDailyQuestSubArrayID - 1];
+                if (_quest[i].m_bIsCoinReward && subData.arr_iCoinReward.Count > _quest[i].m_iRepeatCount)
                 {
-                    _quest[i].m_iCoinRewards = lis_dailyQuestSubDatas[_quest[i].m_iDailyQuestArrayID - 1].arr_iCoinReward[_quest[i].m_iRepeatCount];
+                    _quest[i].m_iCoinRewards = subData.arr_iCoinReward[_quest[i].m_iRepeatCount];
                 }
-                else if (_quest[i].m_bIsGemReward && lis_dailyQuestSubDatas[_quest[i].m_iDailyQuestArrayID - 1].arr_iGemReward.Count > _quest[i].m_iRepeatCount)
+                else if (_quest[i].m_bIsGemReward && subData.arr_iGemReward.Count > _quest[i].m_iRepeatCount)
                 {
-                    _quest[i].m_iGemRewards = lis_dailyQuestSubDatas[_quest[i].m_iDailyQuestArrayID - 1].arr_iGemReward[_quest[i].m_iRepeatCount];
+                    _quest[i].m_iGemRewards = subData.arr_iGemReward[_quest[i].m_iRepeatCount];
                     // The multiplier is picked by the quest's position in the list (i), not by its
                     // repeat count.
-                    _quest[i].m_iGemRewards = _quest[i].m_iGemRewards * lis_dailyQuestSubDatas[_quest[i].m_iDailyQuestArrayID - 1].arr_iABVariantMultiplier[i];
+                    _quest[i].m_iGemRewards = _quest[i].m_iGemRewards * subData.arr_iABVariantMultiplier[i];
                 }
             }
             else

@@ -42,7 +42,7 @@ public partial class DailyQuestUIHandler : MonoBehaviour
 
 	public void EnableDailyQuest()
 	{
-		questButton.SetActive(true);
+		questButton.SetActive(DailyQuestManager.isDailyQuestEnabled == 1);
 		checkForEnablingNotificationBasedOnQuest();
 	}
 
@@ -51,6 +51,7 @@ public partial class DailyQuestUIHandler : MonoBehaviour
 		isUIActive = true;
 		mCurrentPage = e_CurrentPage.QuestDetailsPopUOt;
 		questUI.SetActive(true);
+		Global.isDailyQuestGeneralOnBoardingDone = true;
 		EnableQuestUI();
 	}
 
@@ -94,6 +95,22 @@ public partial class DailyQuestUIHandler : MonoBehaviour
 	public void CloseUnlockedQuestUI()
 	{
 		go_UnClaimedQuestUI.SetActive(false);
+	}
+
+	public void OnClickClaimMilestone()
+	{
+		if (DailyQuestManager.iTotalQuestClaimedOverAll < DailyQuestManager.iTotalDailyQuesForMilestone)
+		{
+			return;
+		}
+		int milestoneId = DailyQuestManager.list_DailyQuest.Count + 1;
+		GenerateCollectableCoins.instance.GenerateCoinsForQuest(1, topProgressBar.transform.position, coinTarget.position, milestoneId);
+		GenerateCollectableCoins.instance.GenerateGoldForQuest(1, topProgressBar.transform.position, gemTarget.position, milestoneId);
+		DailyQuestManager.iTotalQuestClaimedOverAll -= DailyQuestManager.iTotalDailyQuesForMilestone;
+		DailyQuestManager.Instance.iDailyQuestMilestoneClaimed_LifeTime++;
+		DailyQuestManager.iDailyQuestMilestoneRepeatCount++;
+		DailyQuestManager.Instance.SetMileStoneReward();
+		ResetTopProgressBar();
 	}
 
 	public void ResetTopProgressBar()

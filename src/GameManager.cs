@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour
 		if (timeRemaining < 0f && canGoInside)
 		{
 			canGoInside = false;
-			if (!allCustDone && BoostUIHandler.boosterCountData.isBoosterEnabled)
+			if (!allCustDone && Global.isBoosterEnabledFromServer)
 			{
 				BoostUIHandler.instance.UpdateBoostUI();
 				BoostUIHandler.instance.EnableBoostPopUp();

@@ -2929,7 +2929,8 @@ public partial class Global
 	public static bool isChineseOfferEnabledOnServer;
 	public static bool isChristmasOfferEnabledOnServer;
 	public static bool isCyberMondayEnabledOnServer;
-	public static bool isDailyQuestEnabledFromServer;
+	// No server reply the game reads names this switch, so it stays on.
+	public static bool isDailyQuestEnabledFromServer = true;
 	public static bool isDailyQuestEnabledFromSwrve;
 	public static bool isDemoLevelEnabled;
 	public static bool isDiscountAvailableForCity;

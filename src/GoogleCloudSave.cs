@@ -1647,7 +1647,7 @@ public class GoogleCloudSave : MonoBehaviour {
 			}
 		}
 
-		InAppPurchaseScript.typeOfPayer = gameData.pBGameData.playerTypePB;
+		InAppPurchaseScript.typeOfPayer = allGameData.playerTypePB;
         ChineseNewYearEvent.OfferBuyCounterDuringChineseEvent = allGameData.offerBuyCounterDuringChineseEventPB;
 
         Global.SessionCount = allGameData.sessionCount;

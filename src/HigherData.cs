@@ -4,9 +4,5 @@ public enum HigherData
 	localHigher,
 	cloudHigher,
 	localCurrencyHigher,
-	cloudCurrencyHigher,
-	deviceXP,
-	cloudXP,
-	deviceGC,
-	cloudGC
+	cloudCurrencyHigher
 }

@@ -143,9 +143,8 @@ public class InGameState : MenuState
                 {
                     DateTime currentTime = Convert.ToDateTime(Global.ServerTime);
                     TimeSpan timediff = currentTime - triggerTime;
-                    // Because TotalDays is fractional, this subscription happens only when the
-                    // server time is exactly three whole days after the trigger.
-                    if (timediff.TotalDays >= 0 && timediff.TotalDays == 3)
+                    // The challenge runs four days; this is its last one.
+                    if (timediff.TotalDays >= 0 && (int)timediff.TotalDays == 3)
                     {
                         TopicsManager.GetInstance().SubscribeToTopic("challenge_mode_last_day_engagers");
                         TopicsManager.GetInstance().UnsubscribeToTopic(new string[] { "challenge_mode_last_day_slackers" });
@@ -1327,7 +1326,7 @@ public class InGameState : MenuState
                 }
                 break;
             case 9:
-                if (Global.CakePopUnlock != 0 && Global.CupCakeCount <= 0 && !refillSpecialItem2.activeSelf)
+                if (Global.CakePopUnlock != 0 && Global.CakePopCount <= 0 && !refillSpecialItem2.activeSelf)
                 {
                     refillSpecialItem2.SetActive(true);
                 }

@@ -1671,7 +1671,7 @@ public class MenuSystem : MonoBehaviour
                             {
                                 isCloudCoinsSame = false;
                             }
-                            isCloudGemsGreater = true;
+                            isCloudCoinsGreater = true;
                         }
                     }
                     else

@@ -409,6 +409,7 @@ public class MiniStoreScript : MonoBehaviour
             GenerateCollectableCoins.instance.GenerateCoins(10, secondOffer.transform.parent.position, InAppPurchaseScript.instance.coinTargetPos.position);
             GenerateCollectableCoins.instance.GenerateGolds(10, secondOffer.transform.parent.position, InAppPurchaseScript.instance.goldTargetPos.position);
         }
+        StartCoroutine(UpdateOnSuccess(InAppPurchaseScript.instance.packRequested));
 
         AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.iap_gp_transaction_succesful);
         AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.iap_dia_transaction_succesful);

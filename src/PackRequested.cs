@@ -41,5 +41,15 @@ public enum PackRequested
 	chineseOffer_gemPack6,
 	easterOffer_comboPack,
 	combo_pack_cms_5,
-	combo_pack_cms_10
+	combo_pack_cms_10,
+	starter_v3_coin_pack1,
+	starter_v3_coin_pack2,
+	starter_v3_coin_pack3,
+	starter_v3_gem_pack2,
+	starter_v3_gem_pack3,
+	starter_v3_gem_pack5,
+	starter_v3_combo_pack_5,
+	starter_v3_combo_pack_10,
+	starter_v3_combo_pack_20,
+	starter_v3_combo_pack_100
 }

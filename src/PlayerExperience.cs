@@ -128,9 +128,7 @@ public static class PlayerExperience
                     Global.monetizedGCCollection += UpgradeManager.playerXP.rewardedCoins[level - 1];
                     Global.monetizedPCCollection += UpgradeManager.playerXP.rewardedGolds[level - 1];
                     AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.currency_sourced);
-                    // Reassigns the target of the level just left. The next level's target is only
-                    // picked up on the next call, so the HUD shows the old target until then.
-                    Target = UpgradeManager.playerXP.target[level - 1];
+                    Target = UpgradeManager.playerXP.target[PL - 1];
                     Global.isPlayerLevelUp = true;
 
                     Dictionary<string, string> SwrveParams = new Dictionary<string, string>();

@@ -33,6 +33,7 @@ public class ScriptLocalize : MonoBehaviour
 
 	public void OnLocalize()
 	{
+		Localization.language = Global.oldLanguageSelected;
 		UiLocalize[] labels = FindObjectsOfType<UiLocalize>();
 		for (int i = 0; i < labels.Length; i++)
 		{

@@ -19,6 +19,7 @@ public class SlotMachineState : MenuState
 		slotMachineScreen.SetActive(true);
 		backButton.SetActive(true);
 		UpdateHUD();
+		CoinToGemConverter.instance.OnEnableCustom();
 	}
 
 	public override void OnExit()

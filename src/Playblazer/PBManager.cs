@@ -1878,7 +1878,7 @@ namespace Playblazer
 				{
 					if (appStateSavedInCloud.entries[i].value.ToString() != "empty" && !string.IsNullOrEmpty(appStateSavedInCloud.entries[i].value.ToString()))
 					{
-						rawData += appStateSavedInCloud.entries[i].value;
+						rawData = appStateSavedInCloud.entries[i].value;
 						Global.FirebaseMessage += "PUSH|" + AESEncryption.DecryptString(rawData) + "|";
 						break;
 					}
@@ -2445,7 +2445,7 @@ namespace Playblazer
 							}
 						}
 						break;
-					case HigherData.cloudXP:
+					case HigherData.cloudHigher:
 						isLocalDataDifferent = true;
 						Global.isDataFetchedFromCloud = true;
 						GoogleCloudSave.instance.WriteCloudPBGameDataToLocal(pBGameData);
@@ -2480,7 +2480,7 @@ namespace Playblazer
 							}
 						}
 						break;
-					case HigherData.deviceXP:
+					case HigherData.localHigher:
 						isLocalDataDifferent = true;
 						Global.isDataFetchedFromCloud = true;
 
@@ -2513,8 +2513,8 @@ namespace Playblazer
 							}
 						}
 						break;
-					case HigherData.cloudGC:
-					case HigherData.deviceGC:
+					case HigherData.cloudCurrencyHigher:
+					case HigherData.localCurrencyHigher:
 						isLocalDataDifferent = true;
 						Global.isDataFetchedFromCloud = true;
 						SetDataConflictPopUpForPB(pBGameData);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Application): an Android player whose data folder is StandIn.DataFolder.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -48,9 +49,19 @@ namespace UnityEngine
 			get { return StandIn.DataFolder; }
 		}
 
+		// The device's language is the machine's UI culture; the invariant (C) culture counts as English.
 		public static SystemLanguage systemLanguage
 		{
-			get { return SystemLanguage.English; }
+			get
+			{
+				CultureInfo culture = CultureInfo.CurrentUICulture;
+				while (culture.Parent.Name.Length > 0)
+				{
+					culture = culture.Parent;
+				}
+				SystemLanguage language;
+				return culture.Name.Length == 0 ? SystemLanguage.English : Enum.TryParse(culture.EnglishName, out language) ? language : SystemLanguage.Unknown;
+			}
 		}
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;

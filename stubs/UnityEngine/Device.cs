@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Screen, SystemInfo, Input, KeyCode, Handheld): a 1080x1920 phone on which nothing is pressed unless the host presses it.
+// Stand-in for the Unity engine (UnityEngine.Screen, SystemInfo, Input, KeyCode, Handheld): a 1920x1080 phone held landscape, as the game is played, on which nothing is pressed unless the host presses it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,12 +10,12 @@ namespace UnityEngine
 	{
 		public static int width
 		{
-			get { return 1080; }
+			get { return 1920; }
 		}
 
 		public static int height
 		{
-			get { return 1920; }
+			get { return 1080; }
 		}
 
 		public static float dpi

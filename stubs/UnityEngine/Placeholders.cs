@@ -81,6 +81,11 @@ namespace UnityEngine
 				Array array = value as Array;
 				if (array != null && (array.Length > 0 || length == 0))
 				{
+					// Elements that the scene set in part get their other serialized fields filled too.
+					for (int i = 0; i < array.Length && !typeof(Object).IsAssignableFrom(type.GetElementType()); i++)
+					{
+						array.SetValue(Value(type.GetElementType(), array.GetValue(i), null, name + i, go, depth + 1), i);
+					}
 					return value;
 				}
 				array = Array.CreateInstance(type.GetElementType(), length);

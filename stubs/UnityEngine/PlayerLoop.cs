@@ -249,6 +249,10 @@ namespace UnityEngine
 		// Runs one frame: Start, Update, invokes, coroutines, LateUpdate, end-of-frame coroutines, destruction, scene loads.
 		public static void Frame()
 		{
+			if (Networking.UnityWebRequest.InFlight)
+			{
+				System.Threading.Thread.Sleep((int)(Time.Step * 1000f));
+			}
 			Time.Advance();
 			List<MonoBehaviour> live = Live();
 			foreach (MonoBehaviour mb in live)

@@ -44,6 +44,7 @@ namespace UnityEngine.Networking
 	public class UnityWebRequest : IDisposable
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
+		private static int inFlight;
 		private volatile bool done;
 		private volatile bool networkError;
 		private long code;
@@ -93,6 +94,7 @@ namespace UnityEngine.Networking
 			if (operation == null)
 			{
 				operation = new UnityWebRequestAsyncOperation(this);
+				Interlocked.Increment(ref inFlight);
 				Task.Run(Run);
 			}
 			return operation;
@@ -140,6 +142,13 @@ namespace UnityEngine.Networking
 				}
 			}
 			done = true;
+			Interlocked.Decrement(ref inFlight);
+		}
+
+		// Stand-in only: while a request is on the wire, PlayerLoop runs frames in real time, so a wait in simulated time also waits for the network.
+		internal static bool InFlight
+		{
+			get { return Volatile.Read(ref inFlight) > 0; }
 		}
 
 		// Points every host but this machine's at the stand-in game server when one is set; path and query are kept.
