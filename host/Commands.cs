@@ -36,6 +36,11 @@ public static class Commands
 					PlayerLoop.SendToAll("OnApplicationFocus", arg == "on");
 					PlayerLoop.Frame();
 					return "focus " + arg;
+				case "back":
+					// The phone's back button: the Escape key, read during the next frame.
+					Input.PressKey(KeyCode.Escape);
+					PlayerLoop.Frame();
+					return "back pressed";
 				case "quit":
 					PlayerLoop.SendToAll("OnApplicationQuit");
 					Application.Quit();
@@ -91,7 +96,7 @@ public static class Commands
 		return type == typeof(string) ? value : System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 
-	// The active scene, the menu state (when a MenuSystem is there) and the text of every active Text.
+	// The active scene, the menu state (when a MenuSystem is there), the text of every active Text and the audio that plays.
 	private static string Screen()
 	{
 		StringBuilder screen = new StringBuilder("scene: " + SceneManager.GetActiveScene().name + " (" + Time.time.ToString("0.0") + " s)");
@@ -106,6 +111,13 @@ public static class Commands
 			if (text.isActiveAndEnabled && !string.IsNullOrEmpty(text.text))
 			{
 				screen.Append("\ntext " + text.name + ": " + text.text);
+			}
+		}
+		foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+		{
+			if (source.isPlaying)
+			{
+				screen.Append("\naudio " + source.name + ": " + source.clip.name + " volume " + source.volume.ToString("0.00", CultureInfo.InvariantCulture) + (source.mute ? " muted" : ""));
 			}
 		}
 		return screen.ToString();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Playblazer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,15 +15,42 @@ public static class Scenes
 	public static void RegisterAll()
 	{
 		SceneManager.Register("Demo", Demo);
-		SceneManager.Register("AgreementScene", AgreementScene);
-		SceneManager.Register("Splash", Splash);
-		SceneManager.Register("MainMenu", () => Menu(-1));
+		SceneManager.Register("AgreementScene", Closed(AgreementScene));
+		SceneManager.Register("Splash", Closed(Splash));
+		SceneManager.Register("MainMenu", Closed(() => Menu(-1)));
 		// City1..City17: "City" + (cityID + 1), as MenuSystem.StateTransitionInProgress loads them.
 		for (int cityID = 0; cityID < KitchenManagers.Length; cityID++)
 		{
 			int id = cityID;
-			SceneManager.Register("City" + (id + 1), () => Menu(id));
+			SceneManager.Register("City" + (id + 1), Closed(() => Menu(id)));
 		}
+	}
+
+	// A scene saves its popups and screens closed: once the scene's scripts have their blank objects, each GameObject field
+	// named *popup* or *Screen (and the starter pack) starts hidden; the code opens them.
+	private static Action Closed(Action build)
+	{
+		return () =>
+		{
+			HashSet<MonoBehaviour> before = new HashSet<MonoBehaviour>(Object.FindObjectsOfType<MonoBehaviour>());
+			build();
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
+			{
+				if (before.Contains(script))
+				{
+					continue;
+				}
+				Placeholders.Fill(script);
+				foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					string name = field.Name;
+					if (field.FieldType == typeof(GameObject) && (name.IndexOf("popup", StringComparison.OrdinalIgnoreCase) >= 0 || name.EndsWith("Screen") || name == "starterPack"))
+					{
+						(field.GetValue(script) as GameObject)?.SetActive(false);
+					}
+				}
+			}
+		};
 	}
 
 	// The kitchen manager of each city, by cityID (InGameState.OnEnter).
@@ -48,9 +76,16 @@ public static class Scenes
 		MainCamera();
 		GameObject splash = new GameObject("ServerDataHandler");
 		splash.AddComponent<SoundManagerForSplash>();
-		splash.AddComponent<ServerDataHandler>();
+		ServerDataHandler handler = splash.AddComponent<ServerDataHandler>();
+		// The build's version code and name, serialized in the scene in Unity.
+		handler.applicationCurrentVersionCode = 1;
+		handler.buildVersionNumber = "1.0";
 		GameObject session = new GameObject("SessionHandler");
-		session.AddComponent<ServerDataConfigHandler>();
+		ServerDataConfigHandler config = session.AddComponent<ServerDataConfigHandler>();
+		config.specialOfferBonusObject = OfferStackPrefab("specialOfferBonusObject");
+		config.specialOfferComboObject = OfferStackPrefab("specialOfferComboObject");
+		config.specialOfferGemObject = OfferStackPrefab("specialOfferGemObject");
+		config.specialOfferCoinObject = OfferStackPrefab("specialOfferCoinObject");
 		session.AddComponent<RandomGenerator>();
 		session.AddComponent<SessionHandler>();
 		// Serialized in the scene in Unity; they only name the app to the backend stand-in.
@@ -59,8 +94,13 @@ public static class Scenes
 		pb.secret_key = "local-secret";
 		GameObject cloud = new GameObject("GoogleCloudSave");
 		cloud.AddComponent<GameData>();
-		cloud.AddComponent<GoogleCloudSave>();
-		Managers(typeof(ServerIAPHandler), typeof(FacebookManager), typeof(AnalyticsManager), typeof(SwrveManager), typeof(AWSAnalytics));
+		ConflictPopup(cloud.AddComponent<GoogleCloudSave>());
+		Managers(typeof(ServerIAPHandler), typeof(FacebookManager), typeof(AnalyticsManager), typeof(SwrveManager), typeof(AWSAnalytics), typeof(GooglePlayServices));
+		// Set by an in-app message while it shows; the back button is ignored then.
+		Placeholders.LeaveEmpty(typeof(SwrveManager), "colliderObjectForIAM");
+		// The seasonal music player: clip 0 the in-game loop, clip 1 the menu loop.
+		Placeholders.SetArrayLength(typeof(ChristmasMusicManager), "christmasSoundClips", 2);
+		Managers(typeof(ChristmasMusicManager));
 	}
 
 	// MainMenu (cityID -1) and each city: the menu system with its states on one object, the menu managers, and the city's kitchen.
@@ -76,13 +116,61 @@ public static class Scenes
 			menu.AddComponent<UpgradeMenuState>(), menu.AddComponent<ExteriorUpgradeState>(), menu.AddComponent<AchievementsState>(),
 			menu.AddComponent<CareerState>(), menu.AddComponent<SlotMachineState>(), menu.AddComponent<StoreMenuState>()
 		};
-		menu.AddComponent<SettingScript>();
+		SettingsScreen(menu.AddComponent<SettingScript>());
+		// The result screen's stars sound with the effects setting.
+		GameObject resultScreen = new GameObject("levelResultScreen");
+		resultScreen.SetActive(false);
+		GameObject star = new GameObject("star");
+		star.transform.SetParent(resultScreen.transform);
+		star.AddComponent<AudioSource>();
+		star.AddComponent<EnableStarSound>();
+		menu.GetComponent<LevelResultState>().levelResultScreen = resultScreen;
 		CitySelectionState cityMap = menu.GetComponent<CitySelectionState>();
 		cityMap.cities = new Cities[Global.totalCitiesImplemented + 1];
 		for (int i = 0; i < cityMap.cities.Length; i++)
 		{
-			cityMap.cities[i] = new Cities { forsaleText = new GameObject("forsaleText" + i, typeof(Text)) };
+			// A card's name and "for sale" label sit on its locked or unlocked face; the first city has no locked face.
+			GameObject locked = new GameObject("itemLocked" + i);
+			GameObject unlocked = new GameObject("itemUnlocked" + i);
+			locked.SetActive(i > 0);
+			cityMap.cities[i] = new Cities
+			{
+				itemLocked = locked, itemUnlocked = unlocked, nameText = OnFace(unlocked, "nameText" + i),
+				lockedNameText = OnFace(locked, "lockedNameText" + i), forsaleText = OnFace(locked, "forsaleText" + i).gameObject,
+				totalLevelsText = OnFace(unlocked, "totalLevelsText" + i), allStarsAchievedText = OnFace(unlocked, "allStarsAchievedText" + i),
+				challangeImage = Hidden("challangeImage" + i), challangeModepopup = Hidden("challangeModepopup" + i),
+				challangeModepopupProducts = Hidden("challangeModepopupProducts" + i)
+			};
+			OnFace(cityMap.cities[i].challangeImage, "challengeBadge" + i).text = "Challenge";
 		}
+		// The map's tutorial prompts, hidden until shown, each named after its step.
+		InGameBoardingIDs[] steps = { InGameBoardingIDs.welcomeToFoodTruckStory, InGameBoardingIDs.cityMapScreenMovement, InGameBoardingIDs.tapOnSpaceStreetUnlockBtn, InGameBoardingIDs.takeATripOnCruiseRoyaleMsg };
+		GameObject[] prompts = Array.ConvertAll(steps, step => Hidden(step.ToString()));
+		Array.ForEach(prompts, prompt => OnFace(prompt, prompt.name + "Text").text = prompt.name);
+		// The map's prompts, tags and banners that the scene saves hidden and the code shows.
+		cityMap.pressAgainToExit = Hidden("pressAgainToExit");
+		OnFace(cityMap.pressAgainToExit, "pressAgainToExitText").text = "Press back again to exit";
+		cityMap.forSaleDiscountTag = Hidden("forSaleDiscountTag");
+		cityMap.onboardingTapforsale = Hidden("onboardingTapforsale");
+		cityMap.foodonboarding = Hidden("foodonboarding");
+		cityMap.foodonboardingText = Hidden("foodonboardingText");
+		cityMap.ramenComingSoonObject = Hidden("ramenComingSoonObject");
+		cityMap.tacoComingSoonObject = Hidden("tacoComingSoonObject");
+		cityMap.partyBusBanner = Hidden("partyBusBanner", typeof(AudioSource));
+		cityMap.challengeRewardPopup = Hidden("challengeRewardPopup", typeof(Canvas));
+		cityMap.stats = new Stat { statScreen = Hidden("statScreen"), levelRewardPopUp = Hidden("levelRewardPopUp") };
+		cityMap.cityUnlockInfoObjects = new CityUnlockInfoObjects { cityLockedPopUp = Hidden("cityLockedPopUp") };
+		cityMap.cruiseRoyaleInfoPopUp = Hidden("cruiseRoyaleInfoPopUp");
+		cityMap.cruiseRoyaleUnlockInfo = OnFace(cityMap.cruiseRoyaleInfoPopUp, "cruiseRoyaleUnlockInfo");
+		cityMap.cityNotUnlockedPopUp = Hidden("cityNotUnlockedPopUp");
+		cityMap.cityNotImplementedName = OnFace(cityMap.cityNotUnlockedPopUp, "cityNotImplementedName");
+		cityMap.cityNotImplementedDesc = OnFace(cityMap.cityNotUnlockedPopUp, "cityNotImplementedDesc");
+		// The map's "Continue" shortcut holds its animated button under two levels (CitySelectionState.OnEnter).
+		cityMap.navigationButton = new GameObject("navigationButton");
+		Transform panel = new GameObject("Panel").transform;
+		panel.SetParent(cityMap.navigationButton.transform);
+		new GameObject("Buttons").transform.SetParent(panel);
+		new GameObject("Continue_Button", typeof(Animator)).transform.SetParent(panel.GetChild(0));
 		Placeholders.SetArrayLength(typeof(CitySelectionState), "coloredCitySprites", cityMap.cities.Length);
 		Placeholders.SetArrayLength(typeof(CitySelectionState), "navigationButtonItemObjects", cityMap.cities.Length);
 		Placeholders.SetArrayLength(typeof(CitySelectionState), "bubbleTeaOnboardingCityMap", 1);
@@ -90,22 +178,282 @@ public static class Scenes
 		Placeholders.SetArrayLength(typeof(FbFriendUI), "name", 3);
 		Placeholders.SetArrayLength(typeof(MainMenuState), "coinsTexts", 1);
 		Placeholders.SetArrayLength(typeof(MainMenuState), "gemsTexts", 1);
+		ConflictPopup(menuSystem);
 		Managers(typeof(SoundManager), typeof(FacebookManager), typeof(AnalyticsManager), typeof(SwrveManager), typeof(AdManager),
 			typeof(InAppPurchaseScript), typeof(InitPlugins), typeof(GooglePlayServices), typeof(Game),
 			typeof(DailyRewardSystem), typeof(PitchSystem), typeof(OnBoarding), typeof(BundleScript), typeof(ChristmasOffer),
 			typeof(ChineseNewYearEvent), typeof(SeasonalEventManager), typeof(CoinToGemConverter), typeof(PersistentStarterPackSystem),
-			typeof(DailyQuestManager), typeof(DailyQuestServerHandler), typeof(DailyQuestUIHandler), typeof(MissionSystemManager));
+			typeof(DailyQuestManager), typeof(DailyQuestServerHandler), typeof(DailyQuestUIHandler), typeof(MissionSystemManager),
+			typeof(ScriptLocalize), typeof(ThanksGivingEvent));
+		Object.FindObjectOfType<ChineseNewYearEvent>().chineseBG = Hidden("chineseBG");
+		// The daily-quest panel, hidden until opened, with its three quest rows.
+		DailyQuestUIHandler quests = Object.FindObjectOfType<DailyQuestUIHandler>();
+		quests.questUI = new GameObject("questUI");
+		quests.questUI.SetActive(false);
+		quests.go_UnClaimedQuestUI = Hidden("go_UnClaimedQuestUI");
+		quests.questUIObjects = new GameObject[3];
+		for (int i = 0; i < quests.questUIObjects.Length; i++)
+		{
+			quests.questUIObjects[i] = Child<UIForDailyQuest>(quests.questUI, "quest" + (i + 1)).gameObject;
+		}
+		// The Capped TV button, in its holder, with its label at Bg/Free Gem.
+		GameObject capTV = new GameObject("cappedTVButton");
+		capTV.transform.SetParent(new GameObject("cappedTVHolder").transform);
+		GameObject capTVBg = new GameObject("Bg");
+		capTVBg.transform.SetParent(capTV.transform);
+		Label(capTVBg.transform, "Free Gem", "freeGems1");
+		// Its cooldown timer sits one level down in the holder, which CheckAdStatus shows and hides through the timer's parent.
+		Text capTVTimer = Child<Text>(Child<RectTransform>(capTV.transform.parent.gameObject, "cappedTVTimerBg").gameObject, "cappedTVTimer");
+		Object.FindObjectOfType<AdManager>().cappedTVObjects = new CappedTVObjects { adEnabledButtton = capTV, cappedTVTimer = capTVTimer, NextAdAvailablePopup = Hidden("NextAdAvailablePopup") };
 		CoinToGemConverter converter = Object.FindObjectOfType<CoinToGemConverter>();
 		converter.cityMapTruckObject = Holding(typeof(Image), "cityMapTruckObject");
 		Placeholders.SetArrayLength(typeof(CoinToGemConverter), "partyBusWheel", 5);
+		PartyBus(converter, menu.GetComponent<SlotMachineState>());
+		// The exterior screen's items (AdManager's speed-up places its timer on the selected one).
+		Placeholders.SetArrayLength(typeof(ExteriorUpgradeState), "exteriorUpgradeDetails", 1);
+		Placeholders.SetArrayLength(typeof(ExteriorUpgradeDetails), "exteriorUpgradeItems", 4);
+		Store();
+		StarterPack();
+		// The free packs (0 the Facebook log-in, 1 a joined friend, 2 the Twitter follow, 3 the page like), set in the scene in Unity.
+		StoreMenuState store = menu.GetComponent<StoreMenuState>();
+		store.freePackCoinValues = new[] { 500, 250, 250, 250 };
+		store.freePackGemValues = new[] { 1, 5, 2, 2 };
+		FacebookManager facebook = Object.FindObjectOfType<FacebookManager>();
+		facebook.storeMenu = store;
+		facebook.settingScript = menu.GetComponent<SettingScript>();
+		Object.FindObjectOfType<OnBoarding>().inGameOnBoardingObjs = prompts;
 		if (cityID >= 0)
 		{
-			// The level's clock and customers wake when InGameState starts the level.
+			// The level's clock and customers wake when InGameState starts the level, the kitchen (under gamePlay) when it enters.
 			InGameState inGame = menu.GetComponent<InGameState>();
 			inGame.gameManager = Inactive(typeof(GameManager));
 			inGame.customerHandler = Inactive(typeof(CustomerHandler));
-			Managers(KitchenManagers[cityID]);
+			inGame.gamePlay = new GameObject("gamePlay");
+			inGame.gamePlay.SetActive(false);
+			Component kitchen = new GameObject(KitchenManagers[cityID].Name).AddComponent(KitchenManagers[cityID]);
+			kitchen.transform.SetParent(inGame.gamePlay.transform);
+			if (kitchen is TacoKitchenManager taco)
+			{
+				TacoKitchen(taco);
+			}
+			// The goal panel (animated) with the level and target, the HUD with customers and time, the buttons and the ticket.
+			inGame.levelGoalDisplay = new GameObject("levelGoalDisplay", typeof(Animator));
+			inGame.levelGoalDisplay.SetActive(false);
+			inGame.levelNoText = Child<Text>(inGame.levelGoalDisplay, "levelNoText");
+			inGame.levelGoalText = Child<Text>(inGame.levelGoalDisplay, "levelGoalText");
+			inGame.inGameHUD = Child<RectTransform>(new GameObject("InGameCanvas"), "inGameHUD").gameObject;
+			inGame.totalCustomerRemainingLabel = Child<Text>(inGame.inGameHUD, "totalCustomerRemainingLabel");
+			inGame.remainingTimeLabel = Child<Text>(inGame.inGameHUD, "remainingTimeLabel");
+			inGame.pauseBtn = new GameObject("pauseBtn", typeof(Button));
+			inGame.missionButton = Holding(typeof(Button), "missionButton");
+			inGame.TicketHUD = Holding(typeof(Image), "TicketHUD");
+			// The level's one-second timer, and the special item's refill plus on the HUD, which pulses and glows while it shows.
+			new GameObject("GamePlayTimer").AddComponent<GamePlayTimer>();
+			inGame.refillSpecialItem2 = Animated("refillSpecialItem2", AnimationType.ScaleAnimation).gameObject;
+			inGame.refillSpecialItem2.transform.SetParent(inGame.inGameHUD.transform);
+			inGame.refillSpecialItem2.SetActive(false);
+			Child<SpriteRenderer>(inGame.refillSpecialItem2, "Glow").gameObject.AddComponent<GlowScript>().speed = 1f;
+			Child<Text>(inGame.refillSpecialItem2, "refillPlus").text = "+";
+			// The time-booster popup, hidden until the clock runs out.
+			BoostUIHandler boost = new GameObject("BoostUIHandler").AddComponent<BoostUIHandler>();
+			boost.BoostPopUp = new GameObject("BoostPopUp", typeof(BoostPopupEvent));
+			boost.BoostPopUp.SetActive(false);
+			boost.BoostOCountTxt = Child<Text>(boost.BoostPopUp, "BoostOCountTxt");
+			boost.BoostOBuyButtonTxt = Child<Text>(boost.BoostPopUp, "BoostOBuyButtonTxt");
+			boost.boostPriceText = Child<Text>(boost.BoostPopUp, "boostPriceText");
+			boost.BoostCCountTxt = Child<Text>(boost.BoostPopUp, "BoostCCountTxt");
+			boost.comboPriceText = Child<Text>(boost.BoostPopUp, "comboPriceText");
+			// The tutorial prompts are hidden until shown; InGameState.ComputeSize indexes them up to 112.
+			OnBoarding onBoarding = Object.FindObjectOfType<OnBoarding>();
+			onBoarding.inGameOnBoardingObjs = new GameObject[113];
+			for (int i = 0; i < onBoarding.inGameOnBoardingObjs.Length; i++)
+			{
+				onBoarding.inGameOnBoardingObjs[i] = new GameObject("inGameOnBoardingObjs" + i);
+				onBoarding.inGameOnBoardingObjs[i].SetActive(false);
+			}
 		}
+	}
+
+	// The billing wrapper, the flying coin, gem and XP icons (prefabs that carry their MoveCollectable), the store's pack values
+	// (set in the scene in Unity) and the mini store, whose panel is its first child.
+	private static void Store()
+	{
+		Managers(typeof(CompleteProject.Purchaser));
+		GenerateCollectableCoins collectables = new GameObject("GenerateCollectableCoins").AddComponent<GenerateCollectableCoins>();
+		collectables.coinObj = Resources.Load<MoveCollectable>("coinObj").gameObject;
+		collectables.coinObjInGame = Resources.Load<MoveCollectable>("coinObjInGame").gameObject;
+		collectables.goldObj = Resources.Load<MoveCollectable>("goldObj").gameObject;
+		collectables.xpObj = Resources.Load<MoveCollectable>("xpObj").gameObject;
+		InAppPurchaseScript iap = Object.FindObjectOfType<InAppPurchaseScript>();
+		iap.purchaseValueForCoinPack = Packs(1000, 0, 2500, 0, 5500, 0, 12000, 0, 26000, 0, 5000, 50, 60000, 0, 3000, 0, 6000, 0, 15000, 0);
+		iap.purchaseValueForGemPack = Packs(0, 20, 0, 50, 0, 110, 0, 240, 0, 520, 0, 0, 0, 1200, 0, 60, 0, 130, 0, 300);
+		Placeholders.SetArrayLength(typeof(IAPMenuUIElements), "coinStartPos", 7);
+		Placeholders.SetArrayLength(typeof(IAPMenuUIElements), "offerPackExtraCoinLabel", 2);
+		Placeholders.SetArrayLength(typeof(IAPMenuUIElements), "offerPackExtraGemLabel", 2);
+		GameObject miniStore = new GameObject("MiniStore");
+		GameObject panel = new GameObject("MiniStorePanel");
+		panel.transform.SetParent(miniStore.transform);
+		panel.SetActive(false);
+		miniStore.AddComponent<Image>().enabled = false;
+		MiniStoreScript offers = miniStore.AddComponent<MiniStoreScript>();
+		offers.buttonOnePrice = Child<Text>(panel, "buttonOnePrice");
+		offers.buttonTwoPrice = Child<Text>(panel, "buttonTwoPrice");
+		offers.coinOneText = Child<Text>(panel, "coinOneText");
+		offers.coinTwoText = Child<Text>(panel, "coinTwoText");
+		offers.gemOneText = Child<Text>(panel, "gemOneText");
+		offers.gemTwoText = Child<Text>(panel, "gemTwoText");
+	}
+
+	// The starter-pack offer: its popup under its canvas, the floaty button two levels down, and the store grid whose slots
+	// (from the second on) take the offer stacks.
+	private static void StarterPack()
+	{
+		PersistentStarterPackSystem offer = Object.FindObjectOfType<PersistentStarterPackSystem>();
+		GameObject canvas = new GameObject("StarterPackCanvas");
+		offer.starterPack = Child<RectTransform>(canvas, "starterPack").gameObject;
+		offer.starterPack.SetActive(false);
+		canvas.SetActive(false);
+		offer.starterCoinPackValue = Child<Text>(offer.starterPack, "starterCoinPackValue");
+		offer.starterGemPackValue = Child<Text>(offer.starterPack, "starterGemPackValue");
+		offer.starterComboCoinPackValue = Child<Text>(offer.starterPack, "starterComboCoinPackValue");
+		offer.starterComboGemPackValue = Child<Text>(offer.starterPack, "starterComboGemPackValue");
+		offer.starterCoinPackPrice = Child<Text>(offer.starterPack, "starterCoinPackPrice");
+		offer.starterGemPackPrice = Child<Text>(offer.starterPack, "starterGemPackPrice");
+		offer.starterComboPackPrice = Child<Text>(offer.starterPack, "starterComboPackPrice");
+		offer.starterPackTimerText = Child<Text>(offer.starterPack, "starterPackTimerText");
+		GameObject floaty = new GameObject("StarterPackFloaty");
+		offer.persistentStarterPackOfferButton = Child<Button>(Child<RectTransform>(floaty, "holder").gameObject, "persistentStarterPackOfferButton");
+		offer.starterPackTimerTextFloatyButton = Child<Text>(offer.persistentStarterPackOfferButton.gameObject, "starterPackTimerTextFloatyButton");
+		floaty.SetActive(false);
+		offer.gridSpecialOfferPack = new GameObject("gridSpecialOfferPack").AddComponent<RectTransform>();
+		for (int i = 0; i < 4; i++)
+		{
+			Child<RectTransform>(offer.gridSpecialOfferPack.gameObject, "slot" + i);
+		}
+	}
+
+	// The party bus page on the slot machine screen: its info button, the NPC (child 1 its callout), the trip timer one level
+	// down, the fare and payout texts; the error popup's canvas; the info popup's five level slots, each beside its bus.
+	private static void PartyBus(CoinToGemConverter converter, SlotMachineState slotMachine)
+	{
+		slotMachine.slotMachineScreen = new GameObject("slotMachineScreen");
+		converter.infoButton = Child<Button>(slotMachine.slotMachineScreen, "infoButton").gameObject;
+		converter.doubDeckerNPCCharacter = Child<RectTransform>(slotMachine.slotMachineScreen, "doubDeckerNPCCharacter").gameObject;
+		Child<RectTransform>(converter.doubDeckerNPCCharacter, "npc");
+		Child<RectTransform>(converter.doubDeckerNPCCharacter, "callout");
+		converter.cooldownTimer = Child<Text>(Child<RectTransform>(slotMachine.slotMachineScreen, "cooldownTimerBg").gameObject, "cooldownTimer");
+		converter.coinValue = Child<Text>(slotMachine.slotMachineScreen, "coinValue");
+		converter.gemValue = Child<Text>(slotMachine.slotMachineScreen, "gemValue");
+		converter.timerText = Child<Text>(slotMachine.slotMachineScreen, "timerText");
+		converter.errorPopUp = new GameObject("errorPopUp", typeof(Canvas));
+		converter.infoPopUp = new GameObject("infoPopUp");
+		converter.busInfoBGImage = new Image[5];
+		converter.busLevelTextRef = new Text[5];
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject slot = Child<RectTransform>(converter.infoPopUp, "busLevel" + i).gameObject;
+			converter.busInfoBGImage[i] = Child<Image>(slot, "bg");
+			converter.busLevelTextRef[i] = Child<Text>(slot, "busLevelText");
+			Child<Animator>(slot, "Party_Bus");
+		}
+	}
+
+	private static GameObject OfferStackPrefab(string name)
+	{
+		GameObject prefab = Resources.Load<OfferStack>(name).gameObject;
+		prefab.AddComponent<RectTransform>();
+		return prefab;
+	}
+
+	private static T Child<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		return go.AddComponent<T>();
+	}
+
+	private static InAppPurchaseScript.PackValue[] Packs(params int[] coinsAndGems)
+	{
+		InAppPurchaseScript.PackValue[] packs = new InAppPurchaseScript.PackValue[coinsAndGems.Length / 2];
+		for (int i = 0; i < packs.Length; i++)
+		{
+			packs[i] = new InAppPurchaseScript.PackValue { coins = coinsAndGems[2 * i], gems = coinsAndGems[2 * i + 1] };
+		}
+		return packs;
+	}
+
+	// The settings screen in its canvas: localised labels, the Facebook and Google Play labels on their buttons, the popups.
+	private static void SettingsScreen(SettingScript settings)
+	{
+		GameObject canvas = new GameObject("SettingsCanvas");
+		settings.settingScreen = new GameObject("settingScreen");
+		settings.settingScreen.AddComponent<Animator>();
+		Transform screen = settings.settingScreen.transform;
+		screen.SetParent(canvas.transform);
+		canvas.SetActive(false);
+		Label(screen, "title", "settings");
+		settings.bundleVersionCodeText = Label(screen, "bundleVersionCodeText", null).GetComponent<Text>();
+		settings.bgMusicOn = Label(screen, "bgMusicOn", "musicOn");
+		settings.bgMusicOff = Label(screen, "bgMusicOff", "musicOff");
+		settings.sfxOn = Label(screen, "sfxOn", "soundOn");
+		settings.sfxOff = Label(screen, "sfxOff", "soundOff");
+		settings.fbLogIn = Label(Button(screen, "fbButton"), "fbLogIn", "fbLogin");
+		settings.fbLogOut = Label(settings.fbLogIn.transform.parent, "fbLogOut", "fbLogout");
+		settings.gpsLogIn = Label(Button(screen, "gpsButton"), "gpsLogIn", "gpsLogin");
+		settings.gpsLogOut = Label(settings.gpsLogIn.transform.parent, "gpsLogOut", "gpsLogout");
+		settings.dropDownButton = Button(screen, "dropDownButton").gameObject;
+		settings.resetConfirmScreen = Label(screen, "resetConfirmScreen", "resetGameConfirm");
+		settings.deleteProfilePopUp = Label(screen, "deleteProfilePopUp", "deleteProfileConfirm");
+		settings.errorPopUpForNoInternet = Label(screen, "errorPopUpForNoInternet", "checkInternetConnection2");
+		settings.languageSelectPopup = Label(screen, "languageSelectPopup", "chooseLanguage");
+		settings.resetConfirmScreen.SetActive(false);
+		settings.deleteProfilePopUp.SetActive(false);
+		settings.errorPopUpForNoInternet.SetActive(false);
+	}
+
+	// A Text under parent, localised by key when there is one.
+	private static GameObject Label(Transform parent, string name, string key)
+	{
+		GameObject label = new GameObject(name);
+		label.transform.SetParent(parent);
+		label.AddComponent<Text>();
+		if (key != null)
+		{
+			label.AddComponent<UiLocalize>().key = key;
+		}
+		return label;
+	}
+
+	private static Transform Button(Transform parent, string name)
+	{
+		GameObject button = new GameObject(name);
+		button.transform.SetParent(parent);
+		button.AddComponent<Button>();
+		button.AddComponent<Image>();
+		return button.transform;
+	}
+
+	// The cloud-save conflict popup (GoogleCloudSave's on Splash, MenuSystem's in the menus) in its canvas: the phone's and the
+	// cloud's card, the "are you sure" popup, four sprites for each card's look, the two radio and the two confirm buttons.
+	private static void ConflictPopup(MonoBehaviour owner)
+	{
+		Type type = owner.GetType();
+		GameObject canvas = new GameObject("SyncCanvas");
+		canvas.transform.SetParent(owner.transform);
+		GameObject popup = new GameObject("resetSyncPopUp");
+		popup.transform.SetParent(canvas.transform);
+		popup.SetActive(false);
+		type.GetField("resetSyncPopUp").SetValue(owner, popup);
+		type.GetField("mobileData").SetValue(owner, new ResetData { xp = Child<Text>(popup, "phoneXp"), coins = Child<Text>(popup, "phoneCoins"), gems = Child<Text>(popup, "phoneGems") });
+		type.GetField("cloudData").SetValue(owner, new ResetData { xp = Child<Text>(popup, "cloudXp"), coins = Child<Text>(popup, "cloudCoins"), gems = Child<Text>(popup, "cloudGems") });
+		GameObject confirm = Child<RectTransform>(canvas, "cloudConfirmationPopUp").gameObject;
+		confirm.SetActive(false);
+		type.GetField("cloudConfirmationPopUp").SetValue(owner, confirm);
+		type.GetField("cloudConfirmationPopUpText").SetValue(owner, Child<Text>(confirm, "cloudConfirmationPopUpText"));
+		Placeholders.SetArrayLength(type, "cloudPopUpGreyImages", 4);
+		Placeholders.SetArrayLength(type, "cloudPopUpBlueImages", 4);
+		Placeholders.SetArrayLength(type, "resetSyncRadioButton", 2);
+		Placeholders.SetArrayLength(type, "resetSyncConfirmButton", 2);
 	}
 
 	private static void Managers(params Type[] types)
@@ -116,6 +464,22 @@ public static class Scenes
 		}
 	}
 
+	// An object saved hidden, in its own holder (the code shows some through their parent).
+	private static GameObject Hidden(string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.SetParent(new GameObject(name + "Parent").transform);
+		go.SetActive(false);
+		return go;
+	}
+
+	private static Text OnFace(GameObject face, string name)
+	{
+		GameObject text = new GameObject(name, typeof(Text));
+		text.transform.SetParent(face.transform);
+		return text.GetComponent<Text>();
+	}
+
 	// A GameObject whose first child holds a component of that type (the code reaches it through GetChild).
 	private static GameObject Holding(Type type, string name)
 	{
@@ -124,6 +488,49 @@ public static class Scenes
 		child.transform.SetParent(go.transform);
 		child.AddComponent(type);
 		return go;
+	}
+
+	// The taco kitchen: one sprite per upgrade level in each sprite table (named after it), the taco makers (hidden until
+	// unlocked) with their fryer, the tortilla station, the plates, the serving slabs, the dustbin and the flan on the counter.
+	private static void TacoKitchen(TacoKitchenManager taco)
+	{
+		foreach (System.Reflection.FieldInfo field in typeof(TacoKitchenManager).GetFields())
+		{
+			if (field.FieldType == typeof(SpriteDetails[]))
+			{
+				SpriteDetails[] sprites = new SpriteDetails[4];
+				for (int level = 0; level < sprites.Length; level++)
+				{
+					sprites[level] = new SpriteDetails { spriteName = field.Name + level };
+				}
+				field.SetValue(taco, sprites);
+			}
+		}
+		taco.appliance_HardShellTacoMaker = new GameObject[4];
+		taco.appliance_BowlTacoMaker = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			taco.appliance_HardShellTacoMaker[i] = Child<TacoCooking>(taco.gameObject, "HardShellTacoMaker" + i).gameObject;
+			taco.appliance_BowlTacoMaker[i] = Child<TacoCooking>(taco.gameObject, "BowlTacoMaker" + i).gameObject;
+			Child<SpriteRenderer>(taco.appliance_HardShellTacoMaker[i], "Taco_Fryer");
+			Child<SpriteRenderer>(taco.appliance_BowlTacoMaker[i], "Taco");
+			taco.appliance_HardShellTacoMaker[i].SetActive(false);
+			taco.appliance_BowlTacoMaker[i].SetActive(false);
+		}
+		taco.ingredient_PlainTortilla_Chunk = Child<SpriteRenderer>(new GameObject("PlainTortillaStation"), "ingredient_PlainTortilla_Chunk").gameObject;
+		taco.ingredient_PlainTortilla_Chunk.transform.parent.SetParent(taco.transform);
+		taco.ingredient_Plate_Chunk = Child<SpriteRenderer>(taco.gameObject, "ingredient_Plate_Chunk").gameObject;
+		Child<SpriteRenderer>(taco.ingredient_Plate_Chunk, "plate0");
+		Child<SpriteRenderer>(taco.ingredient_Plate_Chunk, "plate1");
+		taco.slab = new Transform[3];
+		for (int i = 0; i < taco.slab.Length; i++)
+		{
+			taco.slab[i] = Child<SpriteRenderer>(taco.gameObject, "slab" + i).transform;
+			Child<SpriteRenderer>(taco.slab[i].gameObject, "item").gameObject.AddComponent<ProductManager>();
+		}
+		taco.dustbin = Child<BoxCollider>(taco.gameObject, "dustbin").gameObject;
+		Child<SpecialItem2>(taco.gameObject, "SpecialItem2");
+		Placeholders.SetArrayLength(typeof(SpecialItem2.SpecialItem2UpgradeSprites), "specialItem2Upgrade", 3);
 	}
 
 	private static GameObject Inactive(Type type)

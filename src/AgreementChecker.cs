@@ -8,17 +8,16 @@ public class AgreementChecker : MonoBehaviour
 
 	public static bool isInternetConnectionChecked;
 
-	public static bool isAgreementAccepted
-	{
-		get { return PlayerPrefsX.GetBool("isAgreementAccepted", false); }
-		set { PlayerPrefsX.SetBool("isAgreementAccepted", value); }
-	}
-
 	IEnumerator Start()
 	{
 		agreementPopUp.SetActive(false);
+		if (!Global.setlanguageOnce)
+		{
+			SettingScript.ResettingLanguage();
+			Global.setlanguageOnce = true;
+		}
 		yield return StartCoroutine(MenuSystem.CheckInternetSpeed());
-		if (isAgreementAccepted)
+		if (Global.IsAgreementPopUpShown)
 		{
 			LoadSplash();
 		}
@@ -30,7 +29,7 @@ public class AgreementChecker : MonoBehaviour
 
 	public void OnClickAccept()
 	{
-		isAgreementAccepted = true;
+		Global.IsAgreementPopUpShown = true;
 		agreementPopUp.SetActive(false);
 		LoadSplash();
 	}

@@ -459,10 +459,22 @@ public partial class CitySelectionState : MenuState
             {
                 OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.welcomeToFoodTruckStory);
                 OnBoarding.instance.onBoardingPlaying = true;
+                StartCoroutine(WelcomeStep());
             }
             else
                 Global.isWelcomingOnBoardingDone = true;
         }
+    }
+
+    IEnumerator WelcomeStep()
+    {
+        Global.isTapped = false;
+        yield return new WaitUntil(() => Global.isTapped);
+        Global.isTapped = false;
+        OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.welcomeToFoodTruckStory);
+        foodonboarding.SetActive(false);
+        foodonboardingText.SetActive(false);
+        Global.isWelcomingOnBoardingDone = true;
     }
 
     /// <summary>

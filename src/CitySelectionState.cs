@@ -1075,7 +1075,7 @@ public partial class CitySelectionState : MenuState
 		}
 		challengeCoinRewardText.text = Global.challengeCoinRewarded[cityID].ToString();
 		challengeGemRewardText.text = Global.challengeGemRewarded[cityID].ToString();
-		txt_ChallengeParticipatePercentageValue.text = Global.carnivalChallengeRewardMultipierInPercent + "%";
+		txt_ChallengeParticipatePercentageValue.text = (int)Math.Round((Global.carnivalChallengeRewardMultipierInPercent - 1f) * 100f) + "%";
 	}
 
 	// The server's challenge city is taken, as a cloud restore takes it, while the player has the
@@ -1228,7 +1228,12 @@ public partial class CitySelectionState : MenuState
 
 	private void ShowAllLevelsCompletePopUp()
 	{
-		allLevelsCompletedPopUp.SetActive(true);
+		if (Global.allLevelComplete && !Global.lastLevelPopUpShowedPerCity[Global.cityID])
+		{
+			Global.lastLevelPopUpShowedPerCity[Global.cityID] = true;
+			PlayerPrefsX.SetBool("lastLevelPopUpShowedPerCity" + Global.cityID, true);
+			allLevelsCompletedPopUp.SetActive(true);
+		}
 	}
 
 	private void DisableAllLevelComplete()

@@ -68,6 +68,7 @@ public class DailyRewardSystem : MonoBehaviour
 		if (isRewardClaimed)
 		{
 			rewardRecieved = true;
+			CitySelectionState.instance.ShowOnBoarding();
 			ShowOfferPopup();
 			return;
 		}
@@ -94,6 +95,7 @@ public class DailyRewardSystem : MonoBehaviour
 		Global.isShowingDailyReward = false;
 		dailyRewardPopUp.SetActive(false);
 		MainMenuState.instance.UpdateTreasury();
+		CitySelectionState.instance.ShowOnBoarding();
 		ShowOfferPopup();
 	}
 

@@ -401,6 +401,7 @@ public class FacebookManager : MonoBehaviour
                 break;
         }
         AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.fb_login);
+        fbBusy = false;
         switch (serviceID)
         {
             case 1: //Invite Friends
@@ -422,7 +423,6 @@ public class FacebookManager : MonoBehaviour
                 storeMenu.FreeRewardSelector(3);
                 break;
         }
-        fbBusy = false;
     }
     public void AskForPublishPermission()
     {
@@ -762,7 +762,7 @@ public class FacebookManager : MonoBehaviour
         var friendsDict = dict["friends"] as Dictionary<string, object>;
         var data = friendsDict["data"] as List<object>;
         Global.FBFriendsCount = data.Count;
-        Global.userFBGender = "null";
+        Global.userFBGender = dict.Contains("gender") ? dict["gender"].ToString() : "null";
 
         if (initialFriendsCount == 0)
         {

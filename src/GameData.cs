@@ -22,7 +22,7 @@ public class GameData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Set once DefineSize has sized pBGameData; a data reset clears it.
+	/// Set once DefineSize has sized pBGameData; a data reset or a new scene's record clears it.
 	/// </summary>
 	public static bool isAllGameDataInit;
 
@@ -36,6 +36,8 @@ public class GameData : MonoBehaviour
 		{
 			_instance = this;
 		}
+		// A new scene's record is not sized yet, whatever an earlier one was.
+		isAllGameDataInit = false;
 	}
 
 	/// <summary>

@@ -154,6 +154,9 @@ public class GameManager : MonoBehaviour
 		isInterruptable = false;
 		customersWentForShowResult = customersWent;
 		Debug.Log("Level over: " + customersWent + " customers of " + Global.totalNoOfCustomers);
+		DailyQuestManager.OnEventForQuest(e_QUEST_TYPE.CompleteLevels, e_QUEST_SUB_TYPE.Levels, levelNumber);
+		DailyQuestManager.OnEventForQuest(e_QUEST_TYPE.CompleteLevels, e_QUEST_SUB_TYPE.Unique_Levels, levelNumber);
+		DailyQuestManager.OnEventForQuest(e_QUEST_TYPE.UniqueLevels, e_QUEST_SUB_TYPE.None, levelNumber);
 		MenuSystem.instance.changeState(StateID.LevelResultState);
 	}
 }

@@ -1288,6 +1288,11 @@ public partial class Global
 		get { return PlayerPrefs.GetFloat("LifeTimeSessionTime", 0f); }
 		set { PlayerPrefs.SetFloat("LifeTimeSessionTime", value); }
 	}
+	public static float CurrentSessionTime
+	{
+		get { return PlayerPrefs.GetFloat("CurrentSessionTime", 0f); }
+		set { PlayerPrefs.SetFloat("CurrentSessionTime", value); }
+	}
 	public static string LocationDiscountStartTimeNew
 	{
 		get { return PlayerPrefs.GetString("LocationDiscountStartTimeNew", string.Empty); }
@@ -2993,7 +2998,6 @@ public partial class Global
 	public static int challangeStartMonth;
 	public static int challangeStartYear;
 	public static int cityID;
-	public static float CurrentSessionTime;
 	public static int customersComingOrederInAsianStreat;
 	public static int discardDishesIntoDustbinInALevel;
 	public static int earnedXP;

@@ -47,14 +47,6 @@ public class ServerDataHandler : MonoBehaviour
 		sceneName = SceneNames.MainMenu.ToString();
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
-
 	IEnumerator Start()
 	{
 		if (!sessionCounted)

@@ -288,6 +288,7 @@ public class ServerIAPHandler : MonoBehaviour
 		{
 			Debug.Log("Mini store purchase failed: " + (product == null ? "null" : product.definition.id) + " " + failureReason);
 			Global.pitchResult = "Purchase Failed";
+			AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.pitch_action_taken);
 			MiniStoreScript.valToBuy = -1;
 			CompleteProject.Purchaser.EndPurchaseOperation();
 		}

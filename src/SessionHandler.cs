@@ -194,9 +194,7 @@ public class SessionHandler : MonoBehaviour
             }
         }
 
-        // Splitting on spaces assumes the AM/PM marker is the third token, as in "3/14/2024
-        // 5:07:00 PM". A format with more or fewer space-separated parts puts a different token at
-        // index 2.
+        // The AM/PM marker is the last space-separated token, as in "Thursday, March 14, 2024 5:07 PM".
         string[] sessionPreviousWeekEndTimeSplit =
             sessionStartTimePreviousWeekEnd.GetDateTimeFormats()[indexOfFormat].Split(' ');
         string[] previousWeekDaySessionStartTimeSplit =
@@ -206,10 +204,10 @@ public class SessionHandler : MonoBehaviour
         // must accept it or throw.
         string sessionPreviousWeekEndTime = dateToNotify.ToString("MM/dd/yyyy") + " " +
                                             sessionStartTimePreviousWeekEnd.TimeOfDay + " " +
-                                            sessionPreviousWeekEndTimeSplit[2];
+                                            sessionPreviousWeekEndTimeSplit[sessionPreviousWeekEndTimeSplit.Length - 1];
         string previousWeekDaySessionTime = dateToNotify.ToString("MM/dd/yyyy") + " " +
                                             previousWeekDaySessionStartTime.TimeOfDay + " " +
-                                            previousWeekDaySessionStartTimeSplit[2];
+                                            previousWeekDaySessionStartTimeSplit[previousWeekDaySessionStartTimeSplit.Length - 1];
         DateTime sessionPreviousWeekEndFinalTime = Convert.ToDateTime(sessionPreviousWeekEndTime);
         DateTime previousWeekDaySessionFinalTime = Convert.ToDateTime(previousWeekDaySessionTime);
         // Picks the weekend time only when dateToNotify is a Saturday or Sunday, since both

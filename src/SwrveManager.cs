@@ -13,7 +13,7 @@ public class SwrveManager : MonoBehaviour
 	public bool RedirectToLastPlayedCity;
 	public IAP_type iAP_Type = IAP_type.case_none;
 	public LevelCompleteAdBoosterType levelCompleteAdBoosterType = LevelCompleteAdBoosterType.var_default;
-	public StarterPackType starterPackType = StarterPackType.var_old_starter_pack;
+	public StarterPackType starterPackType = StarterPackType.var_new_starter_pack;
 	public StarterPackSkuSet starterPackSkuSet = StarterPackSkuSet.var_large;
 
 	private static SwrveManager _instance;

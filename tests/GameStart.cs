@@ -14,12 +14,12 @@ public static class GameStart
 	private static string serverUrl;
 	private static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
 
-	// The game-server stand-in on a free loopback port (started once); GAME_SERVER_URL points the code's hosts at it.
+	// The game-server stand-in on a free loopback port (started once for all tests); GAME_SERVER_URL points the code's hosts at it.
 	public static string StartServer()
 	{
 		if (server == null)
 		{
-			serverUrl = "http://127.0.0.1:" + FreePort();
+			serverUrl = ClosedPort();
 			server = GameServerStandIn.GameServer.Start(serverUrl);
 		}
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUrl);
@@ -35,10 +35,10 @@ public static class GameStart
 		}
 	}
 
-	// Points the code's hosts at a loopback port where nothing listens: every server request fails at once.
-	public static void ServerDown()
+	// A loopback address where nothing listens: every request to it fails at once.
+	public static string ClosedPort()
 	{
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + FreePort());
+		return "http://127.0.0.1:" + FreePort();
 	}
 
 	// A new run of the program: a fresh engine and the game's static fields back to their first values; dataDir (when given) is kept.
@@ -76,11 +76,44 @@ public static class GameStart
 				rerun.Invoke(null, null);
 			}
 		}
+		// The backend's, Facebook's and AWS's SDKs live in the process too: their stand-ins start a new run empty.
+		foreach (Type type in typeof(Playblazer.PBUser).Assembly.GetTypes())
+		{
+			if (type.Namespace == null || !(type.Namespace.StartsWith("Playblazer") || type.Namespace.StartsWith("Facebook") || type.Namespace.StartsWith("Amazon")) || type.IsGenericTypeDefinition)
+			{
+				continue;
+			}
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (field.IsInitOnly)
+				{
+					(field.GetValue(null) as System.Collections.IList)?.Clear();
+					(field.GetValue(null) as System.Collections.IDictionary)?.Clear();
+				}
+				else if (!field.IsLiteral)
+				{
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+				}
+			}
+		}
 		if (dataDir != null)
 		{
 			StandIn.DataFolder = dataDir;
 		}
+		ClearSdkEvents();
 		Scenes.RegisterAll();
+	}
+
+	// The SDK stand-ins' static events drop the handlers of the last run's (now destroyed) components, as a new process would.
+	private static void ClearSdkEvents()
+	{
+		foreach (Type type in typeof(IronSourceEvents).Assembly.GetTypes())
+		{
+			foreach (EventInfo sdkEvent in type.GetEvents(BindingFlags.Static | BindingFlags.Public))
+			{
+				type.GetField(sdkEvent.Name, BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
+			}
+		}
 	}
 
 	// Starts the program on the data folder (the test's own when null) with the server up or down, accepts the agreement when
@@ -95,18 +128,34 @@ public static class GameStart
 		}
 	}
 
+	// As ToMap, then taps the city (a locked one's level screen opens through changeState), taps Play and the level,
+	// and returns when the scene "City" + (cityID + 1) has loaded.
+	public static void ToLevel(int cityID, int level, bool serverUp = true)
+	{
+		ToMap(null, serverUp);
+		Commands.Run("click CitySelectionState.OnSelectCity " + cityID);
+		if (MenuSystem.instance.CurrentStateID != StateID.LevelSelectionState)
+		{
+			Commands.Run("click MenuSystem.changeState LevelSelectionState false");
+		}
+		Commands.Run("click CitySelectionState.SetIsPlayButtonClicked true");
+		Commands.Run("click LevelSelection.SelectLevel " + level);
+		RunUntil(() => SceneManager.GetActiveScene().name == "City" + (cityID + 1));
+	}
+
 	// As ToMap, up to the MainMenu scene's first screen.
 	public static void ToMainMenu(string dataDir = null, bool serverUp = true)
 	{
+		Launch(dataDir, serverUp ? StartServer() : ClosedPort());
+		RunUntil(() => MenuSystem.instance != null && MenuSystem.instance.CurrentStateID != StateID.NullStateID);
+	}
+
+	// A new run on the data folder with the code's hosts at serverUrl: loads the first scene and accepts the agreement when it
+	// is asked; returns once Splash has loaded.
+	public static void Launch(string dataDir, string serverUrl)
+	{
 		NewRun(dataDir);
-		if (serverUp)
-		{
-			StartServer();
-		}
-		else
-		{
-			ServerDown();
-		}
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUrl);
 		SceneManager.LoadScene(Scenes.First);
 		PlayerLoop.Frame();
 		RunUntil(() => SceneManager.GetActiveScene().name != "AgreementScene" || UnityEngine.Object.FindObjectOfType<AgreementChecker>().agreementPopUp.activeSelf);
@@ -114,7 +163,6 @@ public static class GameStart
 		{
 			Commands.Run("click AgreementChecker.OnClickAccept");
 		}
-		RunUntil(() => MenuSystem.instance != null && MenuSystem.instance.CurrentStateID != StateID.NullStateID);
 	}
 
 	// Runs frames until the condition holds (at most a minute of game time).

@@ -1,88 +1,174 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Playblazer;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
+// Issue 5: from the first scene to the city map, on the backend and game-server stand-ins.
 public class StartTests : Engine
 {
-	private readonly ITestOutputHelper output;
-
-	public StartTests(ITestOutputHelper output)
+	// The Playblazer stand-in's store in the data folder: each profile with its attributes and saved state.
+	private static JsonElement[] Profiles()
 	{
-		this.output = output;
+		string store = File.ReadAllText(Path.Combine(StandIn.DataFolder, "playblazer.json"));
+		return JsonDocument.Parse(store).RootElement.GetProperty("profiles").EnumerateArray().ToArray();
 	}
 
-	[Fact]
-	public void ScratchMap()
+	// Starts the program on its own game-server stand-in whose clock reply has these values, for that many seconds.
+	private static void StartWithClock(float seconds, params (string key, JsonNode value)[] clock)
 	{
-		GameStart.ToMap();
-		output.WriteLine(Commands.Run("screen"));
-		foreach (Exception e in PlayerLoop.Errors) output.WriteLine("EXC: " + e);
-		GameManager.TC += 250;
-		Debug.unityLogger.logEnabled = true;
-		output.WriteLine("keys " + string.Join(",", Global.listOfKeysToBePushedtoCloud) + " fetched " + Global.isDataFetchedFromCloud + " pushed " + Global.IsAllDataPushedToPB + " saveCalled " + Playblazer.PBManager.saveDataCalled + " checked " + AgreementChecker.isInternetConnectionChecked + " fbrun " + FacebookManager.isDataFetchCoroutineFacebookRunning + " gcs " + (GoogleCloudSave.instance != null) + " pberr " + Playblazer.PBManager.isPBError + " co " + typeof(GoogleCloudSave).GetField("coroutine", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GoogleCloudSave.instance) + " gcsActive " + GoogleCloudSave.instance.isActiveAndEnabled);
-		PlayerLoop.Run(5);
-		output.WriteLine("keys " + string.Join(",", Global.listOfKeysToBePushedtoCloud) + " fetched " + Global.isDataFetchedFromCloud + " pushed " + Global.IsAllDataPushedToPB + " saveCalled " + Playblazer.PBManager.saveDataCalled);
-		foreach (Exception e in PlayerLoop.Errors) output.WriteLine("EXC: " + e);
-		output.WriteLine(System.IO.File.ReadAllText(System.IO.Path.Combine(StandIn.DataFolder, "playblazer.json")));
-		Debug.unityLogger.logEnabled = true;
-		GameStart.ToMainMenu(StandIn.DataFolder);
-		try { typeof(MainMenuState).GetMethod("OnClickPlay").Invoke(MainMenuState.instance, null); } catch (Exception e) { output.WriteLine("RAW " + e.InnerException); }
-		output.WriteLine(Commands.Run("screen"));
-		foreach (Exception e in PlayerLoop.Errors) output.WriteLine("EXC: " + e);
-	}
-
-	[Fact]
-	public void Scratch()
-	{
-		GameServerStandIn.GameServer server = GameServerStandIn.GameServer.Start("http://127.0.0.1:8801");
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:8801");
+		JsonNode settings = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GameServer", "settings.json")));
+		foreach ((string key, JsonNode value) in clock)
+		{
+			settings["clock"][key] = value;
+		}
+		string file = Path.Combine(StandIn.DataFolder, "settings.json");
+		File.WriteAllText(file, settings.ToJsonString());
+		string url = GameStart.ClosedPort();
+		GameServerStandIn.GameServer server = GameServerStandIn.GameServer.Start(url, file);
 		try
 		{
-			foreach (string line in System.IO.File.ReadAllLines("/tmp/start/cmds.txt"))
-			{
-				if (line == "log")
-				{
-					Debug.unityLogger.logEnabled = true;
-				}
-				else if (line.StartsWith("raw "))
-				{
-					string[] w = line.Split(' ');
-					int dot = w[1].LastIndexOf('.');
-					Type t = typeof(MenuSystem).Assembly.GetType(w[1].Substring(0, dot));
-					object c = UnityEngine.Object.FindObjectOfType(t);
-					try
-					{
-						System.Reflection.MethodInfo m = t.GetMethod(w[1].Substring(dot + 1));
-						object[] a = new object[m.GetParameters().Length];
-						for (int i = 0; i < a.Length; i++) a[i] = Convert.ChangeType(w[2 + i], m.GetParameters()[i].ParameterType);
-						m.Invoke(c, a);
-						PlayerLoop.Frame();
-					}
-					catch (Exception e)
-					{
-						output.WriteLine("RAW EXC: " + (e.InnerException ?? e));
-					}
-				}
-				else if (line.StartsWith("load "))
-				{
-					Load(line.Substring(5));
-					output.WriteLine("loaded");
-				}
-				else
-				{
-					output.WriteLine("> " + line + "\n" + Commands.Run(line));
-				}
-				foreach (Exception e in PlayerLoop.Errors)
-				{
-					output.WriteLine("EXC: " + e);
-				}
-				PlayerLoop.Errors.Clear();
-			}
+			GameStart.Launch(null, url);
+			PlayerLoop.Run(seconds);
 		}
 		finally
 		{
 			server.Stop();
 		}
+	}
+
+	[Fact]
+	public void NewDataFolderStartsThroughSplashToTheCityMap()
+	{
+		GameStart.ToMap();
+		Assert.True(GameManager.TC == 0, "DBG " + Global.sourceType + " " + Global.sourceName + " " + DailyRewardSystem.userCurrentDayInGame + " " + DailyRewardSystem.isRewardClaimed);
+		PlayerLoop.Run(3);
+
+		string screen = Commands.Run("screen");
+		Assert.Contains("menu: CitySelectionState", screen);
+		Assert.Contains("text menuHudPlayerXpLevel: 1", screen);
+		Assert.Contains("text coinsTexts0: 0", screen);
+		Assert.Contains("text gemsTexts0: 0", screen);
+		Assert.True(SessionHandler.isServerTimeFetched);
+		Assert.InRange((Convert.ToDateTime(Global.ServerTime) - DateTime.Now).TotalMinutes, -2, 2);
+		JsonElement profile = Assert.Single(Profiles());
+		Assert.Equal("guest", profile.GetProperty("mode").GetString());
+		Assert.Equal(PBManager.GetDeviceUniqueID(), profile.GetProperty("attributes").GetProperty("deviceID").GetString());
+		Assert.True(profile.GetProperty("state").TryGetProperty("GAME_DATA", out _), "the push loop saved the game");
+	}
+
+	[Fact]
+	public void SameDataFolderLogsInAgainAndKeepsTheProgress()
+	{
+		GameStart.ToMap();
+		Commands.Run("click DailyRewardSystem.ClaimAmount");
+		int coins = GameManager.TC;
+		Assert.True(coins > 0);
+		Commands.Run("click CitySelectionState.OnSelectCity 0");
+		Commands.Run("click CitySelectionState.OnClickStatPlayButton");
+		PlayerLoop.Run(3);
+
+		GameStart.ToMap(StandIn.DataFolder);
+
+		Assert.Single(Profiles());
+		Assert.True(PBManager.doesDataExistOnPB);
+		Assert.Contains(PBManager.appStateSavedInCloud.entries, e => e.key == "GAME_DATA");
+		Assert.Contains("text coinsTexts0: " + coins, Commands.Run("screen"));
+	}
+
+	[Fact]
+	public void ServerDownOpensTheMapOfflineOnTheBundledDefaults()
+	{
+		GameStart.ToMap(serverUp: false);
+
+		Assert.False(MenuSystem.isOnlinePlayer);
+		Assert.Equal(string.Empty, Global.ServerTime);
+		Assert.Equal(5, SessionHandler.instance.serverDataConfigHandler.partyBusConfig.Length);
+		Assert.False(MenuSystem.instance.connectionLostPopUp.activeSelf);
+		Assert.Equal(StateID.CitySelectionState, MenuSystem.instance.CurrentStateID);
+	}
+
+	[Fact]
+	public void ScreensChangeGoBackAndLoadTheirScenes()
+	{
+		GameStart.ToMap();
+		CitySelectionState map = CitySelectionState.instance;
+		LevelSelection levels = MenuSystem.instance.GetComponent<LevelSelection>();
+		Commands.Run("click CitySelectionState.OnSelectCity 0");
+		Commands.Run("click CitySelectionState.OnClickStatPlayButton");
+		Assert.Equal(StateID.LevelSelectionState, MenuSystem.instance.CurrentStateID);
+		Assert.False(map.enabled);
+		Assert.True(levels.enabled && levels.menuHUD.activeSelf);
+
+		SwrveManager.GetInstance().colliderObjectForIAM = new GameObject("InAppMessage");
+		Commands.Run("click MenuSystem.onBackClicked");
+		Assert.Equal(StateID.LevelSelectionState, MenuSystem.instance.CurrentStateID);
+		UnityEngine.Object.Destroy(SwrveManager.GetInstance().colliderObjectForIAM);
+		PlayerLoop.Frame();
+		Commands.Run("click MenuSystem.onBackClicked");
+		Assert.Equal(StateID.CitySelectionState, MenuSystem.instance.CurrentStateID);
+		Assert.True(map.enabled && !levels.enabled);
+
+		Commands.Run("click MenuSystem.StartStateTransition");
+		PlayerLoop.Run(2);
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.Equal(StateID.LevelSelectionState, MenuSystem.instance.CurrentStateID);
+		Commands.Run("click LevelSelection.SelectLevel 1");
+		PlayerLoop.Run(3);
+		Assert.Equal("City1", SceneManager.GetActiveScene().name);
+		Assert.Equal(StateID.InGameState, MenuSystem.instance.CurrentStateID);
+	}
+
+	[Fact]
+	public void PauseFocusAndQuitReachTheScene()
+	{
+		GameStart.ToMap();
+		AudioSource music = SoundManager.instance.bgMusicSource;
+		Assert.True(music.isPlaying);
+		Commands.Run("pause");
+		PlayerLoop.Run(1);
+		Assert.False(music.isPlaying);
+		Commands.Run("resume");
+		Assert.True(music.isPlaying);
+
+		Global.ServerTime = string.Empty;
+		Commands.Run("focus off");
+		Commands.Run("focus on");
+		PlayerLoop.Run(2);
+		Assert.NotEqual(string.Empty, Global.ServerTime);
+
+		PlayerLoop.Run(10);
+		Commands.Run("quit");
+		Assert.True(Application.hasQuit);
+		float session = Global.CurrentSessionTime;
+		Assert.True(session > 10f);
+		GameStart.ToMainMenu(StandIn.DataFolder);
+		Assert.Equal(session, Global.LifeTimeSessionTime);
+		Assert.Equal(0f, Global.CurrentSessionTime);
+	}
+
+	[Fact]
+	public void AnUpdateOnTheServerHoldsTheSplashOnTheUpdatePopUp()
+	{
+		StartWithClock(5, ("android_isGameUpdateAvailable", true), ("currentBuildVersionCode_android", 2));
+
+		Assert.Equal("Splash", SceneManager.GetActiveScene().name);
+		Assert.True(ServerDataHandler.instance.updatePopUp.activeSelf);
+		Assert.Null(PBManager.User);
+	}
+
+	[Fact]
+	public void AClockReplyThatDoesNotParseFallsBackToTheBundledDefaults()
+	{
+		StartWithClock(5, ("android_iapOperationTimeOut", null));
+
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.True(MenuSystem.isOnlinePlayer);
+		Assert.Equal(string.Empty, Global.ServerTime);
+		Assert.Equal(5, SessionHandler.instance.serverDataConfigHandler.partyBusConfig.Length);
 	}
 }

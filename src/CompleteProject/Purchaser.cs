@@ -184,6 +184,7 @@ namespace CompleteProject
 		{
 			Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product == null ? "null" : product.definition.storeSpecificId, failureReason));
 			Global.pitchResult = "Purchase Failed";
+			AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.pitch_action_taken);
 			EndPurchaseOperation();
 		}
 

@@ -30,7 +30,7 @@ namespace Playblazer
 			public static Action<PBException, string> OnProfileUpdateFailed;
 		}
 
-		// The stand-in's store is local, so no network, server or maintenance error ever arises.
+		// The stand-in's store is local: a network or server error arises only in a test's outage (PBDispatcher.StandInOutage).
 		public static class PBManager
 		{
 			public static Action<PBException, string> OnNetworkError;

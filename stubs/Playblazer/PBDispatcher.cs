@@ -5,14 +5,31 @@ using UnityEngine;
 
 namespace Playblazer
 {
-	internal class PBDispatcher : MonoBehaviour
+	public class PBDispatcher : MonoBehaviour
 	{
 		private static PBDispatcher instance;
 		private static readonly List<Action> pending = new List<Action>();
+		private static string outage;
+
+		// For tests only: from now until called with null, the server does not answer ("silent") or every answer is that
+		// error ("network", "server").
+		public static void StandInOutage(string kind)
+		{
+			outage = kind;
+		}
 
 		internal static void Post(string what, Action answer)
 		{
-			Debug.Log("Playblazer: " + what);
+			Debug.Log("Playblazer: " + what + (outage == null ? "" : " -> " + outage));
+			if (outage == "silent")
+			{
+				return;
+			}
+			if (outage != null)
+			{
+				PBException error = new PBException(outage == "network" ? "E_NETWORK" : "E_SERVER", outage + " error");
+				answer = outage == "network" ? () => Events.PBManager.OnNetworkError?.Invoke(error, null) : () => Events.PBManager.OnServerError?.Invoke(error, null);
+			}
 			if (instance == null)
 			{
 				GameObject go = new GameObject("Playblazer");

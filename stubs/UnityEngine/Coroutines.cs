@@ -173,7 +173,17 @@ namespace UnityEngine
 				case WaitForSeconds _:
 					return Time.scaledClock >= resumeAt - 1e-6;
 				case CustomYieldInstruction custom:
-					return !custom.keepWaiting;
+					try
+					{
+						return !custom.keepWaiting;
+					}
+					catch (Exception e)
+					{
+						// As in Unity, a wait that throws ends its coroutine with the error logged.
+						Debug.LogException(e);
+						done = true;
+						return false;
+					}
 				case Coroutine other:
 					return other.done;
 				case AsyncOperation op:

@@ -35,6 +35,7 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		private static string uniqueId;
+		private static string uniqueIdFolder;
 
 		public static DeviceType deviceType
 		{
@@ -56,8 +57,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (uniqueId == null)
+				if (uniqueId == null || uniqueIdFolder != StandIn.DataFolder)
 				{
+					uniqueIdFolder = StandIn.DataFolder;
 					string path = Path.Combine(StandIn.DataFolder, "device-id.txt");
 					uniqueId = File.Exists(path) ? File.ReadAllText(path).Trim() : "";
 					if (uniqueId.Length == 0)

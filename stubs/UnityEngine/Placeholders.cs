@@ -15,11 +15,18 @@ namespace UnityEngine
 	{
 		private const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		private static readonly Dictionary<(Type, string), int> lengths = new Dictionary<(Type, string), int>();
+		private static readonly HashSet<(Type, string)> empty = new HashSet<(Type, string)>();
 
 		// An array or list field of that script gets this many blank elements (else it stays empty).
 		public static void SetArrayLength(Type componentType, string field, int length)
 		{
 			lengths[(componentType, field)] = length;
+		}
+
+		// That field of that script stays None, as a scene leaves a reference that the code sets at run time.
+		public static void LeaveEmpty(Type componentType, string field)
+		{
+			empty.Add((componentType, field));
 		}
 
 		internal static bool IsSerialized(FieldInfo field)
@@ -68,6 +75,10 @@ namespace UnityEngine
 		private static object Value(Type type, object value, Type owner, string name, GameObject go, int depth)
 		{
 			lengths.TryGetValue((owner, name), out int length);
+			if (empty.Contains((owner, name)))
+			{
+				return value;
+			}
 			if (typeof(Object).IsAssignableFrom(type))
 			{
 				return value ?? Blank(type, name, go, owner != null);
@@ -132,7 +143,11 @@ namespace UnityEngine
 				GameObject go = new GameObject(name);
 				if (parent != null)
 				{
-					go.transform.SetParent(parent.transform, false);
+					// Each blank object sits in its own holder (as a UI object in its canvas), so the code's
+					// x.transform.parent.gameObject.SetActive(false) hides that object and not the script's own.
+					GameObject holder = new GameObject(name + "Parent");
+					holder.transform.SetParent(parent.transform, false);
+					go.transform.SetParent(holder.transform, false);
 				}
 				else
 				{

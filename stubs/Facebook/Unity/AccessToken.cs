@@ -10,6 +10,7 @@ namespace Facebook.Unity
 	{
 		internal const string LocalUserId = "local-fb-user";
 		internal const string LocalUserName = "Local Player";
+		internal const string LocalUserGender = "male";
 
 		public static AccessToken CurrentAccessToken { get; private set; }
 

@@ -16,6 +16,7 @@ namespace Facebook.Unity
 	public static class FB
 	{
 		private static bool cancelNextLogin;
+		private static string[] nextRecipients;
 
 		public static bool IsInitialized { get; private set; }
 
@@ -28,6 +29,12 @@ namespace Facebook.Unity
 		public static void StandInCancelNextLogin()
 		{
 			cancelNextLogin = true;
+		}
+
+		// For tests only: the next request dialog answers as if the user picked these friends.
+		public static void StandInPickNextRecipients(params string[] ids)
+		{
+			nextRecipients = ids;
 		}
 
 		public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
@@ -77,6 +84,11 @@ namespace Facebook.Unity
 			RequireInit();
 			Debug.Log("[Facebook stand-in] AppRequest \"" + message + "\" " + title);
 			Dictionary<string, object> answer = new Dictionary<string, object> { { "request", DateTime.UtcNow.Ticks.ToString() } };
+			if (to == null && nextRecipients != null)
+			{
+				to = nextRecipients;
+				nextRecipients = null;
+			}
 			if (to != null && to.Any())
 			{
 				answer["to"] = string.Join(",", to);
@@ -144,6 +156,9 @@ namespace Facebook.Unity
 				{
 					case "name":
 						answer[name] = AccessToken.LocalUserName;
+						break;
+					case "gender":
+						answer[name] = AccessToken.LocalUserGender;
 						break;
 					case "first_name":
 					case "last_name":

@@ -1,0 +1,203 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+// Issue 8: in-app purchases, mini store, starter pack, rewarded ads, party bus.
+public class EconomyTests : Engine
+{
+	private static string Run(params string[] commands)
+	{
+		string result = null;
+		foreach (string command in commands)
+		{
+			result = Commands.Run(command);
+			Assert.False(result.StartsWith("error") || result.StartsWith("no "), command + ": " + result);
+		}
+		return result;
+	}
+
+	// Moves the game's server clock on, as if that much time had passed, and lets the timers tick.
+	private static void Later(double hours)
+	{
+		SessionHandler.instance.currentTimeFromServer = SessionHandler.instance.currentTimeFromServer.AddHours(hours);
+		Run("wait 2");
+	}
+
+	[Fact]
+	public void StorePackIsCreditedOnlyWhenTheStorePays()
+	{
+		GameStart.ToMap();
+		Global.totalUsdSpentOnIap = 29.5f;
+		Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
+		Assert.Equal(0, GameManager.TC);
+		Assert.Equal(0, Global.noOfPurchasesDone);
+		Assert.Equal(PlayerMonetizationState.Minnow, Monetization.GetInstance().monetizationState);
+
+		StoreStandIn.PayNextPurchase();
+		Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
+		Assert.Equal(1000, GameManager.TC);
+		Assert.Equal(1, Global.noOfPurchasesDone);
+		Assert.Equal(TypeOfPayer.Payer, InAppPurchaseScript.typeOfPayer);
+		Assert.Equal(PlayerMonetizationState.Dolphin, Monetization.GetInstance().monetizationState);
+		Assert.Contains("coinsTexts0: 1000", Run("screen"));
+	}
+
+	[Fact]
+	public void MiniStoreSellsItsConfiguredOffersThroughTheStore()
+	{
+		GameStart.ToMap();
+		Assert.Contains("coinTwoText: 1200", Run("click MiniStoreScript.DisplayMiniStore", "screen"));
+		StoreStandIn.PayNextPurchase();
+		Run("click MiniStoreScript.OnPurchase 1", "wait 2");
+		Assert.Equal(1200, GameManager.TC);
+		Assert.Equal(60, GameManager.TG);
+		Assert.Equal(9.99f, Global.totalUsdSpentOnIap, 2);
+		Assert.DoesNotContain("coinTwoText", Run("screen"));
+	}
+
+	[Fact]
+	public void StarterPackRunsThreeDaysFromServerTime()
+	{
+		GameStart.ToMap();
+		string popup = Run("wait 2", "click PersistentStarterPackSystem.EnableOfferPopup", "screen");
+		Assert.Contains("starterCoinPackValue: 2200", popup);
+		Assert.Matches("starterPackTimerText: (71h 59m|72h 0m)", popup);
+		Assert.Matches("timerText: (2d:23h:59m|3d:0h:0m)", popup);
+
+		StoreStandIn.PayNextPurchase();
+		Run("click PersistentStarterPackSystem.BuyConsumable starter_v3_coin_pack2", "wait 2");
+		Assert.Equal(2200, GameManager.TC);
+		Assert.Equal(TypeOfPayer.Payer, InAppPurchaseScript.typeOfPayer);
+	}
+
+	[Fact]
+	public void StarterPackSetChangesByDayAndCycleAndEnds()
+	{
+		GameStart.ToMap();
+		Run("wait 2");
+		Later(24.1);
+		Assert.Contains("starterCoinPackValue: 3500", Run("click PersistentStarterPackSystem.EnableOfferPopup", "screen"));
+		Later(48.1);
+		Assert.True(PersistentStarterPackSystem.IsPersistentStarterPackTimerEnded);
+		Assert.DoesNotContain("starterPackTimerText", Run("screen"));
+		Assert.Equal(SessionHandler.instance.currentTimeFromServer.Date.AddDays(7), Convert.ToDateTime(PersistentStarterPackSystem.NextPersistentStarterOfferDate).Date);
+
+		// The next cycle starts once the gap has passed, with the second cycle's doubled packs.
+		Later(7 * 24 + 1);
+		PersistentStarterPackSystem.IsPersistentStarterPackTimerEnded = false;
+		Run("click PersistentStarterPackSystem.CheckPersistentOfferTrigger", "wait 2");
+		Assert.Equal(2, PersistentStarterPackSystem.PersistentStarterPackCycleNumber);
+		Assert.Contains("starterCoinPackValue: 4400", Run("click PersistentStarterPackSystem.EnableOfferPopup", "screen"));
+	}
+
+	[Fact]
+	public void PayerNeverGetsTheStarterPack()
+	{
+		Global.noOfPurchasesDone = 1;
+		InAppPurchaseScript.typeOfPayer = TypeOfPayer.Payer;
+		GameStart.ToMap();
+		Run("wait 2");
+		Assert.False(PersistentStarterPackSystem.IsPersistentOfferAvailable);
+		Assert.DoesNotContain("timerText", Run("screen"));
+	}
+
+	[Fact]
+	public void OldStarterPackTimerShowsTheSameThreeDayWindow()
+	{
+		GameStart.ToMap();
+		SwrveManager.GetInstance().starterPackType = StarterPackType.var_old_starter_pack;
+		PlayerExperience.PL = 3;
+		Assert.True(SessionHandler.instance.IsOfferAvailable());
+		Assert.Matches("starterPackTimer: (2d:23h:59m|3d:0h:0m)", Run("wait 1", "screen"));
+	}
+
+	[Fact]
+	public void RewardedAdsPayWhenTheVideoClosesAndCappedTvWaitsOutItsCooldown()
+	{
+		GameStart.ToMap();
+		Run("click AdManager.ShowAdForFreeCoin", "wait 2");
+		Assert.Equal(20, GameManager.TC);
+		Assert.Contains("You earned 20 Coins", Run("screen"));
+
+		Run("click AdManager.ShowAdForCappedTV", "wait 2");
+		Assert.Equal(21, GameManager.TC);
+		Assert.Matches("^(03:59:5.|04:00:00)$", AdManager.instance.cappedTVObjects.cappedTVTimer.text);
+		Run("click AdManager.ShowAdForCappedTV", "wait 2");
+		Assert.Equal(21, GameManager.TC);
+		Later(4.1);
+		Assert.Equal(0, AdManager.instance.CheckAdStatus(AdPlacement.Capped_TV));
+
+		// The offer wall earns nothing on the stand-in, so nothing is credited.
+		Run("click AdManager.ShowPlacementContent", "wait 1");
+		Assert.Equal(0, GameManager.TG);
+	}
+
+	[Fact]
+	public void EachOtherPlacementPaysItsOwnReward()
+	{
+		GameStart.ToMap();
+		Run("click CitySelectionState.OnClickCruiseRoyale", "click AdManager.ShowAdForFreeSpin", "wait 2");
+		Assert.True(GameManager.TC + GameManager.TG > 0);
+		Assert.True(AdManager.isTimerStartedForCruseRoyalFreeSpin);
+		Global.isFirstSpinDoneThenResetForAd = true;
+		Assert.Equal(3, AdManager.instance.CheckAdStatus(AdPlacement.Free_Spin));
+		AdManager.startTimeForResetFreeSpinAdStr = DateTime.Parse(AdManager.startTimeForResetFreeSpinAdStr).AddHours(-4).ToString();
+		Run("wait 2");
+		Assert.Equal(0, AdManager.instance.CheckAdStatus(AdPlacement.Free_Spin));
+
+		int coins = GameManager.TC;
+		Run("click MenuSystem.changeState LevelResultState false", "click AdManager.GetRewardAmountForLevelEarningBooster 200");
+		Run("click AdManager.ShowAdForLevelEarningBooster", "wait 2");
+		Assert.Equal(coins + 60, GameManager.TC);
+
+		InteriorUpgrade upgrade = UpgradeManager.exteriorUpgradePerCity[0].interiorUpgrade[1];
+		upgrade.isUpgradeStarted = true;
+		upgrade.startDate = DateTime.Now.ToString();
+		int left = UpgradeManager.CalculateUpgradeRemainingTime(0, 1);
+		AdManager.itemSelectedForExterior = 1;
+		Run("click AdManager.ShowAdForExteriorUpgradeSpeedUp", "wait 2");
+		Assert.InRange(UpgradeManager.CalculateUpgradeRemainingTime(0, 1), left / 2 - 2, left / 2 + 1);
+	}
+
+	[Fact]
+	public void PartyBusFirstTripIsFreeAndGemsComeAfterTheCooldown()
+	{
+		GameStart.ToMap();
+		Run("click CitySelectionState.OnClickCruiseRoyale", "click CoinToGemConverter.ConvertCoinsToGems", "wait 2");
+		Assert.Matches("cooldownTimer: (3H:59M:5.S|4H:0M:0S)", Run("screen"));
+		Run("click CoinToGemConverter.ClaimCovertedGems");
+		Assert.Equal(0, GameManager.TG);
+
+		Later(4.1);
+		Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
+		Assert.Equal(5, GameManager.TG);
+		Assert.Contains("noOfClaims\\u0022:\\u00221\\u0022", File.ReadAllText(Path.Combine(StandIn.DataFolder, "playblazer.json")));
+
+		Assert.Contains("Not enough coins!", Run("click CoinToGemConverter.ConvertCoinsToGems", "screen"));
+		Assert.False(CoinToGemConverter.IsCoolDownPeriodOn);
+		Run("click MainMenuState.DisableTextPopUp");
+		GameManager.TC = 700;
+		Run("click CoinToGemConverter.ConvertCoinsToGems", "wait 1");
+		Assert.Equal(200, GameManager.TC);
+		Assert.True(CoinToGemConverter.IsCoolDownPeriodOn);
+	}
+
+	[Fact]
+	public void PartyBusLevelFollowsTheClaims()
+	{
+		GameStart.ToMap();
+		Run("click CitySelectionState.OnClickCruiseRoyale");
+		for (int claim = 1; claim <= 3; claim++)
+		{
+			GameManager.TC = 500;
+			Run("click CoinToGemConverter.ConvertCoinsToGems", "wait 1");
+			Later(4.1);
+			Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
+			Assert.Equal(claim < 3 ? 0 : 1, Global.partyBusLevel);
+		}
+		Assert.Equal(15, GameManager.TG);
+		Assert.Contains("coinValue: 1000", Run("screen"));
+	}
+}
