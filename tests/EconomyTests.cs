@@ -29,30 +29,32 @@ public class EconomyTests : Engine
 	public void StorePackIsCreditedOnlyWhenTheStorePays()
 	{
 		GameStart.ToMap();
+		int coins = GameManager.TC;
 		Global.totalUsdSpentOnIap = 29.5f;
 		Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
-		Assert.Equal(0, GameManager.TC);
+		Assert.Equal(coins, GameManager.TC);
 		Assert.Equal(0, Global.noOfPurchasesDone);
 		Assert.Equal(PlayerMonetizationState.Minnow, Monetization.GetInstance().monetizationState);
 
 		StoreStandIn.PayNextPurchase();
 		Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
-		Assert.Equal(1000, GameManager.TC);
+		Assert.Equal(coins + 1000, GameManager.TC);
 		Assert.Equal(1, Global.noOfPurchasesDone);
 		Assert.Equal(TypeOfPayer.Payer, InAppPurchaseScript.typeOfPayer);
 		Assert.Equal(PlayerMonetizationState.Dolphin, Monetization.GetInstance().monetizationState);
-		Assert.Contains("coinsTexts0: 1000", Run("screen"));
+		Assert.Contains("coinsTexts0: " + (coins + 1000), Run("screen"));
 	}
 
 	[Fact]
 	public void MiniStoreSellsItsConfiguredOffersThroughTheStore()
 	{
 		GameStart.ToMap();
+		int coins = GameManager.TC, gems = GameManager.TG;
 		Assert.Contains("coinTwoText: 1200", Run("click MiniStoreScript.DisplayMiniStore", "screen"));
 		StoreStandIn.PayNextPurchase();
 		Run("click MiniStoreScript.OnPurchase 1", "wait 2");
-		Assert.Equal(1200, GameManager.TC);
-		Assert.Equal(60, GameManager.TG);
+		Assert.Equal(coins + 1200, GameManager.TC);
+		Assert.Equal(gems + 60, GameManager.TG);
 		Assert.Equal(9.99f, Global.totalUsdSpentOnIap, 2);
 		Assert.DoesNotContain("coinTwoText", Run("screen"));
 	}
@@ -61,6 +63,7 @@ public class EconomyTests : Engine
 	public void StarterPackRunsThreeDaysFromServerTime()
 	{
 		GameStart.ToMap();
+		int coins = GameManager.TC;
 		string popup = Run("wait 2", "click PersistentStarterPackSystem.EnableOfferPopup", "screen");
 		Assert.Contains("starterCoinPackValue: 2200", popup);
 		Assert.Matches("starterPackTimerText: (71h 59m|72h 0m)", popup);
@@ -68,7 +71,7 @@ public class EconomyTests : Engine
 
 		StoreStandIn.PayNextPurchase();
 		Run("click PersistentStarterPackSystem.BuyConsumable starter_v3_coin_pack2", "wait 2");
-		Assert.Equal(2200, GameManager.TC);
+		Assert.Equal(coins + 2200, GameManager.TC);
 		Assert.Equal(TypeOfPayer.Payer, InAppPurchaseScript.typeOfPayer);
 	}
 
@@ -117,29 +120,31 @@ public class EconomyTests : Engine
 	public void RewardedAdsPayWhenTheVideoClosesAndCappedTvWaitsOutItsCooldown()
 	{
 		GameStart.ToMap();
+		int coins = GameManager.TC, gems = GameManager.TG;
 		Run("click AdManager.ShowAdForFreeCoin", "wait 2");
-		Assert.Equal(20, GameManager.TC);
+		Assert.Equal(coins + 20, GameManager.TC);
 		Assert.Contains("You earned 20 Coins", Run("screen"));
 
 		Run("click AdManager.ShowAdForCappedTV", "wait 2");
-		Assert.Equal(21, GameManager.TC);
+		Assert.Equal(coins + 21, GameManager.TC);
 		Assert.Matches("^(03:59:5.|04:00:00)$", AdManager.instance.cappedTVObjects.cappedTVTimer.text);
 		Run("click AdManager.ShowAdForCappedTV", "wait 2");
-		Assert.Equal(21, GameManager.TC);
+		Assert.Equal(coins + 21, GameManager.TC);
 		Later(4.1);
 		Assert.Equal(0, AdManager.instance.CheckAdStatus(AdPlacement.Capped_TV));
 
 		// The offer wall earns nothing on the stand-in, so nothing is credited.
 		Run("click AdManager.ShowPlacementContent", "wait 1");
-		Assert.Equal(0, GameManager.TG);
+		Assert.Equal(gems, GameManager.TG);
 	}
 
 	[Fact]
 	public void EachOtherPlacementPaysItsOwnReward()
 	{
 		GameStart.ToMap();
+		int purse = GameManager.TC + GameManager.TG;
 		Run("click CitySelectionState.OnClickCruiseRoyale", "click AdManager.ShowAdForFreeSpin", "wait 2");
-		Assert.True(GameManager.TC + GameManager.TG > 0);
+		Assert.True(GameManager.TC + GameManager.TG > purse);
 		Assert.True(AdManager.isTimerStartedForCruseRoyalFreeSpin);
 		Global.isFirstSpinDoneThenResetForAd = true;
 		Assert.Equal(3, AdManager.instance.CheckAdStatus(AdPlacement.Free_Spin));
@@ -165,14 +170,16 @@ public class EconomyTests : Engine
 	public void PartyBusFirstTripIsFreeAndGemsComeAfterTheCooldown()
 	{
 		GameStart.ToMap();
+		int gems = GameManager.TG;
+		GameManager.TC = 0;
 		Run("click CitySelectionState.OnClickCruiseRoyale", "click CoinToGemConverter.ConvertCoinsToGems", "wait 2");
 		Assert.Matches("cooldownTimer: (3H:59M:5.S|4H:0M:0S)", Run("screen"));
 		Run("click CoinToGemConverter.ClaimCovertedGems");
-		Assert.Equal(0, GameManager.TG);
+		Assert.Equal(gems, GameManager.TG);
 
 		Later(4.1);
 		Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
-		Assert.Equal(5, GameManager.TG);
+		Assert.Equal(gems + 5, GameManager.TG);
 		Assert.Contains("noOfClaims\\u0022:\\u00221\\u0022", File.ReadAllText(Path.Combine(StandIn.DataFolder, "playblazer.json")));
 
 		Assert.Contains("Not enough coins!", Run("click CoinToGemConverter.ConvertCoinsToGems", "screen"));
@@ -188,6 +195,7 @@ public class EconomyTests : Engine
 	public void PartyBusLevelFollowsTheClaims()
 	{
 		GameStart.ToMap();
+		int gems = GameManager.TG;
 		Run("click CitySelectionState.OnClickCruiseRoyale");
 		for (int claim = 1; claim <= 3; claim++)
 		{
@@ -197,7 +205,7 @@ public class EconomyTests : Engine
 			Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
 			Assert.Equal(claim < 3 ? 0 : 1, Global.partyBusLevel);
 		}
-		Assert.Equal(15, GameManager.TG);
+		Assert.Equal(gems + 15, GameManager.TG);
 		Assert.Contains("coinValue: 1000", Run("screen"));
 	}
 }

@@ -51,6 +51,7 @@ public class SettingsTests : Engine
 		Commands.Run("click SettingScript.OnClickSettingEvents 2");
 		Assert.True(SoundManager.instance.bgMusicSource.mute);
 		Assert.True(SoundManager.instance.sfxSource.mute);
+		PlayerLoop.Run(3);
 
 		GameStart.ToMainMenu(StandIn.DataFolder);
 		SettingScript settings = MenuSystem.instance.GetComponent<SettingScript>();
@@ -74,6 +75,7 @@ public class SettingsTests : Engine
 		Commands.Run("wait 1");
 		Assert.Contains("text title: " + ArabicTitle, Commands.Run("screen"));
 		Assert.False(settings.languageSelectPopup.activeSelf);
+		PlayerLoop.Run(3);
 
 		GameStart.ToMainMenu(StandIn.DataFolder);
 		OpenSettings();
@@ -179,14 +181,14 @@ public class SettingsTests : Engine
 	public void CancellingTheResetKeepsEverything()
 	{
 		GameStart.ToMap();
-		GameManager.TC = 5000;
+		PlayerExperience.PL = 4;
 		SettingScript settings = OpenSettings();
 		Commands.Run("click SettingScript.OnClickSettingEvents 0");
 		Commands.Run("click SettingScript.OnClickResetConfirmEvent 1");
 		Commands.Run("wait 2");
 		Assert.False(settings.resetConfirmScreen.activeSelf);
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-		Assert.Equal(5000, GameManager.TC);
+		Assert.Equal(4, PlayerExperience.PL);
 	}
 
 	[Fact]

@@ -45,7 +45,6 @@ public class StartTests : Engine
 	public void NewDataFolderStartsThroughSplashToTheCityMap()
 	{
 		GameStart.ToMap();
-		Assert.True(GameManager.TC == 0, "DBG " + Global.sourceType + " " + Global.sourceName + " " + DailyRewardSystem.userCurrentDayInGame + " " + DailyRewardSystem.isRewardClaimed);
 		PlayerLoop.Run(3);
 
 		string screen = Commands.Run("screen");

@@ -95,6 +95,11 @@ namespace UnityEngine
 		{
 			pressedAt[key] = Time.frameCount + 1;
 		}
+
+		internal static void Reset()
+		{
+			pressedAt.Clear();
+		}
 	}
 
 	public static class Handheld

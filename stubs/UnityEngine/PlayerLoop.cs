@@ -368,7 +368,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Destroys everything and resets time, scenes and errors (for tests).
+		// Destroys everything and resets time, input, audio, network, scenes and errors (for tests).
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -385,6 +385,9 @@ namespace UnityEngine
 			Coroutine.Clear();
 			Errors.Clear();
 			Time.Reset();
+			Input.Reset();
+			AudioListener.pause = false;
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			SceneManager.Reset();
 			Application.hasQuit = false;
 		}
