@@ -213,7 +213,7 @@ public static class Scenes
 		Placeholders.SetArrayLength(typeof(ExteriorUpgradeState), "exteriorUpgradeDetails", 1);
 		Placeholders.SetArrayLength(typeof(ExteriorUpgradeDetails), "exteriorUpgradeItems", 4);
 		Store();
-		StarterPack();
+		StarterPack(menu.GetComponent<StoreMenuState>());
 		// The free packs (0 the Facebook log-in, 1 a joined friend, 2 the Twitter follow, 3 the page like), set in the scene in Unity.
 		StoreMenuState store = menu.GetComponent<StoreMenuState>();
 		store.freePackCoinValues = new[] { 500, 250, 250, 250 };
@@ -304,9 +304,9 @@ public static class Scenes
 		offers.gemTwoText = Child<Text>(panel, "gemTwoText");
 	}
 
-	// The starter-pack offer: its popup under its canvas, the floaty button two levels down, and the store grid whose slots
-	// (from the second on) take the offer stacks.
-	private static void StarterPack()
+	// The starter-pack offer: its popup under its canvas, the floaty button two levels down, and the store screen's grid whose
+	// slots (from the second on) take the offer stacks.
+	private static void StarterPack(StoreMenuState store)
 	{
 		PersistentStarterPackSystem offer = Object.FindObjectOfType<PersistentStarterPackSystem>();
 		GameObject canvas = new GameObject("StarterPackCanvas");
@@ -325,7 +325,8 @@ public static class Scenes
 		offer.persistentStarterPackOfferButton = Child<Button>(Child<RectTransform>(floaty, "holder").gameObject, "persistentStarterPackOfferButton");
 		offer.starterPackTimerTextFloatyButton = Child<Text>(offer.persistentStarterPackOfferButton.gameObject, "starterPackTimerTextFloatyButton");
 		floaty.SetActive(false);
-		offer.gridSpecialOfferPack = new GameObject("gridSpecialOfferPack").AddComponent<RectTransform>();
+		store.storeScreen = new GameObject("storeScreen");
+		offer.gridSpecialOfferPack = Child<RectTransform>(store.storeScreen, "gridSpecialOfferPack");
 		for (int i = 0; i < 4; i++)
 		{
 			Child<RectTransform>(offer.gridSpecialOfferPack.gameObject, "slot" + i);

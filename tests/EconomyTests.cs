@@ -67,7 +67,7 @@ public class EconomyTests : Engine
 		string popup = Run("wait 2", "click PersistentStarterPackSystem.EnableOfferPopup", "screen");
 		Assert.Contains("starterCoinPackValue: 2200", popup);
 		Assert.Matches("starterPackTimerText: (71h 59m|72h 0m)", popup);
-		Assert.Matches("timerText: (2d:23h:59m|3d:0h:0m)", popup);
+		Assert.Matches("timerText: (2d:23h:59m|3d:0h:0m)", Run("click MenuSystem.changeState StoreMenuState false", "screen"));
 
 		StoreStandIn.PayNextPurchase();
 		Run("click PersistentStarterPackSystem.BuyConsumable starter_v3_coin_pack2", "wait 2");
@@ -89,7 +89,6 @@ public class EconomyTests : Engine
 
 		// The next cycle starts once the gap has passed, with the second cycle's doubled packs.
 		Later(7 * 24 + 1);
-		PersistentStarterPackSystem.IsPersistentStarterPackTimerEnded = false;
 		Run("click PersistentStarterPackSystem.CheckPersistentOfferTrigger", "wait 2");
 		Assert.Equal(2, PersistentStarterPackSystem.PersistentStarterPackCycleNumber);
 		Assert.Contains("starterCoinPackValue: 4400", Run("click PersistentStarterPackSystem.EnableOfferPopup", "screen"));
@@ -103,7 +102,7 @@ public class EconomyTests : Engine
 		GameStart.ToMap();
 		Run("wait 2");
 		Assert.False(PersistentStarterPackSystem.IsPersistentOfferAvailable);
-		Assert.DoesNotContain("timerText", Run("screen"));
+		Assert.DoesNotContain("timerText", Run("click MenuSystem.changeState StoreMenuState false", "screen"));
 	}
 
 	[Fact]

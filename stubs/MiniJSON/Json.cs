@@ -1,54 +1,12 @@
-// Stand-in for MiniJSON (not served by any registry here): parses JSON text into Dictionary<string,object>,
-// List<object>, string, long, double, bool and null, through System.Text.Json.
-using System.Collections.Generic;
-using System.Text.Json;
-
+// Stand-in for MiniJSON (not served by any registry here): the same library as the Facebook SDK's copy, so it hands
+// on to that stand-in (stubs/Facebook/MiniJSON/Json.cs), which really parses JSON.
 namespace MiniJSON
 {
 	public static class Json
 	{
-		// Like the library it stands in for, answers null for text that is not JSON.
 		public static object Deserialize(string json)
 		{
-			if (json == null)
-				return null;
-			try
-			{
-				using (JsonDocument doc = JsonDocument.Parse(json))
-					return ToObject(doc.RootElement);
-			}
-			catch (JsonException)
-			{
-				return null;
-			}
-		}
-
-		static object ToObject(JsonElement e)
-		{
-			switch (e.ValueKind)
-			{
-			case JsonValueKind.Object:
-				Dictionary<string, object> dict = new Dictionary<string, object>();
-				foreach (JsonProperty p in e.EnumerateObject())
-					dict[p.Name] = ToObject(p.Value);
-				return dict;
-			case JsonValueKind.Array:
-				List<object> list = new List<object>();
-				foreach (JsonElement item in e.EnumerateArray())
-					list.Add(ToObject(item));
-				return list;
-			case JsonValueKind.String:
-				return e.GetString();
-			case JsonValueKind.Number:
-				long l;
-				return e.TryGetInt64(out l) ? (object)l : e.GetDouble();
-			case JsonValueKind.True:
-				return true;
-			case JsonValueKind.False:
-				return false;
-			default:
-				return null;
-			}
+			return Facebook.MiniJSON.Json.Deserialize(json);
 		}
 	}
 }
