@@ -51,11 +51,6 @@ namespace GooglePlayGames
 			});
 		}
 
-		public bool IsAuthenticated()
-		{
-			return user.authenticated;
-		}
-
 		public void SignOut()
 		{
 			user.authenticated = false;

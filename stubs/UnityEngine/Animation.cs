@@ -13,16 +13,6 @@ namespace UnityEngine
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
-		public void SetBool(string name, bool value)
-		{
-			parameters[name] = value;
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			parameters[name] = value;
-		}
-
 		// A trigger stays set until a state consumes it; with no states here it stays set until Rebind.
 		public void SetTrigger(string name)
 		{

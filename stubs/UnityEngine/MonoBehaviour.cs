@@ -64,24 +64,9 @@ namespace UnityEngine
 			PlayerLoop.AddInvoke(this, methodName, time, -1f);
 		}
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			PlayerLoop.CancelInvoke(this, null);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			PlayerLoop.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return PlayerLoop.IsInvoking(this, null);
 		}
 
 		public bool IsInvoking(string methodName)

@@ -58,17 +58,7 @@ namespace UnityEngine
 			return name + " (" + GetType().FullName + ")";
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Cloner.Clone(original, null);
-		}
-
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
 		{
 			return (T)Cloner.Clone(original, parent);
 		}
@@ -88,11 +78,6 @@ namespace UnityEngine
 				t.rotation = rotation;
 			}
 			return clone;
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, null);
 		}
 
 		public static void Destroy(Object obj)
@@ -140,11 +125,6 @@ namespace UnityEngine
 				found.Add((T)o);
 			}
 			return found.ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return new List<Object>(PlayerLoop.FindAll(type, false)).ToArray();
 		}
 	}
 }

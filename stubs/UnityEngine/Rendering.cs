@@ -23,9 +23,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
-
-		public int sortingOrder { get; set; }
 	}
 
 	public class SpriteRenderer : Renderer
@@ -70,16 +67,8 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		private bool playing;
-
-		public bool isPlaying
-		{
-			get { return playing && gameObject.activeInHierarchy; }
-		}
-
 		public void Play()
 		{
-			playing = true;
 		}
 	}
 

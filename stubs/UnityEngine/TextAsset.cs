@@ -7,10 +7,6 @@ namespace UnityEngine
 	{
 		private readonly byte[] data;
 
-		public TextAsset() : this(new byte[0])
-		{
-		}
-
 		internal TextAsset(byte[] data)
 		{
 			this.data = data;
@@ -19,11 +15,6 @@ namespace UnityEngine
 		public string text
 		{
 			get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); }
-		}
-
-		public byte[] bytes
-		{
-			get { return data; }
 		}
 
 		public override string ToString()

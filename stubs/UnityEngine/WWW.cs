@@ -25,11 +25,6 @@ namespace UnityEngine
 			get { return request.isDone; }
 		}
 
-		public string error
-		{
-			get { return request.error; }
-		}
-
 		public byte[] bytes
 		{
 			get { return request.isDone ? request.downloadHandler.data ?? new byte[0] : new byte[0]; }

@@ -12,8 +12,6 @@ namespace Firebase.Messaging
 	{
 		public static readonly HashSet<string> Topics = new HashSet<string>();
 
-		public static event EventHandler<MessageReceivedEventArgs> MessageReceived;
-
 		public static event EventHandler<TokenReceivedEventArgs> TokenReceived
 		{
 			add
@@ -49,15 +47,5 @@ namespace Firebase.Messaging
 		{
 			Token = token;
 		}
-	}
-
-	public class MessageReceivedEventArgs : EventArgs
-	{
-		public FirebaseMessage Message { get; private set; }
-	}
-
-	public class FirebaseMessage
-	{
-		public IDictionary<string, string> Data { get; } = new Dictionary<string, string>();
 	}
 }

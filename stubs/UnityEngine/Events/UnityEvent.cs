@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Events.UnityAction, UnityEvent): a list of listeners called in order.
+// Stand-in for the Unity engine (UnityEngine.Events.UnityAction, UnityEvent): keeps the listeners added.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -14,22 +14,9 @@ namespace UnityEngine.Events
 			listeners.Add(call);
 		}
 
-		public void RemoveListener(UnityAction call)
-		{
-			listeners.Remove(call);
-		}
-
 		public void RemoveAllListeners()
 		{
 			listeners.Clear();
-		}
-
-		public void Invoke()
-		{
-			foreach (UnityAction call in listeners.ToArray())
-			{
-				call();
-			}
 		}
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine.Purchasing
 	public static class StoreStandIn
 	{
 		private static bool payNext;
-		private static readonly HashSet<string> issuedReceipts = new HashSet<string>();
 
 		// For tests only: the next InitiatePurchase is paid (ProcessPurchase with a receipt) instead of declined.
 		public static void PayNextPurchase()
@@ -59,15 +58,9 @@ namespace UnityEngine.Purchasing
 				{ "TransactionID", transactionId },
 				{ "Payload", payload }
 			});
-			issuedReceipts.Add(receipt);
 			product.transactionID = transactionId;
 			product.receipt = receipt;
 			return receipt;
-		}
-
-		internal static bool Issued(string receipt)
-		{
-			return receipt != null && issuedReceipts.Contains(receipt);
 		}
 	}
 

@@ -15,16 +15,6 @@ namespace UnityEngine.SceneManagement
 		public string name { get; internal set; }
 
 		public int buildIndex { get; internal set; }
-
-		public bool isLoaded
-		{
-			get { return name != null; }
-		}
-
-		public bool IsValid()
-		{
-			return name != null;
-		}
 	}
 
 	public static class SceneManager
@@ -57,16 +47,6 @@ namespace UnityEngine.SceneManagement
 				return;
 			}
 			pending = sceneName;
-		}
-
-		public static void LoadScene(int sceneBuildIndex)
-		{
-			if (sceneBuildIndex < 0 || sceneBuildIndex >= names.Count)
-			{
-				Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded");
-				return;
-			}
-			pending = names[sceneBuildIndex];
 		}
 
 		// Runs at the end of the frame in which LoadScene was called.

@@ -114,10 +114,3 @@ namespace UnityEngine.SocialPlatforms
 		}
 	}
 }
-
-namespace UnityEngine.SocialPlatforms.GameCenter
-{
-	public class GameCenterPlatform : Local
-	{
-	}
-}
