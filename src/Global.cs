@@ -2945,10 +2945,11 @@ public partial class Global
 	public static bool isOfferEnableFromServer;
 	public static bool isOfferWallEnabledFromServer;
 	public static bool isPartyBusDisabled;
-	public static bool isPersistentStarterPackEnabled;
 	public static bool isRateEnabledFromServer;
-	public static bool isStarterPackEnabledOnServer;
 	public static bool isStarterPackSwitchOn;
+	// The server's starter-pack switch (android_starterpack), read under these names by the offers.
+	public static bool isStarterPackEnabledOnServer { get { return isStarterPackSwitchOn; } }
+	public static bool isPersistentStarterPackEnabled { get { return isStarterPackSwitchOn; } }
 	public static bool isThanksGivingEnabledOnServer;
 	public static bool IsThanksGivingOfferCooldownPeriodOn;
 	public static bool isUpdateAvailableForAndroid;

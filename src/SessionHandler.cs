@@ -422,7 +422,7 @@ public class SessionHandler : MonoBehaviour
                         
                         if (dict.ContainsKey("android_starterpack") && dict["android_starterpack"] != null)
                         {
-                            Global.isStarterPackSwitchOn = Global.isStarterPackEnabledOnServer = Global.isPersistentStarterPackEnabled = Convert.ToBoolean(dict["android_starterpack"]);
+                            Global.isStarterPackSwitchOn = Convert.ToBoolean(dict["android_starterpack"]);
                         }
 
                         if (dict.ContainsKey("android_ad_enabled") && dict["android_ad_enabled"] != null)
