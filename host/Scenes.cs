@@ -14,7 +14,6 @@ public static class Scenes
 
 	public static void RegisterAll()
 	{
-		SceneManager.Register("Demo", Demo);
 		SceneManager.Register("AgreementScene", Closed(AgreementScene));
 		SceneManager.Register("Splash", Closed(Splash));
 		SceneManager.Register("MainMenu", Closed(() => Menu(-1)));
@@ -178,6 +177,8 @@ public static class Scenes
 		Placeholders.SetArrayLength(typeof(FbFriendUI), "name", 3);
 		Placeholders.SetArrayLength(typeof(MainMenuState), "coinsTexts", 1);
 		Placeholders.SetArrayLength(typeof(MainMenuState), "gemsTexts", 1);
+		Placeholders.SetArrayLength(typeof(ScriptLocalize), "languageTabs", Enum.GetValues(typeof(Languages)).Length);
+		Placeholders.SetArrayLength(typeof(ScriptLocalize), "languageTabPositions", Enum.GetValues(typeof(Languages)).Length);
 		ConflictPopup(menuSystem);
 		Managers(typeof(SoundManager), typeof(FacebookManager), typeof(AnalyticsManager), typeof(SwrveManager), typeof(AdManager),
 			typeof(InAppPurchaseScript), typeof(InitPlugins), typeof(GooglePlayServices), typeof(Game),
@@ -547,25 +548,6 @@ public static class Scenes
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
-	}
-
-	// The first commit's stand-alone components: a glowing sprite, a pulsing and a blinking button, the game-play timer, a sprite bundle.
-	public static void Demo()
-	{
-		GameObject glow = new GameObject("Glow");
-		glow.AddComponent<SpriteRenderer>();
-		glow.AddComponent<GlowScript>().speed = 1f;
-
-		Animated("PulseButton", AnimationType.ScaleAnimation);
-		Animated("BlinkButton", AnimationType.EnableDisableAnimation);
-
-		new GameObject("Timer").AddComponent<GamePlayTimer>();
-
-		GameObject bundle = new GameObject("Bundle");
-		bundle.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "coin_icon" };
-		bundle.AddComponent<SpriteBundle>();
-
-		new GameObject("Title").AddComponent<Text>().text = "Demo";
 	}
 
 	public static ButtonAnimator Animated(string name, AnimationType type)

@@ -1202,175 +1202,175 @@ public partial class InAppPurchaseScript : MonoBehaviour
         TopicsAndProperties.PropertiesManager.GetInstance().SetLastPurchaseTime(SessionHandler.instance.currentTimeFromServer.ToString());
     }
 
-	// Each SKU is the name of the PackRequested value it buys.
-	public const string SKU_coinpack1 = "coinpack1";
-	public const string SKU_coinpack2 = "coinpack2";
-	public const string SKU_coinpack3 = "coinpack3";
-	public const string SKU_coinpack4 = "coinpack4";
-	public const string SKU_coinpack5 = "coinpack5";
-	public const string SKU_coinpack6 = "coinpack6";
-	public const string SKU_gempack1 = "gempack1";
-	public const string SKU_gempack2 = "gempack2";
-	public const string SKU_gempack3 = "gempack3";
-	public const string SKU_gempack4 = "gempack4";
-	public const string SKU_gempack5 = "gempack5";
-	public const string SKU_gempack6 = "gempack6";
-	public const string SKU_combo_pack = "combopack1";
-	public const string SKU_starter_coin_pack = "starter_coin_pack";
-	public const string SKU_starter_gem_pack = "starter_gem_pack";
-	public const string SKU_starter_coin_pack1 = "starter_coin_pack1";
-	public const string SKU_starter_gem_pack1 = "starter_gem_pack1";
-	public const string SKU_offer_coin_pack1 = "offer_coin_pack1";
-	public const string SKU_offer_coin_pack2 = "offer_coin_pack2";
-	public const string SKU_offer_gem_pack1 = "offer_gem_pack1";
-	public const string SKU_offer_gem_pack2 = "offer_gem_pack2";
-	public const string ChristmasOffer_SKU_coinpack2 = "christmasOffer_coinpack2";
-	public const string ChristmasOffer_SKU_coinpack3 = "christmasOffer_coinpack3";
-	public const string ChristmasOffer_SKU_coinpack4 = "christmasOffer_coinpack4";
-	public const string ChristmasOffer_SKU_coinpack5 = "christmasOffer_coinpack5";
-	public const string ChristmasOffer_SKU_gempack2 = "christmasOffer_gempack2";
-	public const string ChristmasOffer_SKU_gempack3 = "christmasOffer_gempack3";
-	public const string ChristmasOffer_SKU_gempack4 = "christmasOffer_gempack4";
-	public const string ChristmasOffer_SKU_gempack5 = "christmasOffer_gempack5";
-	public const string ChineseOffer_SKU_coinpack2 = "chineseOffer_coinPack2";
-	public const string ChineseOffer_SKU_coinpack3 = "chineseOffer_coinPack3";
-	public const string ChineseOffer_SKU_coinpack4 = "chineseOffer_coinPack4";
-	public const string ChineseOffer_SKU_coinpack5 = "chineseOffer_coinPack5";
-	public const string ChineseOffer_SKU_coinpack6 = "chineseOffer_coinPack6";
-	public const string ChineseOffer_SKU_gempack2 = "chineseOffer_gemPack2";
-	public const string ChineseOffer_SKU_gempack3 = "chineseOffer_gemPack3";
-	public const string ChineseOffer_SKU_gempack4 = "chineseOffer_gemPack4";
-	public const string ChineseOffer_SKU_gempack5 = "chineseOffer_gemPack5";
-	public const string ChineseOffer_SKU_gempack6 = "chineseOffer_gemPack6";
-	public const string Easter_SKU_combo_pack = "easterOffer_comboPack";
+    // Each SKU is the name of the PackRequested value it buys.
+    public const string SKU_coinpack1 = "coinpack1";
+    public const string SKU_coinpack2 = "coinpack2";
+    public const string SKU_coinpack3 = "coinpack3";
+    public const string SKU_coinpack4 = "coinpack4";
+    public const string SKU_coinpack5 = "coinpack5";
+    public const string SKU_coinpack6 = "coinpack6";
+    public const string SKU_gempack1 = "gempack1";
+    public const string SKU_gempack2 = "gempack2";
+    public const string SKU_gempack3 = "gempack3";
+    public const string SKU_gempack4 = "gempack4";
+    public const string SKU_gempack5 = "gempack5";
+    public const string SKU_gempack6 = "gempack6";
+    public const string SKU_combo_pack = "combopack1";
+    public const string SKU_starter_coin_pack = "starter_coin_pack";
+    public const string SKU_starter_gem_pack = "starter_gem_pack";
+    public const string SKU_starter_coin_pack1 = "starter_coin_pack1";
+    public const string SKU_starter_gem_pack1 = "starter_gem_pack1";
+    public const string SKU_offer_coin_pack1 = "offer_coin_pack1";
+    public const string SKU_offer_coin_pack2 = "offer_coin_pack2";
+    public const string SKU_offer_gem_pack1 = "offer_gem_pack1";
+    public const string SKU_offer_gem_pack2 = "offer_gem_pack2";
+    public const string ChristmasOffer_SKU_coinpack2 = "christmasOffer_coinpack2";
+    public const string ChristmasOffer_SKU_coinpack3 = "christmasOffer_coinpack3";
+    public const string ChristmasOffer_SKU_coinpack4 = "christmasOffer_coinpack4";
+    public const string ChristmasOffer_SKU_coinpack5 = "christmasOffer_coinpack5";
+    public const string ChristmasOffer_SKU_gempack2 = "christmasOffer_gempack2";
+    public const string ChristmasOffer_SKU_gempack3 = "christmasOffer_gempack3";
+    public const string ChristmasOffer_SKU_gempack4 = "christmasOffer_gempack4";
+    public const string ChristmasOffer_SKU_gempack5 = "christmasOffer_gempack5";
+    public const string ChineseOffer_SKU_coinpack2 = "chineseOffer_coinPack2";
+    public const string ChineseOffer_SKU_coinpack3 = "chineseOffer_coinPack3";
+    public const string ChineseOffer_SKU_coinpack4 = "chineseOffer_coinPack4";
+    public const string ChineseOffer_SKU_coinpack5 = "chineseOffer_coinPack5";
+    public const string ChineseOffer_SKU_coinpack6 = "chineseOffer_coinPack6";
+    public const string ChineseOffer_SKU_gempack2 = "chineseOffer_gemPack2";
+    public const string ChineseOffer_SKU_gempack3 = "chineseOffer_gemPack3";
+    public const string ChineseOffer_SKU_gempack4 = "chineseOffer_gemPack4";
+    public const string ChineseOffer_SKU_gempack5 = "chineseOffer_gemPack5";
+    public const string ChineseOffer_SKU_gempack6 = "chineseOffer_gemPack6";
+    public const string Easter_SKU_combo_pack = "easterOffer_comboPack";
 
-	[Serializable]
-	public class PackValue
-	{
-		public int coins;
-		public int gems;
-	}
+    [Serializable]
+    public class PackValue
+    {
+        public int coins;
+        public int gems;
+    }
 
-	public ThanksGivingEvent thanksGivingEvent;
-	public IAPMenuUIElements iAPMenuUIElements;
-	public Transform coinTargetPos;
-	public Transform goldTargetPos;
-	public PackValue[] purchaseValueForCoinPack;
-	public PackValue[] purchaseValueForGemPack;
-	public int offerPercent;
-	public bool isInApp;
-	public bool isOperationTimerStart;
-	public DateTime operationStartTime;
-	public PackRequested packRequested;
-	public OfferStackElement purchasedElement;
+    public ThanksGivingEvent thanksGivingEvent;
+    public IAPMenuUIElements iAPMenuUIElements;
+    public Transform coinTargetPos;
+    public Transform goldTargetPos;
+    public PackValue[] purchaseValueForCoinPack;
+    public PackValue[] purchaseValueForGemPack;
+    public int offerPercent;
+    public bool isInApp;
+    public bool isOperationTimerStart;
+    public DateTime operationStartTime;
+    public PackRequested packRequested;
+    public OfferStackElement purchasedElement;
 
-	public static string tapItemSKU;
-	public static string productSKU;
-	public static string product_id;
-	public static string purchasedSKU;
-	public static string purchaseToken;
-	public static string payLoad;
-	public static string transaction_id;
-	public static string offerName;
-	public static string usdPrice;
-	public static string skuContent;
-	public static long coinsForSwrve;
-	public static long gemsForSwrve;
-	public static int operationTimeOutValue;
+    public static string tapItemSKU;
+    public static string productSKU;
+    public static string product_id;
+    public static string purchasedSKU;
+    public static string purchaseToken;
+    public static string payLoad;
+    public static string transaction_id;
+    public static string offerName;
+    public static string usdPrice;
+    public static string skuContent;
+    public static long coinsForSwrve;
+    public static long gemsForSwrve;
+    public static int operationTimeOutValue;
 
-	private static InAppPurchaseScript _instance;
+    private static InAppPurchaseScript _instance;
 
-	public static InAppPurchaseScript instance
-	{
-		get
-		{
-			if (_instance == null)
-			{
-				_instance = FindObjectOfType<InAppPurchaseScript>();
-			}
-			return _instance;
-		}
-	}
+    public static InAppPurchaseScript instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<InAppPurchaseScript>();
+            }
+            return _instance;
+        }
+    }
 
-	public static TypeOfPayer typeOfPayer
-	{
-		get { return (TypeOfPayer)PlayerPrefs.GetInt("typeOfPayer", (int)TypeOfPayer.NonPayer); }
-		set { PlayerPrefs.SetInt("typeOfPayer", (int)value); }
-	}
+    public static TypeOfPayer typeOfPayer
+    {
+        get { return (TypeOfPayer)PlayerPrefs.GetInt("typeOfPayer", (int)TypeOfPayer.NonPayer); }
+        set { PlayerPrefs.SetInt("typeOfPayer", (int)value); }
+    }
 
-	public static int OfferBuyCount
-	{
-		get { return PlayerPrefs.GetInt("OfferBuyCount", 0); }
-		set { PlayerPrefs.SetInt("OfferBuyCount", value); }
-	}
+    public static int OfferBuyCount
+    {
+        get { return PlayerPrefs.GetInt("OfferBuyCount", 0); }
+        set { PlayerPrefs.SetInt("OfferBuyCount", value); }
+    }
 
-	public static void SetTypeOfPayer()
-	{
-		typeOfPayer = Global.noOfPurchasesDone > 0 ? TypeOfPayer.Payer : TypeOfPayer.NonPayer;
-	}
+    public static void SetTypeOfPayer()
+    {
+        typeOfPayer = Global.noOfPurchasesDone > 0 ? TypeOfPayer.Payer : TypeOfPayer.NonPayer;
+    }
 
-	public void SetSwrveData()
-	{
-		Global.skuOfProduct = productSKU;
-	}
+    public void SetSwrveData()
+    {
+        Global.skuOfProduct = productSKU;
+    }
 
-	// Prices come formatted for the store's locale: only the digits and the last separator count.
-	public double CurrencyToDouble(string price)
-	{
-		string digits = string.Empty;
-		int lastSeparator = Math.Max(price.LastIndexOf('.'), price.LastIndexOf(','));
-		for (int i = 0; i < price.Length; i++)
-		{
-			if (char.IsDigit(price[i]))
-			{
-				digits += price[i];
-			}
-			else if (i == lastSeparator && i < price.Length - 1 && price.Length - 1 - i <= 2)
-			{
-				digits += '.';
-			}
-		}
-		return double.Parse(digits, System.Globalization.CultureInfo.InvariantCulture);
-	}
+    // Prices come formatted for the store's locale: only the digits and the last separator count.
+    public double CurrencyToDouble(string price)
+    {
+        string digits = string.Empty;
+        int lastSeparator = Math.Max(price.LastIndexOf('.'), price.LastIndexOf(','));
+        for (int i = 0; i < price.Length; i++)
+        {
+            if (char.IsDigit(price[i]))
+            {
+                digits += price[i];
+            }
+            else if (i == lastSeparator && i < price.Length - 1 && price.Length - 1 - i <= 2)
+            {
+                digits += '.';
+            }
+        }
+        return double.Parse(digits, System.Globalization.CultureInfo.InvariantCulture);
+    }
 
-	public void VerificationInfoDelegate(ADJPVerificationInfo verificationInfo)
-	{
-		Debug.Log("Purchase verification: " + verificationInfo.VerificationState + " " + verificationInfo.Message);
-	}
+    public void VerificationInfoDelegate(ADJPVerificationInfo verificationInfo)
+    {
+        Debug.Log("Purchase verification: " + verificationInfo.VerificationState + " " + verificationInfo.Message);
+    }
 
-	// The purchase is credited once the coins have flown from the pack to the HUD.
-	public void CoinLerpAnim(Vector3 startPos, bool isCoins, bool isGems)
-	{
-		if (isCoins)
-		{
-			GenerateCollectableCoins.instance.GenerateCoins(10, startPos, coinTargetPos.position);
-		}
-		if (isGems)
-		{
-			GenerateCollectableCoins.instance.GenerateGolds(10, startPos, goldTargetPos.position);
-		}
-		StartCoroutine(CreditAfterAnim(packRequested));
-	}
+    // The purchase is credited once the coins have flown from the pack to the HUD.
+    public void CoinLerpAnim(Vector3 startPos, bool isCoins, bool isGems)
+    {
+        if (isCoins)
+        {
+            GenerateCollectableCoins.instance.GenerateCoins(10, startPos, coinTargetPos.position);
+        }
+        if (isGems)
+        {
+            GenerateCollectableCoins.instance.GenerateGolds(10, startPos, goldTargetPos.position);
+        }
+        StartCoroutine(CreditAfterAnim(packRequested));
+    }
 
-	private System.Collections.IEnumerator CreditAfterAnim(PackRequested pack)
-	{
-		yield return new WaitForSecondsRealtime(0.5f);
-		UpdateCoinsAndGoldAfterAnim(pack);
-	}
+    private System.Collections.IEnumerator CreditAfterAnim(PackRequested pack)
+    {
+        yield return new WaitForSecondsRealtime(0.5f);
+        UpdateCoinsAndGoldAfterAnim(pack);
+    }
 
-	public void UpdateCoinsAndGoldAfterAnim(PackRequested pack)
-	{
-		if (!isInApp)
-		{
-			return;
-		}
-		isInApp = false;
-		GameManager.TC += (int)Global.gcSourcedDouble;
-		GameManager.TG += (int)Global.pcSourcedDouble;
-		Global.totalCoinsEarnedThroughoutTheGame += (int)Global.gcSourcedDouble;
-		Global.totalGemsEarnedThroughoutTheGame += (int)Global.pcSourcedDouble;
-		typeOfPayer = TypeOfPayer.Payer;
-		Debug.Log("Credited " + pack + ": " + Global.gcSourcedDouble + " coins, " + Global.pcSourcedDouble + " gems");
-		MainMenuState.instance.UpdateTreasury();
-	}
+    public void UpdateCoinsAndGoldAfterAnim(PackRequested pack)
+    {
+        if (!isInApp)
+        {
+            return;
+        }
+        isInApp = false;
+        GameManager.TC += (int)Global.gcSourcedDouble;
+        GameManager.TG += (int)Global.pcSourcedDouble;
+        Global.totalCoinsEarnedThroughoutTheGame += (int)Global.gcSourcedDouble;
+        Global.totalGemsEarnedThroughoutTheGame += (int)Global.pcSourcedDouble;
+        typeOfPayer = TypeOfPayer.Payer;
+        Debug.Log("Credited " + pack + ": " + Global.gcSourcedDouble + " coins, " + Global.pcSourcedDouble + " gems");
+        MainMenuState.instance.UpdateTreasury();
+    }
 }

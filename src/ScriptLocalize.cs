@@ -44,17 +44,9 @@ public class ScriptLocalize : MonoBehaviour
 
 	public void CorrectImagePositions()
 	{
-		if (imagesBesideLabels == null)
-		{
-			return;
-		}
 		bool rightToLeft = Global.oldLanguageSelected == "Arabic";
 		for (int i = 0; i < imagesBesideLabels.Length; i++)
 		{
-			if (imagesBesideLabels[i] == null)
-			{
-				continue;
-			}
 			Vector3 position = imagesBesideLabels[i].localPosition;
 			float x = position.x < 0f ? -position.x : position.x;
 			imagesBesideLabels[i].localPosition = new Vector3(rightToLeft ? x : -x, position.y, position.z);
@@ -63,24 +55,14 @@ public class ScriptLocalize : MonoBehaviour
 
 	public void EnableCurrentLanguageTab(int languageIndex)
 	{
-		if (languageTabs == null)
-		{
-			return;
-		}
 		for (int i = 0; i < languageTabs.Length; i++)
 		{
-			if (languageTabs[i] != null)
-			{
-				languageTabs[i].SetActive(i == languageIndex);
-			}
+			languageTabs[i].SetActive(i == languageIndex);
 		}
 	}
 
 	public void EnableCurrentLanguageTabPosition(int languageIndex)
 	{
-		if (languageTabHighlight != null && languageTabPositions != null && languageIndex >= 0 && languageIndex < languageTabPositions.Length && languageTabPositions[languageIndex] != null)
-		{
-			languageTabHighlight.position = languageTabPositions[languageIndex].position;
-		}
+		languageTabHighlight.position = languageTabPositions[languageIndex].position;
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Nodes;
 using Facebook.Unity;
@@ -80,7 +81,15 @@ public class AccountTests : Engine
 	private static void Support(string key, string payload, string cipherKey = "account-test-key")
 	{
 		JsonNode root = JsonNode.Parse(File.ReadAllText(Store));
-		root["profiles"][0]["state"][key] = Convert.ToBase64String(AESEncryption.Encrypt(Encoding.UTF8.GetBytes(payload), cipherKey));
+		using (Aes aes = Aes.Create())
+		{
+			aes.Key = SHA256.HashData(Encoding.UTF8.GetBytes(cipherKey));
+			byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(payload), aes.IV);
+			byte[] data = new byte[aes.IV.Length + cipher.Length];
+			aes.IV.CopyTo(data, 0);
+			cipher.CopyTo(data, aes.IV.Length);
+			root["profiles"][0]["state"][key] = Convert.ToBase64String(data);
+		}
 		File.WriteAllText(Store, root.ToJsonString());
 	}
 
