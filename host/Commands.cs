@@ -11,6 +11,8 @@ using UnityEngine.UI;
 public static class Commands
 {
 	private static readonly Assembly game = Assembly.Load("Assembly-CSharp");
+	// The purchase-result handlers: the store calls them, no button does.
+	private static readonly HashSet<string> storeCallbacks = new HashSet<string> { "CompleteProject.Purchaser.ProcessPurchase", "InAppPurchaseScript.purchaseSucceededEvent", "InAppPurchaseScript.UpdateCoinsAndGoldAfterAnim", "MiniStoreScript.PurchaseSuccess", "MiniStoreScript.ProcessComplete", "PersistentStarterPackSystem.PurchaseSuccess" };
 
 	public static string Run(string line)
 	{
@@ -58,6 +60,10 @@ public static class Commands
 	// Calls Type.Method on the active component of that type, then runs the frame in which the tap happened.
 	private static string Click(string target, string[] args)
 	{
+		if (storeCallbacks.Contains(target))
+		{
+			return "refused " + target + ": only the store calls it";
+		}
 		int dot = target.LastIndexOf('.');
 		Type type = game.GetType(target.Substring(0, dot)) ?? typeof(Text).Assembly.GetType("UnityEngine.UI." + target.Substring(0, dot));
 		if (type == null)

@@ -46,11 +46,25 @@ public class EconomyTests : Engine
 	}
 
 	[Fact]
+	public void StoreCallbacksTypedAsClicksCreditNothing()
+	{
+		GameStart.ToMap();
+		Assert.StartsWith("refused", Commands.Run("click InAppPurchaseScript.purchaseSucceededEvent coinpack1 x"));
+		Assert.StartsWith("refused", Commands.Run("click MiniStoreScript.PurchaseSuccess 1 combo_pack_cms_10"));
+		Run("wait 2");
+		Assert.Equal(0, GameManager.TC);
+		Assert.Equal(0, GameManager.TG);
+		Assert.Equal(TypeOfPayer.NonPayer, InAppPurchaseScript.typeOfPayer);
+	}
+
+	[Fact]
 	public void MiniStoreSellsItsConfiguredOffersThroughTheStore()
 	{
 		GameStart.ToMap();
 		int coins = GameManager.TC, gems = GameManager.TG;
-		Assert.Contains("coinTwoText: 1200", Run("click MiniStoreScript.DisplayMiniStore", "screen"));
+		string store = Run("click MiniStoreScript.DisplayMiniStore", "screen");
+		Assert.Contains("coinTwoText: 1200", store);
+		Assert.Contains("buttonTwoPrice: $9.99", store);
 		StoreStandIn.PayNextPurchase();
 		Run("click MiniStoreScript.OnPurchase 1", "wait 2");
 		Assert.Equal(coins + 1200, GameManager.TC);
@@ -66,13 +80,16 @@ public class EconomyTests : Engine
 		int coins = GameManager.TC;
 		string popup = Run("wait 2", "click PersistentStarterPackSystem.EnableOfferPopup", "screen");
 		Assert.Contains("starterCoinPackValue: 2200", popup);
+		Assert.Contains("starterComboPackPrice: $9.99", popup);
 		Assert.Matches("starterPackTimerText: (71h 59m|72h 0m)", popup);
 		Assert.Matches("timerText: (2d:23h:59m|3d:0h:0m)", Run("click MenuSystem.changeState StoreMenuState false", "screen"));
 
+		Global.totalUsdSpentOnIap = 29f;
 		StoreStandIn.PayNextPurchase();
 		Run("click PersistentStarterPackSystem.BuyConsumable starter_v3_coin_pack2", "wait 2");
 		Assert.Equal(coins + 2200, GameManager.TC);
 		Assert.Equal(TypeOfPayer.Payer, InAppPurchaseScript.typeOfPayer);
+		Assert.Equal(PlayerMonetizationState.Dolphin, Monetization.GetInstance().monetizationState);
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing.Product and its collection): products the code configured, each with a neutral "$0.99" price since the code gives none.
+// Stand-in for Unity IAP (UnityEngine.Purchasing.Product and its collection): products the code configured, each with its price in StoreCatalogue; one the catalogue does not list (the game names no price for it) answers a neutral "$0.99".
 using System.Collections.Generic;
 using System.Linq;
 
@@ -50,7 +50,8 @@ namespace UnityEngine.Purchasing
 		internal Product(ProductDefinition definition)
 		{
 			this.definition = definition;
-			metadata = new ProductMetadata("$0.99", "USD", 0.99m);
+			decimal price = StoreCatalogue.UsdPrices.GetValueOrDefault(definition.storeSpecificId, 0.99m);
+			metadata = new ProductMetadata("$" + price.ToString(System.Globalization.CultureInfo.InvariantCulture), "USD", price);
 			availableToPurchase = true;
 		}
 	}
