@@ -209,9 +209,7 @@ public static class Scenes
 		converter.cityMapTruckObject = Holding(typeof(Image), "cityMapTruckObject");
 		Placeholders.SetArrayLength(typeof(CoinToGemConverter), "partyBusWheel", 5);
 		PartyBus(converter, menu.GetComponent<SlotMachineState>());
-		// The exterior screen's items (AdManager's speed-up places its timer on the selected one).
-		Placeholders.SetArrayLength(typeof(ExteriorUpgradeState), "exteriorUpgradeDetails", 1);
-		Placeholders.SetArrayLength(typeof(ExteriorUpgradeDetails), "exteriorUpgradeItems", 4);
+		ExteriorScreen(menu.GetComponent<ExteriorUpgradeState>(), Object.FindObjectOfType<AdManager>());
 		Store();
 		StarterPack(menu.GetComponent<StoreMenuState>());
 		// The free packs (0 the Facebook log-in, 1 a joined friend, 2 the Twitter follow, 3 the page like), set in the scene in Unity.
@@ -357,6 +355,48 @@ public static class Scenes
 			converter.busLevelTextRef[i] = Child<Text>(slot, "busLevelText");
 			Child<Animator>(slot, "Party_Bus");
 		}
+	}
+
+	// The exterior upgrade screen: one panel per item of the city (its name, set in the scene in Unity, with level pips, the
+	// upgrade button with the coin cost, the install time, the timer with its bar, the maxed-out mark, the hidden gem install
+	// button beside the RewardButtonPos anchor), and the speed-up video buttons that AdManager moves onto the selected item.
+	private static void ExteriorScreen(ExteriorUpgradeState exterior, AdManager ads)
+	{
+		exterior.exteriorUpgradeScreen = new GameObject("exteriorUpgradeScreen");
+		string[] names = { "Benches", "Tip Jar", "Speakers", "Neon Sign" };
+		ExteriorUpgradeItemsUI[] items = new ExteriorUpgradeItemsUI[names.Length];
+		for (int i = 0; i < items.Length; i++)
+		{
+			GameObject panel = Child<RectTransform>(exterior.exteriorUpgradeScreen, "exteriorItem" + i).gameObject;
+			items[i] = new ExteriorUpgradeItemsUI { name = names[i], nameText = Child<Text>(panel, "exteriorName" + i) };
+			items[i].upgradeLevelIndicator = new GameObject[3];
+			for (int level = 0; level < items[i].upgradeLevelIndicator.Length; level++)
+			{
+				items[i].upgradeLevelIndicator[level] = OnFace(panel, "exteriorLevel" + i + "_" + (level + 1)).gameObject;
+				items[i].upgradeLevelIndicator[level].GetComponent<Text>().text = "*";
+			}
+			items[i].upgradeButtonObj = Child<Button>(panel, "exteriorUpgradeButton" + i).gameObject;
+			items[i].coinForUpgrade = Child<Text>(items[i].upgradeButtonObj, "exteriorCoins" + i);
+			items[i].installTimer = Child<Text>(panel, "exteriorInstallTime" + i);
+			items[i].timerObject = Child<RectTransform>(panel, "exteriorTimer" + i).gameObject;
+			items[i].timeProgressBar = Child<Image>(items[i].timerObject, "exteriorTimeBar" + i);
+			items[i].upgradeMaxedOut = OnFace(panel, "exteriorMaxedOut" + i).gameObject;
+			items[i].upgradeMaxedOut.GetComponent<Text>().text = "Maxed out";
+			Child<RectTransform>(panel, "RewardButtonPos");
+			items[i].instantInstallButtonObj = Child<Button>(panel, "exteriorInstantInstall" + i).gameObject;
+			items[i].instantInstallButtonObj.SetActive(false);
+		}
+		exterior.exteriorUpgradeDetails = new[] { new ExteriorUpgradeDetails { exteriorUpgradeItems = items } };
+		GameObject enabledButton = Child<Button>(exterior.exteriorUpgradeScreen, "adEnabledButtonForExterior").gameObject;
+		GameObject disabledButton = Child<Button>(exterior.exteriorUpgradeScreen, "adDisabledButtonForExterior").gameObject;
+		ads.exteriorUpgradeSpeedupObjects = new ExteriorUpgradeSpeedupObjects
+		{
+			adEnabledButtonForExterior = enabledButton, adDisabledButtonForExterior = disabledButton,
+			rewardInfoTextForEnableButton = Child<Text>(enabledButton, "rewardInfoTextForEnableButton"),
+			rewardInfoTextForDisableButton = Child<Text>(disabledButton, "rewardInfoTextForDisableButton")
+		};
+		enabledButton.SetActive(false);
+		disabledButton.SetActive(false);
 	}
 
 	private static GameObject OfferStackPrefab(string name)

@@ -265,7 +265,7 @@ public static class UpgradeManager
 
 	/// <summary>
 	/// Seconds left on the install of the interior upgrade that is running, or -1 when none runs.
-	/// The install in progress is of level upgradeLevel + 1.
+	/// The install in progress is of level upgradeLevel + 1; it runs on the game's clock (server time online).
 	/// </summary>
 	public static int CalculateUpgradeRemainingTime(int city, int item)
 	{
@@ -275,7 +275,7 @@ public static class UpgradeManager
 		{
 			return -1;
 		}
-		int remaining = upgrade.upgradeTime[upgrade.upgradeLevel + 1] - (int)(DateTime.Now - start).TotalSeconds;
+		int remaining = upgrade.upgradeTime[upgrade.upgradeLevel + 1] - (int)(SessionHandler.instance.CurrentTimeFromServer - start).TotalSeconds;
 		return remaining > 0 ? remaining : -1;
 	}
 }

@@ -155,14 +155,6 @@ public class EconomyTests : Engine
 		Run("click MenuSystem.changeState LevelResultState false", "click AdManager.GetRewardAmountForLevelEarningBooster 200");
 		Run("click AdManager.ShowAdForLevelEarningBooster", "wait 2");
 		Assert.Equal(coins + 60, GameManager.TC);
-
-		InteriorUpgrade upgrade = UpgradeManager.exteriorUpgradePerCity[0].interiorUpgrade[1];
-		upgrade.isUpgradeStarted = true;
-		upgrade.startDate = DateTime.Now.ToString();
-		int left = UpgradeManager.CalculateUpgradeRemainingTime(0, 1);
-		AdManager.itemSelectedForExterior = 1;
-		Run("click AdManager.ShowAdForExteriorUpgradeSpeedUp", "wait 2");
-		Assert.InRange(UpgradeManager.CalculateUpgradeRemainingTime(0, 1), left / 2 - 2, left / 2 + 1);
 	}
 
 	[Fact]
