@@ -159,6 +159,7 @@ public class MenuSystem : MonoBehaviour
         if(Global.IsFirstLaunch)
         {
             DailyRewardSystem.firstLaunchDate = System.DateTime.Now;
+            Global.FirstLaunchDate = System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             TopicsManager.GetInstance().SubscribeToTopic("ftue_non_starter_players");
         }
         // Every age topic is dropped first so the player ends up in exactly one age bucket.

@@ -725,6 +725,7 @@ public class SessionHandler : MonoBehaviour
 
     private void SetFBUIWithDelay()
     {
+        PBManager.FetchAppData = false;
         ServerDataHandler.instance.SetFBUI();
     }
 

@@ -210,6 +210,24 @@ public class AccountTests : Engine
 	}
 
 	[Fact]
+	public void SplashConflictKeepingTheCloudAppliesItsCoinsAndGems()
+	{
+		GameStart.ToMap();
+		GameManager.TC = 250;
+		GameManager.TG = 2;
+		Push();
+		GameManager.TC = 400;
+		GameManager.TG = 5;
+		Restart(StandIn.DataFolder);
+		GameStart.RunUntil(() => GoogleCloudSave.instance.resetSyncPopUp.activeSelf);
+		Click("GoogleCloudSave.OnClickSelectSyncOption 1");
+		Click("GoogleCloudSave.OnClickApply");
+		UntilMenu();
+		Assert.Equal(250, GameManager.TC);
+		Assert.Equal(2, GameManager.TG);
+	}
+
+	[Fact]
 	public void MenuConflictAsksBeforeKeepingThePhoneWithFewerCoins()
 	{
 		GameStart.ToMap();

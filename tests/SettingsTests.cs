@@ -37,6 +37,14 @@ public class SettingsTests : Engine
 		return printed.ToString();
 	}
 
+	// Accepts the agreement that a wipe asks again and runs until Splash has logged in, fetched and opened MainMenu.
+	private static void AcceptUntilMainMenu()
+	{
+		GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<AgreementChecker>().agreementPopUp.activeSelf);
+		Commands.Run("click AgreementChecker.OnClickAccept");
+		GameStart.RunUntil(() => MenuSystem.instance != null && MenuSystem.instance.CurrentStateID == StateID.MainMenuState);
+	}
+
 	private static string Backend()
 	{
 		return File.ReadAllText(Path.Combine(StandIn.DataFolder, "playblazer.json"));
@@ -82,10 +90,13 @@ public class SettingsTests : Engine
 		Assert.Contains("text title: " + ArabicTitle, Commands.Run("screen"));
 	}
 
+	// Reset and delete profile run on a returning player's start: the second on the folder, whose save the backend holds.
 	[Fact]
-	public void ResetWipesProgressKeepsPurchasesClearsTheBackendAndAsksTheAgreementAgain()
+	public void ResetWipesProgressKeepsPurchasesClearsTheBackendAndStartsAgain()
 	{
 		GameStart.ToMap();
+		PlayerLoop.Run(3);
+		GameStart.ToMap(StandIn.DataFolder);
 		GameManager.TC = 5000;
 		PlayerExperience.PL = 4;
 		Global.noOfPurchasesDone = 2;
@@ -97,12 +108,16 @@ public class SettingsTests : Engine
 		Assert.Equal(1, PlayerExperience.PL);
 		Assert.Equal(2, Global.noOfPurchasesDone);
 		Assert.Contains("\"CITY0_DATA\": \"empty\"", Backend());
+		AcceptUntilMainMenu();
+		Assert.Equal(0, GameManager.TC);
 	}
 
 	[Fact]
 	public void DeleteProfileMailsThePrivacyAddressWipesAndRestarts()
 	{
 		GameStart.ToMap();
+		PlayerLoop.Run(3);
+		GameStart.ToMap(StandIn.DataFolder);
 		GameManager.TC = 5000;
 		OpenSettings();
 		Commands.Run("click SettingScript.OnClickSettingEvents 4");
@@ -112,6 +127,7 @@ public class SettingsTests : Engine
 		Assert.Equal("AgreementScene", SceneManager.GetActiveScene().name);
 		Assert.Equal(0, GameManager.TC);
 		Assert.Contains("\"CITY1_DATA\": \"empty\"", Backend());
+		AcceptUntilMainMenu();
 	}
 
 	[Fact]
