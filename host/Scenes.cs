@@ -75,7 +75,10 @@ public static class Scenes
 	{
 		MainCamera();
 		GameObject splash = new GameObject("ServerDataHandler");
-		splash.AddComponent<SoundManagerForSplash>();
+		// The splash music: the menu loop (blank art) on its source, which ServerDataHandler plays while music is on.
+		SoundManagerForSplash sounds = splash.AddComponent<SoundManagerForSplash>();
+		sounds.bgMusicSource = Child<AudioSource>(splash, "bgMusicSource");
+		sounds.bgMusicSource.clip = new AudioClip { name = "BG_MUSIC_MAIN" };
 		ServerDataHandler handler = splash.AddComponent<ServerDataHandler>();
 		// The build's version code and name, serialized in the scene in Unity.
 		handler.applicationCurrentVersionCode = 1;
@@ -101,6 +104,11 @@ public static class Scenes
 		// The seasonal music player: clip 0 the in-game loop, clip 1 the menu loop.
 		Placeholders.SetArrayLength(typeof(ChristmasMusicManager), "christmasSoundClips", 2);
 		Managers(typeof(ChristmasMusicManager));
+		// The daily quests: the handler reads its config here and the backend's saved quests into the manager; its Start keeps
+		// the object (both) through the later scenes.
+		GameObject quests = new GameObject("DailyQuestManager");
+		quests.AddComponent<DailyQuestManager>();
+		quests.AddComponent<DailyQuestServerHandler>();
 	}
 
 	// MainMenu (cityID -1) and each city: the menu system with its states on one object, the menu managers, and the city's kitchen.
@@ -127,6 +135,9 @@ public static class Scenes
 		menu.GetComponent<LevelResultState>().levelResultScreen = resultScreen;
 		CitySelectionState cityMap = menu.GetComponent<CitySelectionState>();
 		cityMap.cities = new Cities[Global.totalCitiesImplemented + 1];
+		// Each card's name as the scene holds it (CheckCities writes it on the card).
+		string[] names = { "Pasta Street", "Pizza Street", "Tex-Mex Street", "Baker Street", "Sandwich Street", "Oriental Street", "BBQ Street", "Breakfast Street",
+			"Waffle Street", "Ice Cream Street", "Bubble Tea Street", "Fish and Chips Street", "Bratwurst Street", "Tapas Street", "Space Street", "Ramen Street", "Taco Street" };
 		for (int i = 0; i < cityMap.cities.Length; i++)
 		{
 			// A card's name and "for sale" label sit on its locked or unlocked face; the first city has no locked face.
@@ -135,7 +146,7 @@ public static class Scenes
 			locked.SetActive(i > 0);
 			cityMap.cities[i] = new Cities
 			{
-				itemLocked = locked, itemUnlocked = unlocked, nameText = OnFace(unlocked, "nameText" + i),
+				name = names[i], itemLocked = locked, itemUnlocked = unlocked, nameText = OnFace(unlocked, "nameText" + i),
 				lockedNameText = OnFace(locked, "lockedNameText" + i), forsaleText = OnFace(locked, "forsaleText" + i).gameObject,
 				totalLevelsText = OnFace(unlocked, "totalLevelsText" + i), allStarsAchievedText = OnFace(unlocked, "allStarsAchievedText" + i),
 				challangeImage = Hidden("challangeImage" + i), challangeModepopup = Hidden("challangeModepopup" + i),
@@ -178,12 +189,15 @@ public static class Scenes
 		Placeholders.SetArrayLength(typeof(FbFriendUI), "name", 3);
 		Placeholders.SetArrayLength(typeof(MainMenuState), "coinsTexts", 1);
 		Placeholders.SetArrayLength(typeof(MainMenuState), "gemsTexts", 1);
+		// The level-up screen: a picture per unlock (PlayerExperience indexes them up to 16) and the second picture's first child.
+		Placeholders.SetArrayLength(typeof(MainMenuState), "unlockScreenSprite", 17);
+		menu.GetComponent<MainMenuState>().unlockScreenImage2 = Holding(typeof(Image), "unlockScreenImage2");
 		ConflictPopup(menuSystem);
 		Managers(typeof(SoundManager), typeof(FacebookManager), typeof(AnalyticsManager), typeof(SwrveManager), typeof(AdManager),
 			typeof(InAppPurchaseScript), typeof(InitPlugins), typeof(GooglePlayServices), typeof(Game),
 			typeof(DailyRewardSystem), typeof(PitchSystem), typeof(OnBoarding), typeof(BundleScript), typeof(ChristmasOffer),
 			typeof(ChineseNewYearEvent), typeof(SeasonalEventManager), typeof(CoinToGemConverter), typeof(PersistentStarterPackSystem),
-			typeof(DailyQuestManager), typeof(DailyQuestServerHandler), typeof(DailyQuestUIHandler), typeof(MissionSystemManager),
+			typeof(DailyQuestUIHandler), typeof(MissionSystemManager),
 			typeof(ScriptLocalize), typeof(ThanksGivingEvent));
 		Object.FindObjectOfType<ChineseNewYearEvent>().chineseBG = Hidden("chineseBG");
 		// The daily-quest panel, hidden until opened, with its three quest rows.

@@ -31,6 +31,14 @@ public class ProgressionTests : Engine
 		GameStart.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu" && MenuSystem.instance != null && MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState);
 	}
 
+	// The day's end as the saved quest state holds it: its reset time (which the next start restores) a minute ago.
+	private static void QuestDayEnded()
+	{
+		string state = PlayerPrefs.GetString("str_DailyQuestCurrentQuestData_v3");
+		PlayerPrefs.SetString("str_DailyQuestCurrentQuestData_v3", state.Replace(PlayerPrefs.GetString("Quest_ResetTime_v3"), DateTime.Now.AddMinutes(-1).ToString()));
+		PlayerPrefs.Save();
+	}
+
 	private static DailyQuest Quest(int id)
 	{
 		return DailyQuestManager.list_DailyQuest[id - 1];
@@ -39,20 +47,21 @@ public class ProgressionTests : Engine
 	[Fact]
 	public void CurrencyGrantAddsXpAndLevelsUpKeptAcrossStarts()
 	{
-		string dir = Saved(("PX", Global.Shuffle(99)));
+		string dir = Saved(("PL", Global.Shuffle(3)), ("PX", Global.Shuffle(599)));
 		GameStart.ToMap(dir);
 		Commands.Run("click AdManager.ShowAdForFreeCoin");
 		PlayerLoop.Run(2);
-		Assert.Equal((2, 0, 120, 1), (PlayerExperience.PL, PlayerExperience.PX, GameManager.TC, GameManager.TG));
+		Assert.Equal((4, 0, 320, 1), (PlayerExperience.PL, PlayerExperience.PX, GameManager.TC, GameManager.TG));
 		string screen = Commands.Run("screen");
-		Assert.Contains("menuHudPlayerXpCurrentProgress: 0 / 300", screen);
-		Assert.Contains("playerLevelText: 2", screen);
-		Assert.Contains("levelUpCoinRewardText: 100", screen);
+		Assert.Contains("menuHudPlayerXpLevel: 4", screen);
+		Assert.Contains("menuHudPlayerXpCurrentProgress: 0 / 1000", screen);
+		Assert.Contains("playerLevelTextCityUnlock: You reached experience level 4", screen);
+		Assert.Contains("levelUpCoinRewardText: 300", screen);
 		Assert.Equal(0f, MainMenuState.instance.menuHudPlayerXpProgressBar.fillAmount);
 		GameStart.ToMap(dir);
 		PlayerLoop.Run(1);
-		Assert.Contains("menuHudPlayerXpCurrentProgress: 0 / 300", Commands.Run("screen"));
-		Assert.Equal(Global.Shuffle(2), PlayerPrefs.GetInt("PL"));
+		Assert.Contains("menuHudPlayerXpCurrentProgress: 0 / 1000", Commands.Run("screen"));
+		Assert.Equal(Global.Shuffle(4), PlayerPrefs.GetInt("PL"));
 	}
 
 	[Fact]
@@ -88,8 +97,7 @@ public class ProgressionTests : Engine
 		int[] firstDay = DailyQuestManager.list_DailyQuest.Select(q => q.m_iDailyQuestArrayID).ToArray();
 		Commands.Run("click DailyQuestUIHandler.OnClickShowUIButton");
 		Assert.Contains("titleText: Play Levels", Commands.Run("screen"));
-		PlayerPrefs.SetString("Quest_ResetTime_v3", DateTime.Now.AddMinutes(-1).ToString());
-		PlayerPrefs.Save();
+		QuestDayEnded();
 		GameStart.ToMap(dir);
 		Assert.Equal(3, DailyQuestManager.list_DailyQuest.Count);
 		Assert.Empty(DailyQuestManager.list_DailyQuest.Select(q => q.m_iDailyQuestArrayID).Intersect(firstDay));
@@ -112,8 +120,7 @@ public class ProgressionTests : Engine
 		Quest(1).m_bIsCompleted = true;
 		DailyQuestManager.Instance.SerlizeDataAndSaveInPlayerPref();
 		PlayerLoop.Frame();
-		PlayerPrefs.SetString("Quest_ResetTime_v3", DateTime.Now.AddMinutes(-1).ToString());
-		PlayerPrefs.Save();
+		QuestDayEnded();
 		GameStart.ToMap(dir);
 		Assert.Equal((1, 1), (GameManager.TG, DailyQuestManager.iTotalQuestClaimedOverAll));
 	}
@@ -162,7 +169,7 @@ public class ProgressionTests : Engine
 	[Fact]
 	public void QuestStateKeptAcrossStartsOnTheBackendAndWipedByReset()
 	{
-		string dir = Saved(StarOnLevel10);
+		string dir = Saved(StarOnLevel10, ("PX", Global.Shuffle(5)));
 		GameStart.ToMap(dir);
 		Commands.Run("click DailyQuestUIHandler.OnClickShowUIButton");
 		DailyQuestManager.OnEventForQuest(e_QUEST_TYPE.CompleteLevels, e_QUEST_SUB_TYPE.Levels, 1);
@@ -174,8 +181,6 @@ public class ProgressionTests : Engine
 		File.Copy(Path.Combine(dir, "playblazer.json"), Path.Combine(other, "playblazer.json"));
 		File.Copy(Path.Combine(dir, "device-id.txt"), Path.Combine(other, "device-id.txt"));
 		GameStart.ToMap(other);
-		Assert.Empty(DailyQuestManager.list_DailyQuest);
-		Playblazer.PBManager.instance.ParseAllDataAfterCheckingConflict();
 		Assert.Equal((1, true), (Quest(1).m_iProgression, Global.isDailyQuestGeneralOnBoardingDone));
 		GameStart.ToMap(dir);
 		Commands.Run("click SettingScript.OnClickResetConfirmEvent 0");

@@ -66,6 +66,14 @@ public class SettingsTests : Engine
 	}
 
 	[Fact]
+	public void SplashPlaysTheMenuMusic()
+	{
+		GameStart.Launch(null, GameStart.StartServer());
+		PlayerLoop.Frame();
+		Assert.Contains("audio bgMusicSource: BG_MUSIC_MAIN volume 1.00", Commands.Run("screen"));
+	}
+
+	[Fact]
 	public void ChosenLanguageIsKeptAndTheTextsAreReadAgainShapedForArabic()
 	{
 		GameStart.ToMap();
@@ -73,7 +81,10 @@ public class SettingsTests : Engine
 		Commands.Run("click SettingScript.OnClickLanguageChange");
 		Commands.Run("click SettingScript.OnClickLanguageSelect 11");
 		Commands.Run("wait 1");
-		Assert.Contains("text title: " + ArabicTitle, Commands.Run("screen"));
+		string screen = Commands.Run("screen");
+		Assert.Contains("text title: " + ArabicTitle, screen);
+		Assert.Contains("text nameText0: Pasta Street", screen);
+		Assert.Contains("text lockedNameText16: Taco Street", screen);
 		Assert.False(settings.languageSelectPopup.activeSelf);
 		PlayerLoop.Run(3);
 
