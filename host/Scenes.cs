@@ -294,6 +294,8 @@ public static class Scenes
 		GameObject panel = new GameObject("MiniStorePanel");
 		panel.transform.SetParent(miniStore.transform);
 		panel.SetActive(false);
+		// The menu's check that the mini store is closed (MenuSystem.OnApplicationFocus) reads its panel.
+		Object.FindObjectOfType<MenuSystem>().miniStoreOuterBG = panel;
 		miniStore.AddComponent<Image>().enabled = false;
 		MiniStoreScript offers = miniStore.AddComponent<MiniStoreScript>();
 		offers.buttonOnePrice = Child<Text>(panel, "buttonOnePrice");

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the player's purse (coins, gems, boosters) and runs the level clock while a level is played.
+/// Holds the player's purse (coins, gems, boosters) and runs the level clock on GamePlayTimer's ticks while a level is played.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
@@ -99,15 +99,21 @@ public class GameManager : MonoBehaviour
 		allCustDone = false;
 		canGoInside = true;
 		isInterruptable = true;
+		GamePlayTimer.scaledTimerEvent += Tick;
 	}
 
-	private void Update()
+	private void OnDisable()
+	{
+		GamePlayTimer.scaledTimerEvent -= Tick;
+	}
+
+	private void Tick()
 	{
 		if (!isInterruptable)
 		{
 			return;
 		}
-		elapsedTime += Time.deltaTime;
+		elapsedTime += 1f;
 		timeRemaining = LevelData.levelTimer - elapsedTime;
 		ShowTime(timeRemaining);
 		if (timeRemaining < 0f && canGoInside)

@@ -777,6 +777,7 @@ public class InGameState : MenuState
                 // while the goal is still on screen.
                 customerHandler.SetActive(true);
                 gameManager.SetActive(true);
+                MenuSystem.isBackDisabled = false;
 
                 CustomerHandler.instance.StartLevel();
                 #region Rushpizza

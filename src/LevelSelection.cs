@@ -54,6 +54,10 @@ public class LevelSelection : MenuState
 	public void SelectLevel(int level)
 	{
 		Global.levelNumber = level;
+		if (Global.isChallengeEnabled[Global.cityID] && Global.isChallangeUnlocked[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
+		{
+			Global.challangeLevelNumber = level;
+		}
 		Global.isGamePlayState = true;
 		MenuSystem.isLevelClicked = true;
 		if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState)

@@ -3,7 +3,7 @@ using Firebase.Messaging;
 using UnityEngine;
 using Xunit;
 
-// The level: entering it, its clock, the time boosters, pause and back, the refill, the in-level coins and the camera, the
+// The level: entering it (a challenge level too), its clock, the time boosters, pause, back and focus loss, the refill, the in-level coins and the camera, the
 // level scenes' small behaviours; then the rules they rest on.
 public class LevelTests : Engine
 {
@@ -67,10 +67,10 @@ public class LevelTests : Engine
 		Assert.Equal((2, 20), (GameManager.TG, GameManager.TB));
 		Assert.Contains("text BoostOBuyButtonTxt: Use", Screen());
 		Commands.Run("click BoostUIHandler.UseOneTimeBooster");
-		PlayerLoop.Run(0.5f);
+		PlayerLoop.Run(1.5f);
 		Assert.Equal(19, GameManager.TB);
 		Assert.False(BoostUIHandler.instance.BoostPopUp.activeSelf);
-		Assert.InRange(GameManager.instance.timeRemaining, 29f, 31f);
+		Assert.InRange(GameManager.instance.timeRemaining, 27f, 29f);
 	}
 
 	[Fact]
@@ -84,10 +84,6 @@ public class LevelTests : Engine
 		Commands.Run("click MenuSystem.onBackClicked");
 		Assert.Equal((StateID.InGameState, 1f), (MenuSystem.instance.CurrentStateID, Time.timeScale));
 		Commands.Run("click MenuSystem.onBackClicked");
-		Assert.Equal(StateID.InGameState, MenuSystem.instance.CurrentStateID);
-		// Back stays off from the cloud transition into the level; nothing in the fragment turns it on again there.
-		MenuSystem.isBackDisabled = false;
-		Commands.Run("click MenuSystem.onBackClicked");
 		Assert.Equal(StateID.PauseMenuState, MenuSystem.instance.CurrentStateID);
 		Commands.Run("click PauseMenuState.OnClickResume");
 		Commands.Run("click InGameState.OnClickMissionButton");
@@ -95,6 +91,14 @@ public class LevelTests : Engine
 		OnBoarding.instance.onBoardingPlaying = false;
 		Commands.Run("click InGameState.OnClickMissionButton");
 		Assert.Equal(StateID.AchievementState, MenuSystem.instance.CurrentStateID);
+	}
+
+	[Fact]
+	public void LosingFocusInARunningLevelPausesIt()
+	{
+		Play(0);
+		Commands.Run("focus off");
+		Assert.Equal(StateID.PauseMenuState, MenuSystem.instance.CurrentStateID);
 	}
 
 	[Fact]
@@ -134,20 +138,11 @@ public class LevelTests : Engine
 	public void TheLevelsTimerTicksOnlyWhilePlayingItsPlusPulsesAndGlowsAndTheResultStarsFollowTheEffectsSetting()
 	{
 		Play(0);
-		int ticks = 0;
-		Action tick = () => ticks++;
-		GamePlayTimer.scaledTimerEvent += tick;
-		try
-		{
-			PlayerLoop.Run(2.05f);
-			Commands.Run("click InGameState.OnClickPauseButton");
-			PlayerLoop.Run(3f);
-			Assert.Equal(2, ticks);
-		}
-		finally
-		{
-			GamePlayTimer.scaledTimerEvent -= tick;
-		}
+		GameStart.RunUntil(() => GameManager.instance.timeRemaining < LevelData.levelTimer);
+		PlayerLoop.Run(1.5f);
+		Commands.Run("click InGameState.OnClickPauseButton");
+		PlayerLoop.Run(3f);
+		Assert.Equal(LevelData.levelTimer - 2f, GameManager.instance.timeRemaining);
 		Commands.Run("click PauseMenuState.OnClickResume");
 		GameObject plus = InGameState.instance.refillSpecialItem2;
 		PlayerLoop.Run(0.3f);
@@ -205,6 +200,25 @@ public class LevelTests : Engine
 		LevelData.levelTimer = 1f;
 		GameStart.RunUntil(() => MenuSystem.instance.CurrentStateID == StateID.LevelResultState);
 		Assert.False(BoostUIHandler.instance.BoostPopUp.activeSelf);
+	}
+
+	[Fact]
+	public void AChallengeLevelPickedOnTheLevelScreenPlaysItsOwnFile()
+	{
+		GameStart.ToMap();
+		// The server's weekly trigger a day back, so the challenge is open on any weekday; the map reads it when entered.
+		Global.ChallengeTriggerTime = SessionHandler.instance.CurrentTimeFromServer.AddDays(-1).ToString("MM/dd/yyyy HH:mm:ss");
+		Commands.Run("click MenuSystem.changeState CitySelectionState false");
+		Commands.Run("click CitySelectionState.OnSelectCity 0");
+		Commands.Run("click CitySelectionState.OnClickStatPlayButton");
+		Commands.Run("click LevelSelection.SelectLevel 1");
+		GameStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "City1");
+		PlayerLoop.Run(3.5f);
+		string goal = Screen();
+		foreach (string line in new[] { "levelNoText: Level 1", "levelGoalText: 70", "totalCustomerRemainingLabel: 6", "remainingTimeLabel: 01:20" })
+		{
+			Assert.Contains("text " + line + "\n", goal);
+		}
 	}
 
 	[Fact]
