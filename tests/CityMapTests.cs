@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -163,10 +164,19 @@ public class CityMapTests : Engine
 		Assert.True(Map.pressAgainToExit.activeSelf);
 		Commands.Run("wait 3");
 		Assert.False(Map.pressAgainToExit.activeSelf);
-		Commands.Run("back");
-		Commands.Run("back");
-		Assert.True(Map.IsInvoking("ExitGame"));
-		Map.CancelInvoke("ExitGame");
+
+		// Two presses in a row quit a second later; ExitGame ends the process, so the program runs in its own.
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", typeof(Program).Assembly.Location) { RedirectStandardInput = true, RedirectStandardOutput = true };
+		start.Environment["GAME_DATA_DIR"] = StandIn.DataFolder + "-program";
+		start.Environment["GAME_SERVER_URL"] = GameStart.ClosedPort();
+		using (Process program = Process.Start(start))
+		{
+			program.StandardInput.Write("wait 5\nclick AgreementChecker.OnClickAccept\nwait 10\nclick MainMenuState.OnClickPlay\nwait 2\nback\nback\nwait 1\nback\nback\nback\nwait 2\nscreen\n");
+			program.StandardInput.Close();
+			Assert.DoesNotContain("menu:", program.StandardOutput.ReadToEnd());
+			program.WaitForExit();
+			Assert.Equal(137, program.ExitCode);
+		}
 	}
 
 	[Fact]

@@ -63,22 +63,6 @@ namespace GooglePlayGames
 			Answer(callback);
 		}
 
-		public void ReportScore(long score, string board, Action<bool> callback)
-		{
-			Debug.Log("[Play Games stand-in] leaderboard " + board + " score " + score);
-			Answer(callback);
-		}
-
-		public void ShowAchievementsUI()
-		{
-			Debug.Log("[Play Games stand-in] show achievements");
-		}
-
-		public void ShowLeaderboardUI()
-		{
-			Debug.Log("[Play Games stand-in] show leaderboards");
-		}
-
 		private void Answer(Action<bool> callback)
 		{
 			bool signedIn = user.authenticated;
@@ -103,21 +87,11 @@ namespace GooglePlayGames
 			get { return authenticated ? "local-gpg-player" : string.Empty; }
 		}
 
-		public string userName
-		{
-			get { return authenticated ? "Local Player" : string.Empty; }
-		}
-
 		public bool authenticated { get; internal set; }
 
 		public void Authenticate(Action<bool> callback)
 		{
 			platform.Authenticate(callback);
-		}
-
-		public void Authenticate(Action<bool, string> callback)
-		{
-			platform.Authenticate(ok => callback?.Invoke(ok, null));
 		}
 	}
 }

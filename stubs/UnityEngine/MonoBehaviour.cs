@@ -68,10 +68,5 @@ namespace UnityEngine
 		{
 			PlayerLoop.CancelInvoke(this, methodName);
 		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return PlayerLoop.IsInvoking(this, methodName);
-		}
 	}
 }

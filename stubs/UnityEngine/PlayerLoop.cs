@@ -185,11 +185,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Exists(i => i.target == (object)target && (method == null || i.method == method));
-		}
-
 		internal static void ScheduleDestroy(Object obj, float delay)
 		{
 			doomed.Add(new KeyValuePair<Object, double>(obj, Time.scaledClock + delay));

@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (IStoreController, IExtensionProvider, IAppleExtensions): every purchase fails with PaymentDeclined unless a test called StoreStandIn.PayNextPurchase; restore answers true with nothing restored.
+// Stand-in for Unity IAP (IStoreController, IExtensionProvider): every purchase fails with PaymentDeclined unless a test called StoreStandIn.PayNextPurchase.
 using System;
 using System.Collections.Generic;
 
@@ -11,18 +11,8 @@ namespace UnityEngine.Purchasing
 		void InitiatePurchase(Product product);
 	}
 
-	public interface IStoreExtension
-	{
-	}
-
-	public interface IAppleExtensions : IStoreExtension
-	{
-		void RestoreTransactions(Action<bool> callback);
-	}
-
 	public interface IExtensionProvider
 	{
-		T GetExtension<T>() where T : IStoreExtension;
 	}
 
 	public static class StoreStandIn
@@ -64,7 +54,7 @@ namespace UnityEngine.Purchasing
 		}
 	}
 
-	internal class StoreController : IStoreController, IExtensionProvider, IAppleExtensions
+	internal class StoreController : IStoreController, IExtensionProvider
 	{
 		private readonly IStoreListener listener;
 
@@ -87,17 +77,6 @@ namespace UnityEngine.Purchasing
 			}
 			Debug.Log("[IAP stand-in] purchase declined: " + product.definition.id);
 			Facebook.Unity.CallbackQueue.Post(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
-		}
-
-		public T GetExtension<T>() where T : IStoreExtension
-		{
-			return (T)(object)this;
-		}
-
-		public void RestoreTransactions(Action<bool> callback)
-		{
-			Debug.Log("[IAP stand-in] restore: nothing to restore");
-			Facebook.Unity.CallbackQueue.Post(() => callback(true));
 		}
 	}
 }

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode
-	{
-		Single,
-		Additive
-	}
-
 	public struct Scene
 	{
 		public string name { get; internal set; }

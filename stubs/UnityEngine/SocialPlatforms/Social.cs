@@ -32,13 +32,9 @@ namespace UnityEngine.SocialPlatforms
 	{
 		string id { get; }
 
-		string userName { get; }
-
 		bool authenticated { get; }
 
 		void Authenticate(Action<bool> callback);
-
-		void Authenticate(Action<bool, string> callback);
 	}
 
 	public interface ISocialPlatform
@@ -46,12 +42,6 @@ namespace UnityEngine.SocialPlatforms
 		ILocalUser localUser { get; }
 
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
-
-		void ReportScore(long score, string board, Action<bool> callback);
-
-		void ShowAchievementsUI();
-
-		void ShowLeaderboardUI();
 	}
 
 	// The platform a device has when no other is activated.
@@ -69,22 +59,6 @@ namespace UnityEngine.SocialPlatforms
 			Debug.Log("[Social] achievement " + achievementID + " progress " + progress);
 			callback?.Invoke(true);
 		}
-
-		public void ReportScore(long score, string board, Action<bool> callback)
-		{
-			Debug.Log("[Social] leaderboard " + board + " score " + score);
-			callback?.Invoke(true);
-		}
-
-		public void ShowAchievementsUI()
-		{
-			Debug.Log("[Social] show achievements");
-		}
-
-		public void ShowLeaderboardUI()
-		{
-			Debug.Log("[Social] show leaderboards");
-		}
 	}
 
 	public class LocalUser : ILocalUser
@@ -94,11 +68,6 @@ namespace UnityEngine.SocialPlatforms
 			get { return "local-player"; }
 		}
 
-		public string userName
-		{
-			get { return Environment.UserName; }
-		}
-
 		public bool authenticated { get; private set; }
 
 		public void Authenticate(Action<bool> callback)
@@ -106,11 +75,6 @@ namespace UnityEngine.SocialPlatforms
 			authenticated = true;
 			Debug.Log("[Social] signed in as " + id);
 			callback?.Invoke(true);
-		}
-
-		public void Authenticate(Action<bool, string> callback)
-		{
-			Authenticate(ok => callback?.Invoke(ok, null));
 		}
 	}
 }

@@ -5,12 +5,6 @@ using System.Linq;
 
 namespace com.adjust.sdk
 {
-	public enum AdjustEnvironment
-	{
-		Sandbox,
-		Production
-	}
-
 	public class AdjustEvent
 	{
 		internal readonly string eventToken;
