@@ -75,7 +75,6 @@ namespace UnityEngine
 			if (t != null)
 			{
 				t.position = position;
-				t.rotation = rotation;
 			}
 			return clone;
 		}
@@ -175,7 +174,6 @@ namespace UnityEngine
 				{
 					go.transform.localPosition = t.localPosition;
 					go.transform.localScale = t.localScale;
-					go.transform.localRotation = t.localRotation;
 				}
 				if (c is Behaviour b)
 				{

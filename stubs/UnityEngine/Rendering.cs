@@ -3,18 +3,10 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public int width { get; protected set; }
-
-		public int height { get; protected set; }
 	}
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	public class Sprite : Object

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Transform): parent, children, position and scale (rotation is kept, not applied).
+// Stand-in for the Unity engine (UnityEngine.Transform): parent, children, position and scale.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,8 +11,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 
 		public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
-
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
 
 		public Transform parent
 		{
@@ -68,12 +66,6 @@ namespace UnityEngine
 				Vector3 s = parentTransform.lossyScale;
 				return new Vector3(s.x * l.x, s.y * l.y, s.z * l.z);
 			}
-		}
-
-		public Quaternion rotation
-		{
-			get { return localRotation; }
-			set { localRotation = value; }
 		}
 
 		private static float Divide(float a, float b)
@@ -137,7 +129,6 @@ namespace UnityEngine
 		{
 			other.localPosition = localPosition;
 			other.localScale = localScale;
-			other.localRotation = localRotation;
 			other.parentTransform = parentTransform;
 			if (parentTransform != null)
 			{

@@ -25,33 +25,14 @@ namespace UnityEngine
 			get { return request.isDone; }
 		}
 
-		public byte[] bytes
-		{
-			get { return request.isDone ? request.downloadHandler.data ?? new byte[0] : new byte[0]; }
-		}
-
 		public string text
 		{
 			get { return request.isDone ? request.downloadHandler.text ?? "" : ""; }
 		}
 
-		// Nothing is decoded: the size is read from a PNG's header; other data gives an 8x8 texture, as Unity gives for data it cannot read.
 		public Texture2D texture
 		{
-			get
-			{
-				byte[] b = bytes;
-				if (b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
-				{
-					return new Texture2D(ReadInt(b, 16), ReadInt(b, 20));
-				}
-				return new Texture2D(8, 8);
-			}
-		}
-
-		private static int ReadInt(byte[] b, int at)
-		{
-			return (b[at] << 24) | (b[at + 1] << 16) | (b[at + 2] << 8) | b[at + 3];
+			get { return new Texture2D(); }
 		}
 
 		public static string EscapeURL(string s)

@@ -11,11 +11,6 @@ namespace UnityEngine.Networking
 	{
 		internal byte[] received;
 
-		public byte[] data
-		{
-			get { return received; }
-		}
-
 		public string text
 		{
 			get { return received == null ? null : Encoding.UTF8.GetString(received); }

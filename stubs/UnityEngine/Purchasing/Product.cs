@@ -15,26 +15,22 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
 
-		public ProductDefinition(string id, string storeSpecificId, ProductType type)
+		public ProductDefinition(string id, string storeSpecificId)
 		{
 			this.id = id;
 			this.storeSpecificId = storeSpecificId;
-			this.type = type;
 		}
 	}
 
 	public class ProductMetadata
 	{
 		public string localizedPriceString { get; private set; }
-		public string isoCurrencyCode { get; private set; }
 		public decimal localizedPrice { get; private set; }
 
-		public ProductMetadata(string priceString, string currencyCode, decimal localizedPrice)
+		public ProductMetadata(string priceString, decimal localizedPrice)
 		{
 			localizedPriceString = priceString;
-			isoCurrencyCode = currencyCode;
 			this.localizedPrice = localizedPrice;
 		}
 	}
@@ -50,7 +46,7 @@ namespace UnityEngine.Purchasing
 		internal Product(ProductDefinition definition)
 		{
 			this.definition = definition;
-			metadata = new ProductMetadata("$0.99", "USD", 0.99m);
+			metadata = new ProductMetadata("$0.99", 0.99m);
 			availableToPurchase = true;
 		}
 	}

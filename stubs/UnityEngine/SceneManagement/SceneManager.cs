@@ -7,24 +7,17 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-
-		public int buildIndex { get; internal set; }
 	}
 
 	public static class SceneManager
 	{
-		private static readonly List<string> names = new List<string>();
 		private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-		private static Scene active = new Scene { buildIndex = -1 };
+		private static Scene active;
 		private static string pending;
 
-		// Stand-in only: the builder creates the scene's objects; the order of registration gives the build index.
+		// Stand-in only: the builder creates the scene's objects.
 		public static void Register(string name, Action build)
 		{
-			if (!builders.ContainsKey(name))
-			{
-				names.Add(name);
-			}
 			builders[name] = build;
 		}
 
@@ -59,14 +52,14 @@ namespace UnityEngine.SceneManagement
 					PlayerLoop.DestroyNow(go);
 				}
 			}
-			active = new Scene { name = name, buildIndex = names.IndexOf(name) };
+			active = new Scene { name = name };
 			Console.WriteLine("Scene: " + name);
 			PlayerLoop.Build(builders[name]);
 		}
 
 		internal static void Reset()
 		{
-			active = new Scene { buildIndex = -1 };
+			active = new Scene();
 			pending = null;
 		}
 	}
