@@ -15,26 +15,22 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
 
-		public ProductDefinition(string id, string storeSpecificId, ProductType type)
+		public ProductDefinition(string id, string storeSpecificId)
 		{
 			this.id = id;
 			this.storeSpecificId = storeSpecificId;
-			this.type = type;
 		}
 	}
 
 	public class ProductMetadata
 	{
 		public string localizedPriceString { get; private set; }
-		public string isoCurrencyCode { get; private set; }
 		public decimal localizedPrice { get; private set; }
 
-		public ProductMetadata(string priceString, string currencyCode, decimal localizedPrice)
+		public ProductMetadata(string priceString, decimal localizedPrice)
 		{
 			localizedPriceString = priceString;
-			isoCurrencyCode = currencyCode;
 			this.localizedPrice = localizedPrice;
 		}
 	}
@@ -51,7 +47,7 @@ namespace UnityEngine.Purchasing
 		{
 			this.definition = definition;
 			decimal price = StoreCatalogue.UsdPrices.GetValueOrDefault(definition.storeSpecificId, 0.99m);
-			metadata = new ProductMetadata("$" + price.ToString(System.Globalization.CultureInfo.InvariantCulture), "USD", price);
+			metadata = new ProductMetadata("$" + price.ToString(System.Globalization.CultureInfo.InvariantCulture), price);
 			availableToPurchase = true;
 		}
 	}
