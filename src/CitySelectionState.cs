@@ -1078,16 +1078,27 @@ public partial class CitySelectionState : MenuState
 		txt_ChallengeParticipatePercentageValue.text = (int)Math.Round((Global.carnivalChallengeRewardMultipierInPercent - 1f) * 100f) + "%";
 	}
 
-	// The server's challenge city is taken, as a cloud restore takes it, while the player has the
-	// city and has not completed its challenge; CheckChallengeOver then opens it within its days.
+	// The server's challenge city is taken while the player has the city and has not completed this
+	// week's challenge (SessionHandler clears that on a new week); a newly taken city starts its
+	// challenge afresh. CheckChallengeOver then opens it within its days; outside them it is not taken.
 	private void GetCityIDForEnableChallenge()
 	{
 		int cityID = Global.cityIDForEnableChallengeOnServer;
-		if (cityID != -1 && Global.citiesUnlocked[cityID] && !Global.isChallangeCompleted[cityID])
+		if (cityID != -1 && Global.citiesUnlocked[cityID] && !IsChallengeForCurrentWeekCompleted)
 		{
+			if (Global.cityIDForEnableChallenge != cityID)
+			{
+				Global.isChallangeCompleted[cityID] = false;
+				Array.Clear(Global.starsAchievedPerChallangeLevel, cityID * Global.totalChallengeLevelsPerCity[cityID], Global.totalChallengeLevelsPerCity[cityID]);
+				Global.SaveChallangeStarsAchievedPerLevel();
+			}
 			Global.cityIDForEnableChallenge = cityID;
 			Global.isChallengeEnabled[cityID] = true;
 			SessionHandler.instance.CheckChallengeOver();
+			if (!Global.isChallangeUnlocked[cityID])
+			{
+				Global.cityIDForEnableChallenge = -1;
+			}
 		}
 	}
 

@@ -2925,7 +2925,7 @@ public partial class Global
 	public static string currentPartyBusConfigVersionOnServer = "-1";
 	public static string dailyQuestVariant = "A";
 	public static int gemValueForDataLossReward;
-	public static int gemValueForFreshUserReward;
+	public static int gemValueForFreshUserReward = 10;
 	public static bool isAdEnabledFromServer;
 	public static bool isBoosterDataAvailableInPB;
 	public static bool isBoosterEnabledForUser;
@@ -3160,8 +3160,19 @@ public partial class Global
 		1, 4, 10, 13, 18, 21, 4, 28, 26, 29, 30, 31, 32, 34, 10, 36, 38,
 		int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue
 	};
-	public static int[] unlockCityCoinsRequired = new int[totalNumberOfCities];
-	public static int[] unlockCityGemsRequired = new int[totalNumberOfCities];
+	/// <summary>
+	/// Full price of each locked city, in coins and in gems, that the city discount halves.
+	/// </summary>
+	public static int[] unlockCityCoinsRequired = new int[totalNumberOfCities]
+	{
+		0, 2000, 5000, 6500, 9000, 10500, 2000, 14000, 13000, 14500, 15000, 15500, 16000, 17000, 5000, 18000, 19000,
+		0, 0, 0, 0, 0, 0, 0
+	};
+	public static int[] unlockCityGemsRequired = new int[totalNumberOfCities]
+	{
+		0, 20, 50, 65, 90, 105, 20, 140, 130, 145, 150, 155, 160, 170, 50, 180, 190,
+		0, 0, 0, 0, 0, 0, 0
+	};
 
 	public static bool[] citiesUnlocked = new bool[totalNumberOfCities];
 	public static bool[] citiesDownloaded = new bool[totalNumberOfCities];

@@ -56,6 +56,12 @@ public class CityMapTests : Engine
 		Assert.Contains("text cityNotImplementedName: Pizza Street", Commands.Run("screen"));
 		Assert.False(Global.citiesUnlocked[1]);
 		Assert.Equal(StateID.CitySelectionState, MenuSystem.instance.CurrentStateID);
+		for (int i = 1; i <= Global.totalCitiesImplemented; i++)
+		{
+			// A row of the table reads a sentence; a missing one shows its key, which has no space.
+			Commands.Run("click CitySelectionState.OnSelectCity " + i);
+			Assert.Contains(" ", Map.cityNotImplementedDesc.text);
+		}
 
 		Commands.Run("click CitySelectionState.OnSelectCity 0");
 		Assert.Equal(StateID.LevelSelectionState, MenuSystem.instance.CurrentStateID);
@@ -110,6 +116,33 @@ public class CityMapTests : Engine
 	}
 
 	[Fact]
+	public void NextWeeksChallengeOpensAgain()
+	{
+		GameStart.ToMap();
+		string trigger = SessionHandler.instance.CurrentTimeFromServer.AddDays(-1).ToString("MM/dd/yyyy HH:mm:ss");
+		Global.ChallengeTriggerTime = trigger;
+		Reenter();
+		for (int i = 0; i < Global.challengeLevelsPerCity; i++)
+		{
+			Global.starsAchievedPerChallangeLevel[i] = 1;
+		}
+		Global.SaveChallangeStarsAchievedPerLevel();
+		Reenter();
+		Assert.True(Map.challengeRewardPopup.activeSelf);
+
+		// A week on, the player comes back to the app: the server's new week has a new end time.
+		Global.ChallengeEndTime = Convert.ToDateTime(Global.ChallengeEndTime).AddDays(-7).ToString();
+		Commands.Run("focus off");
+		Commands.Run("focus on");
+		Commands.Run("wait 3");
+		Global.ChallengeTriggerTime = trigger;
+		int coins = GameManager.TC;
+		Reenter();
+		Assert.True(Map.cities[0].challangeImage.activeSelf);
+		Assert.Equal(coins, GameManager.TC);
+	}
+
+	[Fact]
 	public void ChallengeLocksAfterItsFourDays()
 	{
 		GameStart.ToMap();
@@ -117,6 +150,10 @@ public class CityMapTests : Engine
 		Reenter();
 		Assert.False(Global.isChallangeUnlocked[0] || Global.isChallengeEnabled[0]);
 		Assert.False(Map.cities[0].challangeImage.activeSelf);
+		Commands.Run("click DailyRewardSystem.ClaimAmount");
+		Commands.Run("click CitySelectionState.WelcomingOnBoarding");
+		Commands.Run("wait 1");
+		Assert.False(CitySelectionState.IscarnivalParticipationPopupSurfaced);
 	}
 
 	[Fact]
@@ -124,7 +161,6 @@ public class CityMapTests : Engine
 	{
 		GameStart.ToMap();
 		Global.isFreshUserRewardSwitchOn = true;
-		Global.gemValueForFreshUserReward = 10;
 		Global.dataLossRewardEnableOnServer = true;
 		Global.gemValueForDataLossReward = 20;
 		Global.isRewardGivenForDataLoss = false;
@@ -143,12 +179,16 @@ public class CityMapTests : Engine
 		PlayerExperience.PL = 4;
 		Reenter();
 		Assert.True(Map.forSaleDiscountTag.activeSelf);
+		Assert.Equal("1000", Map.cityUnlockPopUpDiscountCoinAmount.text);
+		Assert.Equal("10", Map.cityUnlockPopUpDiscountGemAmount.text);
 	}
 
 	[Fact]
 	public void BackClosesTheTopPopupThenAsksAgainBeforeQuitting()
 	{
 		GameStart.ToMap();
+		Global.ChallengeTriggerTime = SessionHandler.instance.CurrentTimeFromServer.AddDays(-1).ToString("MM/dd/yyyy HH:mm:ss");
+		Reenter();
 		Commands.Run("back");
 		Assert.False(DailyRewardSystem.instance.dailyRewardPopUp.activeSelf);
 		Commands.Run("back");
