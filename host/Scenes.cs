@@ -504,7 +504,7 @@ public static class Scenes
 		type.GetField("resetSyncPopUp").SetValue(owner, popup);
 		type.GetField("mobileData").SetValue(owner, new ResetData { xp = Child<Text>(popup, "phoneXp"), coins = Child<Text>(popup, "phoneCoins"), gems = Child<Text>(popup, "phoneGems") });
 		type.GetField("cloudData").SetValue(owner, new ResetData { xp = Child<Text>(popup, "cloudXp"), coins = Child<Text>(popup, "cloudCoins"), gems = Child<Text>(popup, "cloudGems") });
-		GameObject confirm = Child<RectTransform>(canvas, "cloudConfirmationPopUp").gameObject;
+		GameObject confirm = Child<RectTransform>(popup, "cloudConfirmationPopUp").gameObject;
 		confirm.SetActive(false);
 		type.GetField("cloudConfirmationPopUp").SetValue(owner, confirm);
 		type.GetField("cloudConfirmationPopUpText").SetValue(owner, Child<Text>(confirm, "cloudConfirmationPopUpText"));

@@ -230,10 +230,12 @@ public class AccountTests : Engine
 		Restart(StandIn.DataFolder);
 		GameStart.RunUntil(() => GoogleCloudSave.instance.resetSyncPopUp.activeSelf);
 		Click("GoogleCloudSave.OnClickSelectSyncOption 1");
+		Click("GoogleCloudSave.OnClickConfirm");
 		Click("GoogleCloudSave.OnClickApply");
 		UntilMenu();
 		Assert.Equal(250, GameManager.TC);
 		Assert.Equal(2, GameManager.TG);
+		Assert.DoesNotContain("cloudConfirmationPopUpText", Screen());
 	}
 
 	[Fact]
