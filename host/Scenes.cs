@@ -62,6 +62,17 @@ public static class Scenes
 		typeof(TacoKitchenManager)
 	};
 
+	// The appliances that each city's kitchen holds besides its manager, by cityID (InGameState.AssignSprites).
+	private static readonly Type[] Fryer = { typeof(PotatoWedgesManager), typeof(BeverageManager), typeof(SpecialItem2) };
+	private static readonly Type[][] KitchenParts =
+	{
+		new Type[0], new Type[0], Fryer, Fryer, Fryer, Fryer, new Type[0], Fryer,
+		new[] { typeof(BeverageManager), typeof(SpecialItem2), typeof(WaffleMaker) }, new[] { typeof(BeverageManager), typeof(SpecialItem2) },
+		new[] { typeof(BobaSteamer), typeof(JuiceMaker), typeof(PretzelOvenMaker), typeof(SpecialItem2) },
+		new[] { typeof(BeverageManager), typeof(CrumpetPanmaker), typeof(HandCutChipsFryer), typeof(SpecialItem2) },
+		new[] { typeof(SpecialItem2) }, Fryer, Fryer, new[] { typeof(BeverageManager), typeof(SpecialItem2) }, new Type[0]
+	};
+
 	// The first scene: the agreement popup, then Splash.
 	public static void AgreementScene()
 	{
@@ -249,6 +260,24 @@ public static class Scenes
 			{
 				TacoKitchen(taco);
 			}
+			// The appliances whose sprites InGameState.AssignSprites swaps from the city's bundle (blank art).
+			foreach (Type part in KitchenParts[cityID])
+			{
+				new GameObject(part.Name, part).transform.SetParent(kitchen.transform);
+			}
+			// The counter, whose sprite Game.ChangeSprite swaps for the city bundle's sprite of its name in the cities that
+			// AssignSprites re-skins; its SpriteBundle holds that name as the editor fills it.
+			if (cityID >= 2 && cityID != 6)
+			{
+				SpriteRenderer counter = Child<SpriteRenderer>(kitchen.gameObject, "counter");
+				counter.sprite = new Sprite { name = "counter" };
+				counter.gameObject.AddComponent<SpriteBundle>().OnGetSpriteName();
+			}
+			// One sprite set per upgrade level: AssignSprites reads four of the fryer's and the dispenser's, the special item's all.
+			Placeholders.SetArrayLength(typeof(PotatoWedgesManager), "fryerSprite", 4);
+			Placeholders.SetArrayLength(typeof(PotatoWedgesManager), "appetizerUpgrade", 4);
+			Placeholders.SetArrayLength(typeof(BeverageManager), "colaSprites", 4);
+			Placeholders.SetArrayLength(typeof(SpecialItem2.SpecialItem2UpgradeSprites), "specialItem2Upgrade", 3);
 			// The goal panel (animated) with the level and target, the HUD with customers and time, the buttons and the ticket.
 			inGame.levelGoalDisplay = new GameObject("levelGoalDisplay", typeof(Animator));
 			inGame.levelGoalDisplay.SetActive(false);
@@ -588,7 +617,6 @@ public static class Scenes
 		}
 		taco.dustbin = Child<BoxCollider>(taco.gameObject, "dustbin").gameObject;
 		Child<SpecialItem2>(taco.gameObject, "SpecialItem2");
-		Placeholders.SetArrayLength(typeof(SpecialItem2.SpecialItem2UpgradeSprites), "specialItem2Upgrade", 3);
 	}
 
 	private static GameObject Inactive(Type type)

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The level being played, read from Resources/Levels/City{city}/Level{n}.txt (Challenge{n} in challenge
-/// mode, Seasonal/Level{n} for the seasonal event). A file holds "timer SECONDS", "target COINS" and one
-/// line per customer: id, item count, waiting time, spawn time, item IDs separated by '|'.
+/// The level being played, read from Resources/Levels/City{city}.txt: its section "level {n}", or "challenge {n}" in
+/// challenge mode ("level {n}" of Levels/Seasonal for the seasonal event). A section holds "timer SECONDS",
+/// "target COINS" and one line per customer: id, item count, waiting time, spawn time, item IDs separated by '|'.
 /// Lines starting with '#' are comments.
 /// </summary>
 public static class LevelData
@@ -17,30 +17,32 @@ public static class LevelData
 
 	public static void ReadFromFile()
 	{
-		string path = "Levels/City" + Global.cityID + "/Level" + Global.levelNumber;
+		string path = "Levels/City" + Global.cityID;
+		string section = "level " + Global.levelNumber;
 		if (Global.isChallangeUnlocked[Global.cityID] && Global.isChallengeEnabled[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
 		{
-			path = "Levels/City" + Global.cityID + "/Challenge" + Global.challangeLevelNumber;
+			section = "challenge " + Global.challangeLevelNumber;
 		}
 		else if (SeasonalEventManager.isSeasonalEventRunning && SeasonalEventManager.IsSeasonalEventClicked == 1)
 		{
-			path = "Levels/Seasonal/Level" + Global.seasonalEventLevelNo;
+			path = "Levels/Seasonal";
+			section = "level " + Global.seasonalEventLevelNo;
 		}
 		TextAsset asset = Resources.Load<TextAsset>(path);
-		if (asset == null)
+		if (!Parse(asset == null ? string.Empty : asset.text, section))
 		{
-			Debug.LogError("No level file " + path);
-			Parse(string.Empty);
-			return;
+			Debug.LogError("No " + section + " in " + path);
 		}
-		Parse(asset.text);
 	}
 
-	private static void Parse(string text)
+	// Reads the section's lines, up to the next section; false when the text has no such section.
+	private static bool Parse(string text, string section)
 	{
 		List<string[]> rows = new List<string[]>();
 		levelTimer = 0f;
 		levelTarget = new int[3];
+		bool found = false;
+		bool inSection = false;
 		foreach (string raw in text.Split('\n'))
 		{
 			string line = raw.Trim();
@@ -49,7 +51,16 @@ public static class LevelData
 				continue;
 			}
 			string[] words = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-			if (words[0] == "timer")
+			if (words[0] == "level" || words[0] == "challenge")
+			{
+				inSection = words[0] + " " + words[1] == section;
+				found |= inSection;
+			}
+			else if (!inSection)
+			{
+				continue;
+			}
+			else if (words[0] == "timer")
 			{
 				levelTimer = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
 			}
@@ -76,5 +87,6 @@ public static class LevelData
 				level[i, j] = rows[i][j].Trim();
 			}
 		}
+		return found;
 	}
 }

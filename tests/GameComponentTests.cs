@@ -8,12 +8,12 @@ public class GameComponentTests : Engine
 	[Fact]
 	public void SpriteBundleReadsAndClearsTheSpriteName()
 	{
-		// No game scene holds a SpriteBundle: the test builds one on a sprite.
-		GameObject sprite = new GameObject("Bundle");
-		sprite.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "coin_icon" };
-		SpriteBundle bundle = sprite.AddComponent<SpriteBundle>();
-		bundle.OnGetSpriteName();
-		Assert.Equal("coin_icon", bundle.spriteName);
+		// A level of city 2 swaps the counter's sprite for the bundle's sprite of the name its SpriteBundle holds.
+		GameStart.ToLevel(2, 1);
+		PlayerLoop.Run(1f);
+		SpriteBundle bundle = UnityEngine.Object.FindObjectOfType<SpriteBundle>();
+		Assert.Equal("counter", bundle.spriteName);
+		Assert.Same(Game.spriteDict[2]["counter"], bundle.GetComponent<SpriteRenderer>().sprite);
 		bundle.OnClearSpriteName();
 		Assert.Equal("", bundle.spriteName);
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Firebase.Messaging;
 using UnityEngine;
 using Xunit;
@@ -40,6 +41,23 @@ public class LevelTests : Engine
 		Assert.Equal("ingredient_PlainTortilla_SpriteDetails0", taco.ingredient_PlainTortilla_Chunk.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(taco.ingredient_PlainTortilla_Chunk.activeInHierarchy);
 		Assert.False(taco.appliance_BowlTacoMaker[0].activeSelf);
+	}
+
+	[Fact]
+	public void ALaterLevelOfAnotherCityPlaysItsOwnDataWithThatKitchensDishes()
+	{
+		GameStart.ToLevel(5, 20);
+		PlayerLoop.Run(3.5f);
+		string goal = Screen();
+		foreach (string line in new[] { "levelNoText: Level 20", "levelGoalText: 155", "totalCustomerRemainingLabel: 7", "remainingTimeLabel: 02:08" })
+		{
+			Assert.Contains("text " + line + "\n", goal);
+		}
+		GameStart.RunUntil(() => InGameState.instance.gameManager.activeSelf);
+		PlayerLoop.Run(2.5f);
+		Assert.InRange(GameManager.instance.timeRemaining, 120f, 127f);
+		Assert.All(CustomerHandler.instance.customerDetails, customer => Assert.Subset(new HashSet<int> { 189, 190 }, new HashSet<int>(customer.ItemID)));
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]
