@@ -7,22 +7,11 @@ using Xunit;
 // Issue 8: in-app purchases, mini store, starter pack, rewarded ads, party bus.
 public class EconomyTests : Engine
 {
-	private static string Run(params string[] commands)
-	{
-		string result = null;
-		foreach (string command in commands)
-		{
-			result = Commands.Run(command);
-			Assert.False(result.StartsWith("error") || result.StartsWith("no "), command + ": " + result);
-		}
-		return result;
-	}
-
 	// Moves the game's server clock on, as if that much time had passed, and lets the timers tick.
 	private static void Later(double hours)
 	{
 		SessionHandler.instance.currentTimeFromServer = SessionHandler.instance.currentTimeFromServer.AddHours(hours);
-		Run("wait 2");
+		GameStart.Run("wait 2");
 	}
 
 	[Fact]
@@ -31,18 +20,18 @@ public class EconomyTests : Engine
 		GameStart.ToMap();
 		int coins = GameManager.TC;
 		Global.totalUsdSpentOnIap = 29.5f;
-		Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
+		GameStart.Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
 		Assert.Equal(coins, GameManager.TC);
 		Assert.Equal(0, Global.noOfPurchasesDone);
 		Assert.Equal(PlayerMonetizationState.Minnow, Monetization.GetInstance().monetizationState);
 
 		StoreStandIn.PayNextPurchase();
-		Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
+		GameStart.Run("click CompleteProject.Purchaser.BuyProductID coinpack1", "wait 2");
 		Assert.Equal(coins + 1000, GameManager.TC);
 		Assert.Equal(1, Global.noOfPurchasesDone);
 		Assert.Equal(TypeOfPayer.Payer, InAppPurchaseScript.typeOfPayer);
 		Assert.Equal(PlayerMonetizationState.Dolphin, Monetization.GetInstance().monetizationState);
-		Assert.Contains("coinsTexts0: " + (coins + 1000), Run("screen"));
+		Assert.Contains("coinsTexts0: " + (coins + 1000), GameStart.Run("screen"));
 	}
 
 	[Fact]
@@ -51,7 +40,7 @@ public class EconomyTests : Engine
 		GameStart.ToMap();
 		Assert.StartsWith("refused", Commands.Run("click InAppPurchaseScript.purchaseSucceededEvent coinpack1 x"));
 		Assert.StartsWith("refused", Commands.Run("click MiniStoreScript.PurchaseSuccess 1 combo_pack_cms_10"));
-		Run("wait 2");
+		GameStart.Run("wait 2");
 		Assert.Equal(0, GameManager.TC);
 		Assert.Equal(0, GameManager.TG);
 		Assert.Equal(TypeOfPayer.NonPayer, InAppPurchaseScript.typeOfPayer);
@@ -62,15 +51,15 @@ public class EconomyTests : Engine
 	{
 		GameStart.ToMap();
 		int coins = GameManager.TC, gems = GameManager.TG;
-		string store = Run("click MiniStoreScript.DisplayMiniStore", "screen");
+		string store = GameStart.Run("click MiniStoreScript.DisplayMiniStore", "screen");
 		Assert.Contains("coinTwoText: 1200", store);
 		Assert.Contains("buttonTwoPrice: $9.99", store);
 		StoreStandIn.PayNextPurchase();
-		Run("click MiniStoreScript.OnPurchase 1", "wait 2");
+		GameStart.Run("click MiniStoreScript.OnPurchase 1", "wait 2");
 		Assert.Equal(coins + 1200, GameManager.TC);
 		Assert.Equal(gems + 60, GameManager.TG);
 		Assert.Equal(9.99f, Global.totalUsdSpentOnIap, 2);
-		Assert.DoesNotContain("coinTwoText", Run("screen"));
+		Assert.DoesNotContain("coinTwoText", GameStart.Run("screen"));
 	}
 
 	[Fact]
@@ -78,15 +67,15 @@ public class EconomyTests : Engine
 	{
 		GameStart.ToMap();
 		int coins = GameManager.TC;
-		string popup = Run("wait 2", "click PersistentStarterPackSystem.EnableOfferPopup", "screen");
+		string popup = GameStart.Run("wait 2", "click PersistentStarterPackSystem.EnableOfferPopup", "screen");
 		Assert.Contains("starterCoinPackValue: 2200", popup);
 		Assert.Contains("starterComboPackPrice: $9.99", popup);
 		Assert.Matches("starterPackTimerText: (71h 59m|72h 0m)", popup);
-		Assert.Matches("timerText: (2d:23h:59m|3d:0h:0m)", Run("click MenuSystem.changeState StoreMenuState false", "screen"));
+		Assert.Matches("timerText: (2d:23h:59m|3d:0h:0m)", GameStart.Run("click MenuSystem.changeState StoreMenuState false", "screen"));
 
 		Global.totalUsdSpentOnIap = 29f;
 		StoreStandIn.PayNextPurchase();
-		Run("click PersistentStarterPackSystem.BuyConsumable starter_v3_coin_pack2", "wait 2");
+		GameStart.Run("click PersistentStarterPackSystem.BuyConsumable starter_v3_coin_pack2", "wait 2");
 		Assert.Equal(coins + 2200, GameManager.TC);
 		Assert.Equal(TypeOfPayer.Payer, InAppPurchaseScript.typeOfPayer);
 		Assert.Equal(PlayerMonetizationState.Dolphin, Monetization.GetInstance().monetizationState);
@@ -96,19 +85,19 @@ public class EconomyTests : Engine
 	public void StarterPackSetChangesByDayAndCycleAndEnds()
 	{
 		GameStart.ToMap();
-		Run("wait 2");
+		GameStart.Run("wait 2");
 		Later(24.1);
-		Assert.Contains("starterCoinPackValue: 3500", Run("click PersistentStarterPackSystem.EnableOfferPopup", "screen"));
+		Assert.Contains("starterCoinPackValue: 3500", GameStart.Run("click PersistentStarterPackSystem.EnableOfferPopup", "screen"));
 		Later(48.1);
 		Assert.True(PersistentStarterPackSystem.IsPersistentStarterPackTimerEnded);
-		Assert.DoesNotContain("starterPackTimerText", Run("screen"));
+		Assert.DoesNotContain("starterPackTimerText", GameStart.Run("screen"));
 		Assert.Equal(SessionHandler.instance.currentTimeFromServer.Date.AddDays(7), Convert.ToDateTime(PersistentStarterPackSystem.NextPersistentStarterOfferDate).Date);
 
 		// The next cycle starts once the gap has passed, with the second cycle's doubled packs.
 		Later(7 * 24 + 1);
-		Run("click PersistentStarterPackSystem.CheckPersistentOfferTrigger", "wait 2");
+		GameStart.Run("click PersistentStarterPackSystem.CheckPersistentOfferTrigger", "wait 2");
 		Assert.Equal(2, PersistentStarterPackSystem.PersistentStarterPackCycleNumber);
-		Assert.Contains("starterCoinPackValue: 4400", Run("click PersistentStarterPackSystem.EnableOfferPopup", "screen"));
+		Assert.Contains("starterCoinPackValue: 4400", GameStart.Run("click PersistentStarterPackSystem.EnableOfferPopup", "screen"));
 	}
 
 	[Fact]
@@ -117,9 +106,9 @@ public class EconomyTests : Engine
 		Global.noOfPurchasesDone = 1;
 		InAppPurchaseScript.typeOfPayer = TypeOfPayer.Payer;
 		GameStart.ToMap();
-		Run("wait 2");
+		GameStart.Run("wait 2");
 		Assert.False(PersistentStarterPackSystem.IsPersistentOfferAvailable);
-		Assert.DoesNotContain("timerText", Run("click MenuSystem.changeState StoreMenuState false", "screen"));
+		Assert.DoesNotContain("timerText", GameStart.Run("click MenuSystem.changeState StoreMenuState false", "screen"));
 	}
 
 	[Fact]
@@ -129,7 +118,7 @@ public class EconomyTests : Engine
 		SwrveManager.GetInstance().starterPackType = StarterPackType.var_old_starter_pack;
 		PlayerExperience.PL = 3;
 		Assert.True(SessionHandler.instance.IsOfferAvailable());
-		Assert.Matches("starterPackTimer: (2d:23h:59m|3d:0h:0m)", Run("wait 1", "screen"));
+		Assert.Matches("starterPackTimer: (2d:23h:59m|3d:0h:0m)", GameStart.Run("wait 1", "screen"));
 	}
 
 	[Fact]
@@ -137,20 +126,20 @@ public class EconomyTests : Engine
 	{
 		GameStart.ToMap();
 		int coins = GameManager.TC, gems = GameManager.TG;
-		Run("click AdManager.ShowAdForFreeCoin", "wait 2");
+		GameStart.Run("click AdManager.ShowAdForFreeCoin", "wait 2");
 		Assert.Equal(coins + 20, GameManager.TC);
-		Assert.Contains("You earned 20 Coins", Run("screen"));
+		Assert.Contains("You earned 20 Coins", GameStart.Run("screen"));
 
-		Run("click AdManager.ShowAdForCappedTV", "wait 2");
+		GameStart.Run("click AdManager.ShowAdForCappedTV", "wait 2");
 		Assert.Equal(coins + 21, GameManager.TC);
 		Assert.Matches("^(03:59:5.|04:00:00)$", AdManager.instance.cappedTVObjects.cappedTVTimer.text);
-		Run("click AdManager.ShowAdForCappedTV", "wait 2");
+		GameStart.Run("click AdManager.ShowAdForCappedTV", "wait 2");
 		Assert.Equal(coins + 21, GameManager.TC);
 		Later(4.1);
 		Assert.Equal(0, AdManager.instance.CheckAdStatus(AdPlacement.Capped_TV));
 
 		// The offer wall earns nothing on the stand-in, so nothing is credited.
-		Run("click AdManager.ShowPlacementContent", "wait 1");
+		GameStart.Run("click AdManager.ShowPlacementContent", "wait 1");
 		Assert.Equal(gems, GameManager.TG);
 	}
 
@@ -159,18 +148,18 @@ public class EconomyTests : Engine
 	{
 		GameStart.ToMap();
 		int purse = GameManager.TC + GameManager.TG;
-		Run("click CitySelectionState.OnClickCruiseRoyale", "click AdManager.ShowAdForFreeSpin", "wait 2");
+		GameStart.Run("click CitySelectionState.OnClickCruiseRoyale", "click AdManager.ShowAdForFreeSpin", "wait 2");
 		Assert.True(GameManager.TC + GameManager.TG > purse);
 		Assert.True(AdManager.isTimerStartedForCruseRoyalFreeSpin);
 		Global.isFirstSpinDoneThenResetForAd = true;
 		Assert.Equal(3, AdManager.instance.CheckAdStatus(AdPlacement.Free_Spin));
 		AdManager.startTimeForResetFreeSpinAdStr = DateTime.Parse(AdManager.startTimeForResetFreeSpinAdStr).AddHours(-4).ToString();
-		Run("wait 2");
+		GameStart.Run("wait 2");
 		Assert.Equal(0, AdManager.instance.CheckAdStatus(AdPlacement.Free_Spin));
 
 		int coins = GameManager.TC;
-		Run("click MenuSystem.changeState LevelResultState false", "click AdManager.GetRewardAmountForLevelEarningBooster 200");
-		Run("click AdManager.ShowAdForLevelEarningBooster", "wait 2");
+		GameStart.Run("click MenuSystem.changeState LevelResultState false", "click AdManager.GetRewardAmountForLevelEarningBooster 200");
+		GameStart.Run("click AdManager.ShowAdForLevelEarningBooster", "wait 2");
 		Assert.Equal(coins + 60, GameManager.TC);
 	}
 
@@ -180,21 +169,21 @@ public class EconomyTests : Engine
 		GameStart.ToMap();
 		int gems = GameManager.TG;
 		GameManager.TC = 0;
-		Run("click CitySelectionState.OnClickCruiseRoyale", "click CoinToGemConverter.ConvertCoinsToGems", "wait 2");
-		Assert.Matches("cooldownTimer: (3H:59M:5.S|4H:0M:0S)", Run("screen"));
-		Run("click CoinToGemConverter.ClaimCovertedGems");
+		GameStart.Run("click CitySelectionState.OnClickCruiseRoyale", "click CoinToGemConverter.ConvertCoinsToGems", "wait 2");
+		Assert.Matches("cooldownTimer: (3H:59M:5.S|4H:0M:0S)", GameStart.Run("screen"));
+		GameStart.Run("click CoinToGemConverter.ClaimCovertedGems");
 		Assert.Equal(gems, GameManager.TG);
 
 		Later(4.1);
-		Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
+		GameStart.Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
 		Assert.Equal(gems + 5, GameManager.TG);
 		Assert.Contains("noOfClaims\\u0022:\\u00221\\u0022", File.ReadAllText(Path.Combine(StandIn.DataFolder, "playblazer.json")));
 
-		Assert.Contains("Not enough coins!", Run("click CoinToGemConverter.ConvertCoinsToGems", "screen"));
+		Assert.Contains("Not enough coins!", GameStart.Run("click CoinToGemConverter.ConvertCoinsToGems", "screen"));
 		Assert.False(CoinToGemConverter.IsCoolDownPeriodOn);
-		Run("click MainMenuState.DisableTextPopUp");
+		GameStart.Run("click MainMenuState.DisableTextPopUp");
 		GameManager.TC = 700;
-		Run("click CoinToGemConverter.ConvertCoinsToGems", "wait 1");
+		GameStart.Run("click CoinToGemConverter.ConvertCoinsToGems", "wait 1");
 		Assert.Equal(200, GameManager.TC);
 		Assert.True(CoinToGemConverter.IsCoolDownPeriodOn);
 	}
@@ -204,16 +193,16 @@ public class EconomyTests : Engine
 	{
 		GameStart.ToMap();
 		int gems = GameManager.TG;
-		Run("click CitySelectionState.OnClickCruiseRoyale");
+		GameStart.Run("click CitySelectionState.OnClickCruiseRoyale");
 		for (int claim = 1; claim <= 3; claim++)
 		{
 			GameManager.TC = 500;
-			Run("click CoinToGemConverter.ConvertCoinsToGems", "wait 1");
+			GameStart.Run("click CoinToGemConverter.ConvertCoinsToGems", "wait 1");
 			Later(4.1);
-			Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
+			GameStart.Run("click CoinToGemConverter.ClaimCovertedGems", "wait 2");
 			Assert.Equal(claim < 3 ? 0 : 1, Global.partyBusLevel);
 		}
 		Assert.Equal(gems + 15, GameManager.TG);
-		Assert.Contains("coinValue: 1000", Run("screen"));
+		Assert.Contains("coinValue: 1000", GameStart.Run("screen"));
 	}
 }

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Xunit;
 
 // Shared helper of the tests: starts the game as the program does, from the first scene to the city map, on the game-server stand-in.
 public static class GameStart
@@ -163,6 +164,18 @@ public static class GameStart
 		{
 			Commands.Run("click AgreementChecker.OnClickAccept");
 		}
+	}
+
+	// Runs the typed commands; each must be taken (no "error ..." or "no ..." answer). Returns the last answer.
+	public static string Run(params string[] commands)
+	{
+		string result = null;
+		foreach (string command in commands)
+		{
+			result = Commands.Run(command);
+			Assert.False(result.StartsWith("error") || result.StartsWith("no "), command + ": " + result);
+		}
+		return result;
 	}
 
 	// Runs frames until the condition holds (at most a minute of game time).
