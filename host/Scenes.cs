@@ -578,7 +578,8 @@ public static class Scenes
 	}
 
 	// The taco kitchen: one sprite per upgrade level in each sprite table (named after it), the taco makers (hidden until
-	// unlocked) with their fryer, the tortilla station, the plates, the serving slabs, the dustbin and the flan on the counter.
+	// unlocked) with their fryer, the tortilla station, the plates, the serving slabs, the dustbin, the flan on the counter,
+	// the side-dish makers and the dips.
 	private static void TacoKitchen(TacoKitchenManager taco)
 	{
 		foreach (System.Reflection.FieldInfo field in typeof(TacoKitchenManager).GetFields())
@@ -617,6 +618,49 @@ public static class Scenes
 		}
 		taco.dustbin = Child<BoxCollider>(taco.gameObject, "dustbin").gameObject;
 		Child<SpecialItem2>(taco.gameObject, "SpecialItem2");
+		// The side-dish makers, one per upgrade level: the chips makers with the chips manager's plates, the Mexican-rice makers
+		// under one parent that holds their red and green lights, the rice manager's light holders and bowls, the empanada
+		// ovens (child 0 closed, child 1 open).
+		taco.appliance_ChipsMaker = Sprites(taco.gameObject, "ChipsMaker", 4);
+		taco.chipsManager = Child<PotatoWedgesManager>(taco.gameObject, "chipsManager");
+		taco.chipsManager.potatoWedges = Sprites(taco.chipsManager.gameObject, "chips", 4, "plate");
+		taco.chips_Appatizer_Plates = Sprites(taco.gameObject, "chips_Appatizer_Plate", 4);
+		GameObject riceMakers = new GameObject("MexicanRiceMakers");
+		riceMakers.transform.SetParent(taco.transform);
+		taco.appliance_MexicanaRiceMaker = Sprites(riceMakers, "MexicanRiceMaker", 4);
+		Child<SpriteRenderer>(riceMakers, "RedLight").gameObject.SetActive(false);
+		Child<SpriteRenderer>(riceMakers, "GreenLight").gameObject.SetActive(false);
+		taco.mexicanRiceManager = Child<PotatoWedgesManager>(taco.gameObject, "mexicanRiceManager");
+		taco.mexicanRiceManager.redLightForMexicanRiceOpen = Sprites(taco.mexicanRiceManager.gameObject, "redLightOpen", 4);
+		taco.mexicanRiceManager.greenLightForMexicanRiceOpen = Sprites(taco.mexicanRiceManager.gameObject, "greenLightOpen", 4);
+		taco.mexicanRiceManager.redLightForMexicanRiceClose = Sprites(taco.mexicanRiceManager.gameObject, "redLightClose", 4);
+		taco.mexicanRiceManager.greenLightForMexicanRiceClose = Sprites(taco.mexicanRiceManager.gameObject, "greenLightClose", 4);
+		taco.mexicanaRice_Bowl = Sprites(taco.gameObject, "mexicanaRice_Bowl", 4, "MexicanRice_Picker");
+		taco.appliance_EmpanadaOven = Sprites(taco.gameObject, "EmpanadaOven", 4, "ovenClosed", "ovenOpen");
+		// The dips with their sprite on child 0 and their pickers, and the cheese, one chunk per upgrade level with its picker.
+		taco.ingredient_Guacamole_Chunk = Sprites(taco.gameObject, "ingredient_Guacamole_Chunk", 1, "guacamole")[0];
+		taco.ingredient_Guacamole_Picker = Sprites(taco.gameObject, "ingredient_Guacamole_Picker", 1)[0];
+		taco.ingredient_Salsa_Chunk = Sprites(taco.gameObject, "ingredient_Salsa_Chunk", 1, "salsa")[0];
+		taco.ingredient_Salsa_Picker = Sprites(taco.gameObject, "ingredient_Salsa_Picker", 1)[0];
+		taco.ingredient_RefriedBeans_Chunk = Sprites(taco.gameObject, "ingredient_RefriedBeans_Chunk", 1, "refriedBeans")[0];
+		taco.ingredient_Refriedbeans_Picker = Sprites(taco.gameObject, "ingredient_Refriedbeans_Picker", 1)[0];
+		taco.ingredient_Cheese_Chunk = Sprites(taco.gameObject, "ingredient_Cheese_Chunk", 4, "cheesePicker");
+	}
+
+	// Objects under parent, hidden until the code shows them, each with its sprite and the named children with theirs.
+	private static GameObject[] Sprites(GameObject parent, string name, int count, params string[] children)
+	{
+		GameObject[] items = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			items[i] = Child<SpriteRenderer>(parent, name + i).gameObject;
+			foreach (string child in children)
+			{
+				Child<SpriteRenderer>(items[i], child);
+			}
+			items[i].SetActive(false);
+		}
+		return items;
 	}
 
 	private static GameObject Inactive(Type type)

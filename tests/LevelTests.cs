@@ -242,12 +242,18 @@ public class LevelTests : Engine
 	[Fact]
 	public void TheTacoKitchenShowsAMakerPerUnitOfCapacityAtItsUpgradeLevel()
 	{
-		GameStart.ToLevel(16, 1);
-		UpgradeManager.applianceUpgradePerCity[16].applianceUpgrade[0].upgradeLevel = 2;
+		GameStart.ToLevel(16, 40);
+		ApplianceUpgrade[] appliances = UpgradeManager.applianceUpgradePerCity[16].applianceUpgrade;
+		appliances[0].upgradeLevel = 2;
+		appliances[1].upgradeLevel = appliances[6].upgradeLevel = appliances[7].upgradeLevel = 1;
 		GameStart.RunUntil(() => InGameState.instance.gameManager.activeSelf);
 		TacoKitchenManager taco = TacoKitchenManager.instance;
 		Assert.All(taco.appliance_HardShellTacoMaker, m => Assert.True(m.activeSelf));
 		Assert.Equal("appliance_HardShellTacoMaker_SpriteDetails2", taco.appliance_HardShellTacoMaker[3].transform.Find("Taco_Fryer").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(new[] { false, true, false, false }, Array.ConvertAll(taco.appliance_ChipsMaker, m => m.activeSelf));
+		Assert.Equal(new[] { false, true, false, false }, Array.ConvertAll(taco.appliance_MexicanaRiceMaker, m => m.activeSelf));
+		Assert.Equal(new[] { false, true, false, false }, Array.ConvertAll(taco.appliance_EmpanadaOven, m => m.activeSelf));
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]
