@@ -280,8 +280,8 @@ public class AdManager : MonoBehaviour {
 	public static bool isIronSourceInitialized = false;
 	/// <summary>
 	/// The isAdFor...Clicked flags swallow repeated taps while a show is pending. They are cleared
-	/// when the ad opens or closes, and per placement on reward. A show that never opens leaves its
-	/// flag set.
+	/// when the ad opens or closes, and per placement on reward. A show that fails or is not started
+	/// clears its flag.
 	/// </summary>
 	private bool isAdForLevelEarningClicked = false;
 	private bool isAdForFreeCoinClicked = false;
@@ -476,7 +476,7 @@ public class AdManager : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.2f);
 		// When no video is available or the placement is capped, nothing is shown and the click
-		// flag stays set until an ad opens or closes.
+		// flag is cleared.
 		if (MenuSystem.CheckInternetConnection() && IronSource.Agent.isRewardedVideoAvailable())
 		{
 			if (!IronSource.Agent.isRewardedVideoPlacementCapped(AdPlacement.Level_Earning_Booster.ToString()))
@@ -489,6 +489,7 @@ public class AdManager : MonoBehaviour {
 				yield break;
 			}
 		}
+		isAdForLevelEarningClicked = false;
 	}
 
 	/// <summary>
@@ -503,10 +504,12 @@ public class AdManager : MonoBehaviour {
 			SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
 			if (InGameState.instance != null && InGameState.instance.gamePlay.activeSelf)
 			{
+				isAdForFreeCoinClicked = false;
 				if (MenuSystem.CheckInternetConnection() && IronSource.Agent.isRewardedVideoAvailable())
 				{
 					if (!IronSource.Agent.isRewardedVideoPlacementCapped(AdPlacement.Free_Coins.ToString()))
 					{
+						isAdForFreeCoinClicked = true;
 						adPlacement = AdPlacement.Free_Coins;
 						Global.sourceName = "IronSource";
 						Global.placementName = AdPlacement.Free_Coins.ToString();
@@ -539,6 +542,7 @@ public class AdManager : MonoBehaviour {
 				yield break;
 			}
 		}
+		isAdForFreeCoinClicked = false;
 	}
 
 	public void ShowAdForExteriorUpgradeSpeedUp()
@@ -574,6 +578,7 @@ public class AdManager : MonoBehaviour {
 				yield break;
 			}
 		}
+		isAdForExteriorUpgradeClicked = false;
 	}
 
 	/// <summary>
@@ -626,6 +631,10 @@ public class AdManager : MonoBehaviour {
 			Global.placementName = AdPlacement.Free_Spin.ToString();
 			IronSource.Agent.showRewardedVideo(adPlacement.ToString());
 		}
+		else
+		{
+			isAdForFreeSpinClicked = false;
+		}
 	}
 
 	private IEnumerator StartShowingAdShowAdForCappedTV()
@@ -637,6 +646,10 @@ public class AdManager : MonoBehaviour {
 			Global.sourceName = "IronSource";
 			Global.placementName = AdPlacement.Capped_TV.ToString();
 			IronSource.Agent.showRewardedVideo(adPlacement.ToString());
+		}
+		else
+		{
+			isAdForCappedTVClicked = false;
 		}
 	}
 
@@ -1117,6 +1130,11 @@ public class AdManager : MonoBehaviour {
 	 */
 	private void RewardedVideoAdFailedEvent(IronSourceError error)
 	{
+		isAdForFreeSpinClicked = false;
+		isAdForCappedTVClicked = false;
+		isAdForFreeCoinClicked = false;
+		isAdForExteriorUpgradeClicked = false;
+		isAdForLevelEarningClicked = false;
 		AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.swrve_ads_failedToOpen);
 	}
 
@@ -1548,6 +1566,11 @@ public class AdManager : MonoBehaviour {
 		string timeRemaining = "-h:-m:-s";
 		while (isTimerStartedForCruseRoyalFreeSpin)
 		{
+			// A cooldown started without a known start time begins from the current server time.
+			if (MenuSystem.CheckInternetConnection() && !string.IsNullOrEmpty(Global.serverTimeForFreeSpin) && startTimeForResetFreeSpinAdStr.Equals(new DateTime().ToString()))
+			{
+				startTimeForResetFreeSpinAdStr = Convert.ToDateTime(Global.serverTimeForFreeSpin).AddSeconds(tick).ToString();
+			}
 			if (MenuSystem.CheckInternetConnection() && !string.IsNullOrEmpty(Global.serverTimeForFreeSpin) && !startTimeForResetFreeSpinAdStr.Equals(new DateTime().ToString()))
 			{
 				DateTime startTime = Convert.ToDateTime(startTimeForResetFreeSpinAdStr);

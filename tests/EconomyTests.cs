@@ -141,6 +141,13 @@ public class EconomyTests : Engine
 		// The offer wall earns nothing on the stand-in, so nothing is credited.
 		GameStart.Run("click AdManager.ShowPlacementContent", "wait 1");
 		Assert.Equal(gems, GameManager.TG);
+
+		// A tap while offline shows nothing and leaves the button working.
+		Application.internetReachability = NetworkReachability.NotReachable;
+		GameStart.Run("click AdManager.ShowAdForFreeCoin", "wait 2");
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		GameStart.Run("click AdManager.ShowAdForFreeCoin", "wait 2");
+		Assert.Equal(coins + 41, GameManager.TC);
 	}
 
 	[Fact]
