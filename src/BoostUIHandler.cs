@@ -140,9 +140,9 @@ public class BoostUIHandler : MonoBehaviour
         SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
         if (GameManager.TB <= 0)
         {
-            GenerateCollectableCoins.instance.GenerateGolds(2, gemHUD.position, useButton.position);
+            return;
         }
-        // Decrements even when TB was already zero or below, so the count can go negative.
+        // Only reached when a booster is in stock, so the count never goes negative.
         GameManager.TB--;
         UseBooster();
     }

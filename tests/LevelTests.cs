@@ -208,6 +208,11 @@ public class LevelTests : Engine
 		GameManager.TG = 1;
 		Commands.Run("click BoostUIHandler.BuyOneTimeBooster");
 		Assert.Equal(1, GameManager.TG);
+		// A double tap on Use with the last booster spends only that one.
+		GameManager.TB = 1;
+		Commands.Run("click BoostUIHandler.UseOneTimeBooster");
+		Commands.Run("click BoostUIHandler.UseOneTimeBooster");
+		Assert.Equal(0, GameManager.TB);
 	}
 
 	[Fact]
