@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -323,7 +324,17 @@ public class DailyQuestManager : MonoBehaviour
 
 	public void SetResetTimerValue()
 	{
-		time_QuestResetTimer = DateTime.Parse(str_QuestResetTimer);
+		time_QuestResetTimer = ParseStoredResetTime(str_QuestResetTimer);
+	}
+
+	private static DateTime ParseStoredResetTime(string value)
+	{
+		DateTime result;
+		if (DateTime.TryParse(value, CultureInfo.CurrentCulture, DateTimeStyles.None, out result) || DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
+		{
+			return result;
+		}
+		return DateTime.MinValue;
 	}
 
 	public void SetQuestDataOnGameStart()
@@ -349,10 +360,10 @@ public class DailyQuestManager : MonoBehaviour
 			}
 			SetTimerForGrandReward();
 		}
-		// Reset time is stored with DateTime.ToString and parsed back with DateTime.Parse, so both
-		// use the current culture; a culture change between save and load can make this parse
-		// fail.
-		time_QuestResetTimer = DateTime.Parse(str_QuestResetTimer);
+		// Reset time is stored with DateTime.ToString in the current culture. ParseStoredResetTime
+		// reads it back in that culture, then in the invariant one, and treats an unreadable one as
+		// expired.
+		time_QuestResetTimer = ParseStoredResetTime(str_QuestResetTimer);
 		if (coroutine != null)
 		{
 			StopCoroutine(coroutine);
@@ -393,7 +404,7 @@ public class DailyQuestManager : MonoBehaviour
 			str_QuestResetTimer = SessionHandler.instance.currentTimeFromServer.AddHours(24.0).ToString();
 		}
 		iTotalQuestClaimedPerDay = 0;
-		time_QuestResetTimer = DateTime.Parse(str_QuestResetTimer);
+		time_QuestResetTimer = ParseStoredResetTime(str_QuestResetTimer);
 		// Marks that this set came from a fresh pick; the offline branch above clears it.
 		isQuestPickedAfterRefresh = 1;
 		QuestPickLogic();
