@@ -756,7 +756,15 @@ public class FacebookManager : MonoBehaviour
 
     private void GetFriendsCallback(IResult result)
     {
+        if (!string.IsNullOrEmpty(result.Error))
+        {
+            return;
+        }
         IDictionary dict = Json.Deserialize(result.RawResult) as IDictionary;
+        if (!dict.Contains("friends"))
+        {
+            return;
+        }
         string userID= dict["id"].ToString();
 
         var friendsDict = dict["friends"] as Dictionary<string, object>;
