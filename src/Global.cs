@@ -1055,7 +1055,8 @@ public partial class Global
         // is rebuilt at totalCitiesImplemented + 1.
         for (int i = 0; i < CustomQuestManager.locationUnlockedForQuest.Length; i++)
         {
-            CustomQuestManager.locationUnlockedForQuest[i] = PlayerPrefsX.SetBool("locationUnlockedForQuest" + i, false);
+            PlayerPrefsX.SetBool("locationUnlockedForQuest" + i, false);
+            CustomQuestManager.locationUnlockedForQuest[i] = false;
         }
 
         #region Quest Basics
@@ -1140,11 +1141,10 @@ public partial class Global
 
 	public static void LoadchalRemTimeForNotiInSec()	
 	{
-		// The value read here is not assigned, so this loop leaves
-		// challangeRemaingTimeForNotifiInSec unchanged.
+		// Each slot is read back through GetSecureInt, matching the Shuffle used on save.
 		for (int i = 0; i < challangeRemaingTimeForNotifiInSec.Length; i++)
 		{
-			PlayerPrefs.GetInt("challangeRemaingTimeForNotifiInSec" + i, 0);
+			challangeRemaingTimeForNotifiInSec[i] = GetSecureInt("challangeRemaingTimeForNotifiInSec" + i, 0);
 		}
 	}
 
