@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine.SceneManagement;
 using System.Linq;
+using System.Globalization;
 
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
@@ -154,13 +155,13 @@ public class GoogleCloudSave : MonoBehaviour {
         
 
         if (string.IsNullOrEmpty(Global.FirstLaunchDate)) {
-            Global.FirstLaunchDate = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
+            Global.FirstLaunchDate = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         }
-        DateTime firstLaunchDate = Convert.ToDateTime(Global.FirstLaunchDate);
+        DateTime firstLaunchDate = Convert.ToDateTime(Global.FirstLaunchDate, CultureInfo.InvariantCulture);
 
         if (!string.IsNullOrEmpty(pBGameData.firstLaunchDate)) {
-            DateTime currentLocalDate = Convert.ToDateTime(Global.FirstLaunchDate);
-            DateTime currentCloudDate = Convert.ToDateTime(pBGameData.firstLaunchDate);
+            DateTime currentLocalDate = firstLaunchDate;
+            DateTime currentCloudDate = Convert.ToDateTime(pBGameData.firstLaunchDate, CultureInfo.InvariantCulture);
 
             TimeSpan subsrtact = currentLocalDate - currentCloudDate;
             if (subsrtact.TotalMinutes > 0) {
@@ -209,7 +210,7 @@ public class GoogleCloudSave : MonoBehaviour {
 
         if (mergedIapData.purchaseDataList.Count > 0) {
             mergedIapData.purchaseDataList = mergedIapData.purchaseDataList.OrderBy(o => o.purchaseTime).ToList();
-            DateTime lastPurchasedDate = Convert.ToDateTime(mergedIapData.purchaseDataList[mergedIapData.purchaseDataList.Count - 1].purchaseTime);
+            DateTime lastPurchasedDate = Convert.ToDateTime(mergedIapData.purchaseDataList[mergedIapData.purchaseDataList.Count - 1].purchaseTime, CultureInfo.InvariantCulture);
             TopicsAndProperties.PropertiesManager.GetInstance().SetLastPurchaseTime(lastPurchasedDate.ToString());
         }
 
@@ -265,7 +266,7 @@ public class GoogleCloudSave : MonoBehaviour {
         }
         TopicsAndProperties.PropertiesManager.GetInstance().SetPlayerTotalLocationsOpened(totalPlayerLocations);
 
-        DateTime firstLaunchDate = Convert.ToDateTime(Global.FirstLaunchDate);
+        DateTime firstLaunchDate = Convert.ToDateTime(Global.FirstLaunchDate, CultureInfo.InvariantCulture);
         DateTime currentTimeFromServer = SessionHandler.instance.CurrentTimeFromServer;
         TimeSpan diffTime = currentTimeFromServer - firstLaunchDate;
         int totalAge = diffTime.Days;

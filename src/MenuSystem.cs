@@ -3,6 +3,7 @@ using Playblazer;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using TopicsAndProperties;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -159,7 +160,7 @@ public class MenuSystem : MonoBehaviour
         if(Global.IsFirstLaunch)
         {
             DailyRewardSystem.firstLaunchDate = System.DateTime.Now;
-            Global.FirstLaunchDate = System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
+            Global.FirstLaunchDate = System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             TopicsManager.GetInstance().SubscribeToTopic("ftue_non_starter_players");
         }
         // Every age topic is dropped first so the player ends up in exactly one age bucket.
@@ -333,7 +334,7 @@ public class MenuSystem : MonoBehaviour
             if (!string.IsNullOrEmpty(Global.FirstLaunchDate))
             {
                 PropertiesManager.GetInstance().SetPlayerTotalSessions(Global.SessionCount);
-                DateTime firstLaunchDateTime = Convert.ToDateTime(Global.FirstLaunchDate);
+                DateTime firstLaunchDateTime = Convert.ToDateTime(Global.FirstLaunchDate, CultureInfo.InvariantCulture);
                 // Days since first launch, measured against server time rather than the device
                 // clock. Values of 0 or below are raised to 1 so the session-frequency division
                 // below is always defined.

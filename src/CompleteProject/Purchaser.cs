@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -221,7 +222,7 @@ namespace CompleteProject
 				priceInUsd = ServerIAPHandler.Instance.originalPriceInUsd[product.definition.id];
 			}
 			IapData data = IapData;
-			data.purchaseDataList.Add(new IapData.PurchaseData { priceInUsd = priceInUsd, purchaseTime = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss") });
+			data.purchaseDataList.Add(new IapData.PurchaseData { priceInUsd = priceInUsd, purchaseTime = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) });
 			IapData = data;
 			Global.totalUsdSpentOnIap += priceInUsd;
 		}
