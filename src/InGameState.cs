@@ -1250,7 +1250,7 @@ public class InGameState : MenuState
     {
         if(OnBoarding.instance.onBoardingPlaying)
         {
-            if (!OnBoarding.instance.currentBoardingID.ToString().Contains("achievement") || !OnBoarding.instance.currentBoardingID.ToString().Contains("mission"))
+            if (!OnBoarding.instance.currentBoardingID.ToString().Contains("achievement") && !OnBoarding.instance.currentBoardingID.ToString().Contains("mission"))
             {
                 SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
                 return;
