@@ -1110,7 +1110,7 @@ public static class PlayerExperience
         // Steps of 0.005 per frame mean a full bar takes about 200 frames. The loop only ever
         // grows the bar. When the bar is already past progress (after a level-up leaves a smaller
         // remainder), the loop is skipped and the assignment below snaps it back.
-        while (MainMenuState.instance.menuHudPlayerXpProgressBar.fillAmount < progress)
+        while (MainMenuState.instance.menuHudPlayerXpProgressBar.fillAmount < Mathf.Clamp01(progress))
         {
             MainMenuState.instance.menuHudPlayerXpProgressBar.fillAmount += 0.005f;
             if (MenuSystem.instance.CurrentStateID == StateID.InGameState)
