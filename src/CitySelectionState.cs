@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Playblazer;
 using TopicsAndProperties;
 using UnityEngine;
@@ -1156,7 +1157,7 @@ public partial class CitySelectionState : MenuState
 		}
 		else
 		{
-			startDateCarnivalAnnouncement = Convert.ToDateTime(Global.ChallengeTriggerTime);
+			startDateCarnivalAnnouncement = Convert.ToDateTime(Global.ChallengeTriggerTime, CultureInfo.InvariantCulture);
 			endDateCarnivalAnnouncement = startDateCarnivalAnnouncement.AddDays(4);
 			canShowAnnouncementTimer = SessionHandler.instance.CurrentTimeFromServer < endDateCarnivalAnnouncement;
 		}

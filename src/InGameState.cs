@@ -3,6 +3,7 @@ using System.Collections;
 using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Globalization;
 using TopicsAndProperties;
 
 
@@ -138,10 +139,10 @@ public class InGameState : MenuState
             {
                 // The trigger string is parsed with the current culture's date rules. Year 1 is
                 // DateTime's minimum value, which is treated here as "no trigger set".
-                DateTime triggerTime = Convert.ToDateTime(Global.ChallengeTriggerTime);
+                DateTime triggerTime = Convert.ToDateTime(Global.ChallengeTriggerTime, CultureInfo.InvariantCulture);
                 if (Global.cityIDForEnableChallenge != -1 && triggerTime.Year != 1 && MenuSystem.CheckInternetConnection() && !string.IsNullOrEmpty(Global.ServerTime))
                 {
-                    DateTime currentTime = Convert.ToDateTime(Global.ServerTime);
+                    DateTime currentTime = Convert.ToDateTime(Global.ServerTime, CultureInfo.InvariantCulture);
                     TimeSpan timediff = currentTime - triggerTime;
                     // The challenge runs four days; this is its last one.
                     if (timediff.TotalDays >= 0 && (int)timediff.TotalDays == 3)

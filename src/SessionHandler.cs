@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using MiniJSON;
@@ -200,16 +201,16 @@ public class SessionHandler : MonoBehaviour
         string[] previousWeekDaySessionStartTimeSplit =
             previousWeekDaySessionStartTime.GetDateTimeFormats()[indexOfFormat].Split(' ');
         // Keeps the weekend session's time of day but moves it to dateToNotify. The AM/PM token is
-        // added after a 24-hour TimeOfDay, so "13:00:00 PM" can appear, and Convert.ToDateTime
-        // must accept it or throw.
+        // added after a 24-hour TimeOfDay, so "13:00:00 PM" can appear in these strings; the final
+        // times below are built from the date and the time of day directly.
         string sessionPreviousWeekEndTime = dateToNotify.ToString("MM/dd/yyyy") + " " +
                                             sessionStartTimePreviousWeekEnd.TimeOfDay + " " +
                                             sessionPreviousWeekEndTimeSplit[sessionPreviousWeekEndTimeSplit.Length - 1];
         string previousWeekDaySessionTime = dateToNotify.ToString("MM/dd/yyyy") + " " +
                                             previousWeekDaySessionStartTime.TimeOfDay + " " +
                                             previousWeekDaySessionStartTimeSplit[previousWeekDaySessionStartTimeSplit.Length - 1];
-        DateTime sessionPreviousWeekEndFinalTime = Convert.ToDateTime(sessionPreviousWeekEndTime);
-        DateTime previousWeekDaySessionFinalTime = Convert.ToDateTime(previousWeekDaySessionTime);
+        DateTime sessionPreviousWeekEndFinalTime = dateToNotify.Date + sessionStartTimePreviousWeekEnd.TimeOfDay;
+        DateTime previousWeekDaySessionFinalTime = dateToNotify.Date + previousWeekDaySessionStartTime.TimeOfDay;
         // Picks the weekend time only when dateToNotify is a Saturday or Sunday, since both
         // rebuilt times carry that same date.
         if (sessionPreviousWeekEndFinalTime.DayOfWeek == DayOfWeek.Saturday ||
@@ -280,30 +281,30 @@ public class SessionHandler : MonoBehaviour
                             // gets the device's UTC offset added to it.
                             DateTime serverDateLocal = Convert.ToDateTime(dict["date"].ToString());
 
-                            serverDateUTC = Convert.ToDateTime(serverDateLocal.ToString("MM/dd/yyyy HH:mm:ss"));
+                            serverDateUTC = serverDateLocal;
 
                             currentTimeFromServerUTC = serverDateUTC;
                             TimeZone curTimeZone = TimeZone.CurrentTimeZone;
 
                             serverDateLocal += curTimeZone.GetUtcOffset(serverDateLocal);
 
-                            Global.ServerTime = serverDateLocal.ToString("MM/dd/yyyy HH:mm:ss");
+                            Global.ServerTime = serverDateLocal.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                     
                             // Free-spin and quest base times are set only the first time, so later
                             // fetches don't reset timers already running from them.
                             if (string.IsNullOrEmpty(Global.serverTimeForFreeSpin))
                             {
-                                Global.serverTimeForFreeSpin = serverDateLocal.ToString("MM/dd/yyyy HH:mm:ss");
+                                Global.serverTimeForFreeSpin = serverDateLocal.ToString();
                             }
 
                             if (string.IsNullOrEmpty(Global.serverTimeForQuest))
                             {
-                                Global.serverTimeForQuest = serverDateLocal.ToString("MM/dd/yyyy HH:mm:ss");
+                                Global.serverTimeForQuest = serverDateLocal.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                             }
 
                             AchievementsState.currentServerDateTimeForQuest = serverDateLocal;
 
-                            serverDate = Convert.ToDateTime(Global.ServerTime);
+                            serverDate = serverDateLocal;
                             currentTimeFromServer = serverDate;
                             // The one-second ticker starts on the first successful fetch only. The
                             // Stop call first makes sure two tickers never run together.
@@ -376,10 +377,10 @@ public class SessionHandler : MonoBehaviour
                             // Challenge start fields are rewritten only when the server trigger
                             // changes, which also clears the offline-expired flag. The start time
                             // is always stored as "2:0:0 PM".
-                            if (!Global.ChallengeTriggerTime.Equals(triggerTime.ToString("MM/dd/yyyy HH:mm:ss")))
+                            if (!Global.ChallengeTriggerTime.Equals(triggerTime.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture)))
                             {
                                 IsChallengeExpiredWithoutInternet = false;
-                                Global.ChallengeTriggerTime = triggerTime.ToString("MM/dd/yyyy HH:mm:ss");
+                                Global.ChallengeTriggerTime = triggerTime.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                                 Global.challangeStartDate = triggerTime.Day;
                                 Global.challangeStartMonth = triggerTime.Month;
                                 Global.challangeStartYear = triggerTime.Year;
@@ -393,7 +394,7 @@ public class SessionHandler : MonoBehaviour
                             // The challenge lasts 4 days from the trigger time. A new end time
                             // also clears this week's completed flag, so a new challenge can be
                             // played.
-                            DateTime challangeEndTime = Convert.ToDateTime(Global.ChallengeTriggerTime)
+                            DateTime challangeEndTime = Convert.ToDateTime(Global.ChallengeTriggerTime, CultureInfo.InvariantCulture)
                                 .AddDays(4);
                             if (!Global.ChallengeEndTime.Equals(challangeEndTime.ToString()))
                             {
@@ -718,6 +719,7 @@ public class SessionHandler : MonoBehaviour
 
         if (Global.m_bIsRefreshFromSettings)
         {
+            Time.timeScale = 1;
             Global.m_bIsRefreshFromSettings = false;
             Invoke(nameof(SetFBUIWithDelay), 5.0f);
         }
@@ -807,14 +809,14 @@ public class SessionHandler : MonoBehaviour
 
         if (!string.IsNullOrEmpty(Global.ChallengeTriggerTime))
         {
-            DateTime triggerTime = Convert.ToDateTime(Global.ChallengeTriggerTime);
+            DateTime triggerTime = Convert.ToDateTime(Global.ChallengeTriggerTime, CultureInfo.InvariantCulture);
             // Year 1 means the trigger parsed to DateTime.MinValue, so no real trigger exists.
             // Without an internet connection no change is made.
             if (Global.cityIDForEnableChallenge != -1 && triggerTime.Year != 1 && MenuSystem.CheckInternetConnection())
             {
                 if (!string.IsNullOrEmpty(Global.ServerTime))
                 {
-                    DateTime presentTime = Convert.ToDateTime(Global.ServerTime);
+                    DateTime presentTime = Convert.ToDateTime(Global.ServerTime, CultureInfo.InvariantCulture);
                     TimeSpan timeDifference = presentTime - triggerTime;
                     //check if the difference is less than 4 days
                     if (timeDifference.TotalDays >= 0 && timeDifference.TotalDays < 4)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -158,6 +159,23 @@ public class StartTests : Engine
 		Assert.Equal("Splash", SceneManager.GetActiveScene().name);
 		Assert.True(ServerDataHandler.instance.updatePopUp.activeSelf);
 		Assert.Null(PBManager.User);
+	}
+
+	[Fact]
+	public void ADayFirstPhoneKeepsTheServerClock()
+	{
+		CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+		try
+		{
+			GameStart.ToMap();
+			PlayerLoop.Run(3);
+			Assert.InRange((SessionHandler.instance.currentTimeFromServer - DateTime.Now).TotalMinutes, -2, 2);
+			Assert.Empty(PlayerLoop.Errors);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		}
 	}
 
 	[Fact]
