@@ -404,7 +404,7 @@ public class SettingScript : MonoBehaviour
 		// Parsing needs the stored name in capitals to match an enum member, for example "German"
 		// becomes "GERMAN". A stored name with no matching member makes Enum.Parse throw, and the
 		// rest of OnEnable does not run.
-		languageSelected = (Languages)Enum.Parse(typeof(Languages), Global.oldLanguageSelected.ToUpper());
+		languageSelected = (Languages)Enum.Parse(typeof(Languages), Global.oldLanguageSelected.ToUpperInvariant());
 
 		// In the pause menu the language dropdown is turned off and given the disabled sprite.
 		// Elsewhere the button is turned back on, but the sprite is not set back.
@@ -584,7 +584,7 @@ public class SettingScript : MonoBehaviour
 	/// </summary>
 	void SendMailForDeleteProfile()
 	{
-		// Only the address is URL-escaped. The subject and body are added to the link unescaped.
+		// The address, subject and body are each URL-escaped before going into the link.
 		string EmailSubject = WWW.EscapeURL(this.sendMailForGDPR);
 		TextAsset t1 = Resources.Load("MailForDelete") as TextAsset;
 		if (t1 == null)
@@ -609,7 +609,7 @@ public class SettingScript : MonoBehaviour
 			myText = myText.Replace("ReplaceUserID", string.Empty + PBManager.User.id);
 		}
 		mailSubject = "Request to delete game data.";
-		Application.OpenURL("mailto:" + EmailSubject + "?subject=" + mailSubject + "&body=" + myText);
+		Application.OpenURL("mailto:" + EmailSubject + "?subject=" + Uri.EscapeDataString(mailSubject) + "&body=" + Uri.EscapeDataString(myText));
 	}
 
 	public void OnClickConfirmDeleteProfile()
@@ -1146,7 +1146,7 @@ public class SettingScript : MonoBehaviour
 				String EmailSubject = WWW.EscapeURL(this.sendMailTo);
 				// mailSubject comes from the Inspector unless SendMailForDeleteProfile has already
 				// overwritten it.
-				Application.OpenURL("mailto:" + EmailSubject + "?subject=" + mailSubject + "&body=" + myText);
+				Application.OpenURL("mailto:" + EmailSubject + "?subject=" + Uri.EscapeDataString(mailSubject) + "&body=" + Uri.EscapeDataString(myText));
 			break;
 		} 
 		ScriptLocalize.info.CorrectImagePositions();
@@ -1789,6 +1789,7 @@ public class SettingScript : MonoBehaviour
 		{
 			languageSelectPopup.SetActive(false);
 		}
+		settingCloseButton.SetActive(true);
 	}
 
 	public void OnClickLanguageSelect(int localizationValue)

@@ -133,8 +133,8 @@ public class SettingsTests : Engine
 		OpenSettings();
 		Commands.Run("click SettingScript.OnClickSettingEvents 4");
 		string printed = Printed("click SettingScript.OnClickConfirmDeleteProfile");
-		Assert.Contains("OpenURL: mailto:privacy%40studio.example?subject=Request to delete game data.&body=", printed);
-		Assert.Contains("Player: guest " + Playblazer.PBManager.User.id, printed);
+		Assert.Contains("OpenURL: mailto:privacy%40studio.example?subject=Request%20to%20delete%20game%20data.&body=", printed);
+		Assert.Contains(Uri.EscapeDataString("Player: guest " + Playblazer.PBManager.User.id), printed);
 		Assert.Equal("AgreementScene", SceneManager.GetActiveScene().name);
 		Assert.Equal(0, GameManager.TC);
 		Assert.Contains("\"CITY1_DATA\": \"empty\"", Backend());
@@ -148,10 +148,10 @@ public class SettingsTests : Engine
 		OpenSettings();
 		string printed = Printed("click SettingScript.SocialButtonClick 2", "wait 0.1", "click SettingScript.GoToPrivacyPolicy", "click SettingScript.GoToTermsOfUse");
 		Assert.Contains("OpenURL: mailto:support%40studio.example?subject=&body=", printed);
-		Assert.Contains("Game version: 1.0", printed);
-		Assert.Contains("Device: " + SystemInfo.deviceModel, printed);
-		Assert.Contains("Google ID: " + Social.localUser.id, printed);
-		Assert.Contains("Best time to reach me: ", printed);
+		Assert.Contains(Uri.EscapeDataString("Game version: 1.0"), printed);
+		Assert.Contains(Uri.EscapeDataString("Device: " + SystemInfo.deviceModel), printed);
+		Assert.Contains(Uri.EscapeDataString("Google ID: " + Social.localUser.id), printed);
+		Assert.Contains(Uri.EscapeDataString("Best time to reach me: "), printed);
 		Assert.Contains("OpenURL: https://publisher.example/privacy-policy/", printed);
 		Assert.Contains("OpenURL: https://www.publisher.example/terms-of-service/", printed);
 	}
@@ -260,9 +260,10 @@ public class SettingsTests : Engine
 	public void LocalizationOptionTakesEffectThroughOnLocalize()
 	{
 		GameStart.ToMap();
-		OpenSettings();
+		SettingScript settings = OpenSettings();
 		Commands.Run("click SettingScript.OnClickLocalizationOption 11");
 		Assert.Equal("Arabic", Localization.language);
 		Assert.Contains("text title: " + ArabicTitle, Commands.Run("screen"));
+		Assert.True(settings.settingCloseButton.activeSelf);
 	}
 }
