@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Issue 8: in-app purchases, mini store, starter pack, rewarded ads, party bus.
+// In-app purchases, mini store, starter pack, rewarded ads, party bus.
 public class EconomyTests : Engine
 {
 	// Moves the game's server clock on, as if that much time had passed, and lets the timers tick.

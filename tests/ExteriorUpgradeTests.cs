@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 19: the exterior upgrade screen; choose an item, start its upgrade, see it install, speed it up by a video.
+// The exterior upgrade screen; choose an item, start its upgrade, see it install, speed it up by a video.
 public class ExteriorUpgradeTests : Engine
 {
 	// On the map with the coins saved, opens the screen and taps the upgrade button of item 3 (extra customers).

@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Issue 5: from the first scene to the city map, on the backend and game-server stand-ins.
+// From the first scene to the city map, on the backend and game-server stand-ins.
 public class StartTests : Engine
 {
 	// The Playblazer stand-in's store in the data folder: each profile with its attributes and saved state.
