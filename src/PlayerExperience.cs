@@ -1104,7 +1104,7 @@ public static class PlayerExperience
         // Computed once before the wait, so XP gained during the half-second delay is not shown
         // until the next run. For example PX 30 and Target 120 give 0.25. Float division by a zero
         // Target gives infinity or NaN rather than an exception.
-        float progress = (float)((float)PX / (float)Target);
+        float progress = (float)PX / Target;
         yield return new WaitForSeconds(0.5f);
 
         // Steps of 0.005 per frame mean a full bar takes about 200 frames. The loop only ever
@@ -1137,7 +1137,7 @@ public static class PlayerExperience
     {
         // Same ratio as the animated bar, applied at once with no animation. Target is 0 until
         // CalculatePlayerExperience has run in this session.
-        float progress = (float)((float)PX / (float)Target);
+        float progress = (float)PX / Target;
 
         // Null checks let this run before the main menu exists. The in-game bar is only touched
         // while the in-game state is current.
