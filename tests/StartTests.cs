@@ -164,6 +164,7 @@ public class StartTests : Engine
 	[Fact]
 	public void ADayFirstPhoneKeepsTheServerClock()
 	{
+		CultureInfo phone = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("en-GB");
 		try
 		{
@@ -174,7 +175,7 @@ public class StartTests : Engine
 		}
 		finally
 		{
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+			CultureInfo.CurrentCulture = phone;
 		}
 	}
 
