@@ -1639,10 +1639,12 @@ public class MenuSystem : MonoBehaviour
         // Decides which save is ahead. XP is compared first (level, then experience within the
         // level). Gems are compared only when XP is equal, and coins only when gems are also
         // equal. Example: local level 5 with 200 XP against cloud level 5 with 350 XP makes
-        // isCloudXPGreater true, and gems and coins are never checked. Only the flags on the
-        // branch actually taken are assigned; the rest keep whatever a previous call left in them.
+        // isCloudXPGreater true, and gems and coins are never checked. The flags of a resource
+        // that is not compared keep whatever a previous call left in them; OnClickConfirm does
+        // not read them, since it stops at the first resource that is not the same.
         if (PlayerExperience.PL > cloudGameData.playerLevel || (PlayerExperience.PL == cloudGameData.playerLevel && PlayerExperience.PX > cloudGameData.playerExperience))
         {
+            isCloudXPSame = false;
             isCloudXPGreater = false;
         }
         else
@@ -1652,6 +1654,7 @@ public class MenuSystem : MonoBehaviour
                 isCloudXPSame = true;
                 if (GameManager.TG > cloudGameData.gems)
                 {
+                    isCloudGemsSame = false;
                     isCloudGemsGreater = false;
                 }
                 else

@@ -259,6 +259,29 @@ public class AccountTests : Engine
 	}
 
 	[Fact]
+	public void ASecondMenuConflictInTheSessionAsksBeforeKeepingTheCloudWithFewerGems()
+	{
+		GameStart.ToMap();
+		GameManager.TC = 250;
+		Push();
+		GameManager.TC = 100;
+		Global.isDataFetchedFromCloud = false;
+		MenuSystem.instance.StartFetchingData(false, 0, true);
+		GameStart.RunUntil(() => MenuSystem.instance.resetSyncPopUp.activeSelf);
+		Click("MenuSystem.OnClickSelectSyncOption 2");
+		Click("MenuSystem.OnClickApply");
+		PlayerLoop.Run(4);
+		GameManager.TG += 3;
+		Global.isDataFetchedFromCloud = false;
+		MenuSystem.instance.StartFetchingData(false, 0, true);
+		GameStart.RunUntil(() => MenuSystem.instance.resetSyncPopUp.activeSelf);
+		Click("MenuSystem.OnClickSelectSyncOption 1");
+		Click("MenuSystem.OnClickConfirm");
+		Assert.True(MenuSystem.instance.cloudConfirmationPopUp.activeSelf);
+		Assert.Contains("more gems", Screen());
+	}
+
+	[Fact]
 	public void SupportRestoreIsAppliedOnce()
 	{
 		GameStart.ToMap();
