@@ -56,6 +56,14 @@ public class AccountTests : Engine
 		GameStart.RunUntil(() => MenuSystem.instance != null && MenuSystem.instance.CurrentStateID != StateID.NullStateID);
 	}
 
+	// A fetch from the map while nothing was fetched from the cloud yet, up to MenuSystem's conflict popup.
+	private static void MenuConflict()
+	{
+		Global.isDataFetchedFromCloud = false;
+		MenuSystem.instance.StartFetchingData(false, 0, true);
+		GameStart.RunUntil(() => MenuSystem.instance.resetSyncPopUp.activeSelf);
+	}
+
 	private static JsonNode State(string mode)
 	{
 		foreach (JsonNode profile in JsonNode.Parse(File.ReadAllText(Store))["profiles"].AsArray())
@@ -245,9 +253,7 @@ public class AccountTests : Engine
 		GameManager.TC = 250;
 		Push();
 		GameManager.TC = 100;
-		Global.isDataFetchedFromCloud = false;
-		MenuSystem.instance.StartFetchingData(false, 0, true);
-		GameStart.RunUntil(() => MenuSystem.instance.resetSyncPopUp.activeSelf);
+		MenuConflict();
 		Click("MenuSystem.OnClickSelectSyncOption 2");
 		Click("MenuSystem.OnClickConfirm");
 		Assert.True(MenuSystem.instance.cloudConfirmationPopUp.activeSelf);
@@ -265,16 +271,12 @@ public class AccountTests : Engine
 		GameManager.TC = 250;
 		Push();
 		GameManager.TC = 100;
-		Global.isDataFetchedFromCloud = false;
-		MenuSystem.instance.StartFetchingData(false, 0, true);
-		GameStart.RunUntil(() => MenuSystem.instance.resetSyncPopUp.activeSelf);
+		MenuConflict();
 		Click("MenuSystem.OnClickSelectSyncOption 2");
 		Click("MenuSystem.OnClickApply");
 		PlayerLoop.Run(4);
 		GameManager.TG += 3;
-		Global.isDataFetchedFromCloud = false;
-		MenuSystem.instance.StartFetchingData(false, 0, true);
-		GameStart.RunUntil(() => MenuSystem.instance.resetSyncPopUp.activeSelf);
+		MenuConflict();
 		Click("MenuSystem.OnClickSelectSyncOption 1");
 		Click("MenuSystem.OnClickConfirm");
 		Assert.True(MenuSystem.instance.cloudConfirmationPopUp.activeSelf);
